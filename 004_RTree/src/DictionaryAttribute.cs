@@ -1,0 +1,9 @@
+/// <summary>
+/// Marks a field for custom dictionary drawing in the inspector.
+/// </summary>
+public class DictionaryAttribute : UnityEngine.PropertyAttribute
+{
+    public DictionaryAttribute()
+    {
+    }
+}

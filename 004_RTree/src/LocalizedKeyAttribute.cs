@@ -1,0 +1,9 @@
+/// <summary>
+/// Marks a string field as holding a localization key.
+/// </summary>
+public class LocalizedKeyAttribute : UnityEngine.PropertyAttribute
+{
+    public LocalizedKeyAttribute()
+    {
+    }
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Marked obsolete; it has no behaviour.
+/// </summary>
+[System.Obsolete]
+public class MenuNavigationObject : MonoBehaviour {
+
+}
