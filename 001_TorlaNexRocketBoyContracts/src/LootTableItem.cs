@@ -160,7 +160,7 @@ namespace TorlaNex.RocketBoy.Contracts
                 var rndScalar = (int)Math.Round(ltis.finalStatRandomization * 100f);
 
                 float value = random.Next(minValue, maxValue + 1);
-                value = value + (value * random.Next(-rndScalar, rndScalar + 1));
+                value = value + (value * random.Next(-rndScalar, rndScalar + 1) / 100f);
                 value = value / 100f;
 
                 value = value + (value * (item.level - 1) * metadata.globals.itemPropertyLevelScaler);
@@ -202,7 +202,7 @@ namespace TorlaNex.RocketBoy.Contracts
                 var drops = metadata.globals.unitDropChances[unitClass];
                 for(int xx = 0; xx < drops.Count; xx++)
                 {
-                    if (!chances.ContainsKey(drops[xx].rarity))
+                    if ((int)drops[xx].rarity == x && !chances.ContainsKey(drops[xx].rarity))
                     {
                         // Drop chances are stored as percent-style weights, e.g. 0.25 becomes 25;
                         // duplicate rarities keep the first entry.

@@ -35,7 +35,7 @@ namespace TorlaNex.RocketBoy.Contracts{
 						if(instance == null) { instance = new global::TorlaNex.RocketBoy.Contracts.PlayerData();ProtoReader.NoteObject(instance, r); } instance.experience = r.ReadInt32();
 						break;
 					case 2:
-						if(instance == null) { instance = new global::TorlaNex.RocketBoy.Contracts.PlayerData();ProtoReader.NoteObject(instance, r); } instance.selectedShip = r.ReadInt32();
+						if(instance == null) { instance = new global::TorlaNex.RocketBoy.Contracts.PlayerData();ProtoReader.NoteObject(instance, r); } r.SkipField();
 						break;
 					case 3:
 						if(instance == null) { instance = new global::TorlaNex.RocketBoy.Contracts.PlayerData(); ProtoReader.NoteObject(instance, r); }
@@ -121,10 +121,10 @@ namespace TorlaNex.RocketBoy.Contracts{
 							do
 							{
 								int funnelNumber = r.ReadInt32();
-								// Only 0 through 13 are accepted; any other number throws instead
+								// Only 0 through 35 are accepted; any other number throws instead
 								// of storing an undefined enum value. Adding a FunnelEvent member
 								// requires widening this range in both branches.
-								if (funnelNumber >= 0 && funnelNumber <= 13) value = (global::TorlaNex.RocketBoy.Contracts.FunnelEvent) funnelNumber;
+								if (funnelNumber >= 0 && funnelNumber <= 35) value = (global::TorlaNex.RocketBoy.Contracts.FunnelEvent) funnelNumber;
 								else r.ThrowEnumException(typeof(global::TorlaNex.RocketBoy.Contracts.FunnelEvent), funnelNumber);
 								completedFunnelsList.Add(value);
 								index = r.FieldNumber;
@@ -140,7 +140,7 @@ namespace TorlaNex.RocketBoy.Contracts{
 							{
 								int funnelNumber = r.ReadInt32();
 								// Must stay identical to the unpacked range check above.
-								if (funnelNumber >= 0 && funnelNumber <= 13) value = (global::TorlaNex.RocketBoy.Contracts.FunnelEvent) funnelNumber;
+								if (funnelNumber >= 0 && funnelNumber <= 35) value = (global::TorlaNex.RocketBoy.Contracts.FunnelEvent) funnelNumber;
 								else r.ThrowEnumException(typeof(global::TorlaNex.RocketBoy.Contracts.FunnelEvent), funnelNumber);
 								completedFunnelsList.Add(value);
 							}
@@ -166,7 +166,7 @@ namespace TorlaNex.RocketBoy.Contracts{
 						if(rethirdPartyIdentifiersEntryDict != thirdPartyIdentifiersEntryDict) instance.thirdPartyIdentifiers = thirdPartyIdentifiersEntryDict;
 						break;
 					case 10:
-						if(instance == null) { instance = new global::TorlaNex.RocketBoy.Contracts.PlayerData();ProtoReader.NoteObject(instance, r); } instance.lastEnergyAdded = BclHelpers.ReadDateTime(r);
+						if(instance == null) { instance = new global::TorlaNex.RocketBoy.Contracts.PlayerData();ProtoReader.NoteObject(instance, r); } r.SkipField();
 						break;
 					case 11:
 						if(instance == null) { instance = new global::TorlaNex.RocketBoy.Contracts.PlayerData(); ProtoReader.NoteObject(instance, r); }
@@ -228,7 +228,7 @@ namespace TorlaNex.RocketBoy.Contracts{
 						break;
 					case 15:
 						if(instance == null) { instance = new global::TorlaNex.RocketBoy.Contracts.PlayerData(); ProtoReader.NoteObject(instance, r); }
-						System.Collections.Generic.List<System.Int32> shipsList = instance.ships;
+						System.Collections.Generic.List<System.Int32> shipsList = null;
 						var reshipsList = shipsList;
 						if(shipsList == null) shipsList = new System.Collections.Generic.List<System.Int32>();
 						// Ship ids, like funnels, may be packed or unpacked; no range check is
@@ -251,7 +251,6 @@ namespace TorlaNex.RocketBoy.Contracts{
 							}
 							ProtoReader.EndSubItem(packedToken, r);
 						}
-						if(reshipsList != shipsList) instance.ships = shipsList;
 						break;
 					case 16:
 						if(instance == null) { instance = new global::TorlaNex.RocketBoy.Contracts.PlayerData(); ProtoReader.NoteObject(instance, r); }

@@ -7,7 +7,7 @@ namespace TorlaNex.RocketBoy.Contracts
   public sealed partial class Serializer : ProtoBuf.Meta.TypeModel
   {
     /// <summary>
-    /// Writes a PlayerData as protobuf fields 1 to 25 in ascending field order. Zero-valued
+    /// Writes a PlayerData as protobuf fields 1 to 25, less the obsolete 2, 10 and 15, in ascending field order. Zero-valued
     /// scalars, null strings and null collections are omitted entirely, so a reader sees them as
     /// absent and gets its own defaults.
     /// </summary>
@@ -25,16 +25,6 @@ namespace TorlaNex.RocketBoy.Contracts
         {
           ProtoWriter.WriteFieldHeader(1, WireType.Variant, dest);
           ProtoWriter.WriteInt32(obj.experience, dest);
-          break;
-        }
-      }
-      switch(obj.selectedShip)
-      {
-        case 0: break;
-        default:
-        {
-          ProtoWriter.WriteFieldHeader(2, WireType.Variant, dest);
-          ProtoWriter.WriteInt32(obj.selectedShip, dest);
           break;
         }
       }
@@ -87,8 +77,8 @@ namespace TorlaNex.RocketBoy.Contracts
         {
           ProtoWriter.WriteFieldHeader(8, WireType.Variant, dest);
           // Enum members are mapped to fixed wire numbers rather than cast, so reordering the
-          // FunnelEvent enum cannot change stored values. Any value outside these cases throws,
-          // which aborts the whole record.
+          // FunnelEvent enum cannot change stored values. The later members 14 to 35 are written
+          // as their number; any other value throws, which aborts the whole record.
           switch(item)
           {
             case FunnelEvent.FIRST_GAME_CRASH: ProtoWriter.WriteInt32(0, dest); break;
@@ -105,7 +95,7 @@ namespace TorlaNex.RocketBoy.Contracts
             case FunnelEvent.FIRST_MEDALLION_OBTAINED: ProtoWriter.WriteInt32(11, dest); break;
             case FunnelEvent.FIRST_DAILY_REWARD_CLAIMED: ProtoWriter.WriteInt32(12, dest); break;
             case FunnelEvent.FIRST_CHAT_SENT: ProtoWriter.WriteInt32(13, dest); break;
-            default: ProtoWriter.ThrowEnumException(dest, item); break;
+            default: if((int)item >= 14 && (int)item <= 35) ProtoWriter.WriteInt32((int)item, dest); else ProtoWriter.ThrowEnumException(dest, item); break;
           }
         }
       }
@@ -120,9 +110,6 @@ namespace TorlaNex.RocketBoy.Contracts
           ProtoWriter.EndSubItem(__value, dest);
         }
       }
-      // As with field 7, this timestamp is always emitted.
-      ProtoWriter.WriteFieldHeader(10, WireType.String, dest);
-      BclHelpers.WriteDateTime(obj.lastEnergyAdded, dest);
       if(obj.currency != null)
       {
         var __map = obj.currency;
@@ -163,16 +150,6 @@ namespace TorlaNex.RocketBoy.Contracts
           SubItemToken __value = ProtoWriter.StartSubItem(item, dest);
           Write(item, dest);
           ProtoWriter.EndSubItem(__value, dest);
-        }
-      }
-      if(obj.ships != null)
-      {
-        foreach(var item in obj.ships)
-        {
-          // Each ship id is emitted as a separate unpacked varint with its own field 15 header.
-          // Zero ids are still written here, unlike the scalar fields.
-          ProtoWriter.WriteFieldHeader(15, WireType.Variant, dest);
-          ProtoWriter.WriteInt32(item, dest);
         }
       }
       if(obj.chatRooms != null)

@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using ProtoBuf;
+
+namespace TorlaNex.RocketBoy.Contracts
+{
+    /// <summary>
+    /// A friendship between players: its chat room and each player's status, keyed by player id.
+    /// </summary>
+    [ProtoContract]
+    [System.Serializable]
+    public class FriendData
+    {
+        [ProtoMember(1)]
+        public string chatRoomId { get; set; }
+
+        [ProtoMember(2)]
+        public Dictionary<string, FriendStatus> statuses { get; set; }
+
+        [ProtoMember(3)]
+        public PlayerFriendshipStatus friendShipStatus { get; set; }
+
+        public FriendData()
+        {
+            this.statuses = new Dictionary<string, FriendStatus>();
+        }
+    }
+}

@@ -1,0 +1,61 @@
+namespace TorlaNex.RocketBoy.Contracts
+{
+    /// <summary>
+    /// Unit and item stats. Names the files use for the same stat share its value: MaxHealth is the
+    /// base health stat, Health the current health.
+    /// </summary>
+    public enum UnitStatType
+    {
+        STAT_BASE_HEALTH = 0,
+        STAT_SPEED = 1,
+        STAT_DAMAGE_BASE = 2,
+        STAT_DAMAGE_EARTH = 3,
+        STAT_DAMAGE_ELECTRIC = 4,
+        STAT_DAMAGE_FIRE = 5,
+        STAT_DAMAGE_WATER = 6,
+        STAT_DAMAGE_WIND = 7,
+        STATBONUS_DAMAGE_BASE = 8,
+        STATBONUS_DAMAGE_EARTH = 9,
+        STATBONUS_DAMAGE_ELECTRIC = 10,
+        STATBONUS_DAMAGE_FIRE = 11,
+        STATBONUS_DAMAGE_WATER = 12,
+        STATBONUS_DAMAGE_WIND = 13,
+        Health = 14,
+        Shield = 15,
+        HealthRegen = 16,
+        DamageResist = 17,
+        DeathResist = 18,
+        DAMAGE_IN = 19,
+        DamageModifier = 20,
+        ArmorModifier = 21,
+        AttackPower = 22,
+        AttackSpeedModifier = 23,
+        MaxHealthModifier = 24,
+        CritChancePercent = 25,
+        CritDamage = 26,
+        LifeStealPercent = 27,
+        FolieReflectPercent = 28,
+        StunChancePercent = 29,
+        StunResistancePercent = 30,
+        Tenacity = 31,
+        KnockbackDistance = 32,
+        KnockbackResistance = 33,
+        KnockbackVelocity = 34,
+        Root = 35,
+        RootResistance = 36,
+        Sleep = 37,
+        SleepResistance = 38,
+        Confusion = 39,
+        ConfusionResistance = 40,
+        DirectionalImmunity = 41,
+        Aggro = 42,
+        Resupply = 43,
+        OverheatLockDuration = 44,
+        MaxHealth = STAT_BASE_HEALTH,
+        Speed = STAT_SPEED,
+        RUN_SPEED = STAT_SPEED,
+        STAT_DAMAGE_NORMAL = STAT_DAMAGE_BASE,
+        HEALTH = Health,
+        CurrentHealth = Health
+    }
+}
