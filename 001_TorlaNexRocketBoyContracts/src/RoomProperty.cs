@@ -3,7 +3,7 @@ namespace TorlaNex.RocketBoy.Contracts
     /// <summary>
     /// Keys of a room's properties. Names the files use for the same property share its value.
     /// </summary>
-    public enum RoomProperty
+    public enum RoomProperty : byte
     {
         MissionId = 0,
         HostPlayerId = 1,
