@@ -200,7 +200,7 @@ public class AI_CompanionPlayer : AI_BehaviorBase
             companionStateMachine.SetStateToken(state, location);
         }
 
-        MoveToLocation(location, recheckWhileMoving: true);
+        MoveToLocation(location, updateWhileMoving: true);
     }
 
     protected virtual void OnFollowUnitUpdate(CompanionState state)
@@ -227,7 +227,7 @@ public class AI_CompanionPlayer : AI_BehaviorBase
             return;
         }
 
-        MoveToLocation(point, recheckWhileMoving: true);
+        MoveToLocation(point, updateWhileMoving: true);
     }
 
     protected virtual void OnRevivePlayerUpdate(CompanionState state)
@@ -285,7 +285,7 @@ public class AI_CompanionPlayer : AI_BehaviorBase
         if (ability != null) {
             // Without a line-of-sight target at any range, the companion moves to the target's
             // position to regain a shot.
-            var targets = ability.GetTargets(ability.abilityData.defaultTargeter, null, -1, -1, requiresLOS: true);
+            var targets = ability.GetTargets(ability.abilityData.defaultTargeter, null, -1, -1, useLineOfSight: true);
             var count = targets.Count;
             targets.ReturnToPool();
             if (count == 0) {

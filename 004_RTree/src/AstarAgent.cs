@@ -351,7 +351,7 @@ public class AstarAgent : CachedMonoBehaviour
     protected virtual void UpdateNeighbors(Vector3 currentPosition)
     {
         neighbors.ReturnToPool();
-        neighbors = GameUnit.GetTargetsInRange(currentPosition, radius*2);
+        neighbors = GameUnit.GetTargetsInRange(currentPosition, radius*2, TorlaNex.RocketBoy.Contracts.Team.All);
     }
 
     protected virtual Vector3 GetSeperationVelocity(Vector3 cPos, bool force = false, float COLLISION_RESOLVE_FACTOR = 0.7f)

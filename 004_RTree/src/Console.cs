@@ -1,18 +1,14 @@
-using MizusPlugin;
 using System;
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Linq;
-using Assets.Scripts;
 using Newtonsoft.Json;
 using System.Text.RegularExpressions;
-using Prime31;
 using TorlaNex.RocketBoy.Contracts;
 using TorlaNex.RocketBoy.Contracts.AbilitySystem;
 using TorlaNex.RocketBoy.Utilities;
-using Kampai.Util;
 
 public class Console : Menu
 {
@@ -396,7 +392,7 @@ public class Console : Menu
     [ConsoleCommand("addability", "Adds the ability to the character", "debug")]
     public static void AddAbility(int abilityId)
     {
-        GameUnit.selectedUnit.AddAbility(abilityId);
+        GameUnit.selectedUnit.AddAbility(abilityId, null, false);
     }
 
     [ConsoleCommand("randomaccount", "Uses a random new account", "debug")]
@@ -685,7 +681,7 @@ public class Console : Menu
     [ConsoleCommand("particles", "Show/Hide particles", "debug")]
     public static void ShowParticles(bool show)
     {
-        List<GameObject> allObjects = World.GetAllObjectsInScene();
+        List<GameObject> allObjects = World.GetAllObjectsInScene(false);
         foreach (GameObject go in allObjects)
         {
             ParticleSystem ps = go.GetComponent<ParticleSystem>();
@@ -714,7 +710,7 @@ public class Console : Menu
             }
             Resources.UnloadUnusedAssets();
             GC.Collect();
-        }, disableInDevBuild: false);
+        });
     }
 
     [ConsoleCommand("followme", "Shows player character in scene view.", "debug")]
@@ -763,7 +759,7 @@ public class Console : Menu
             }
             Resources.UnloadUnusedAssets();
             GC.Collect();
-        }, disableInDevBuild: false);
+        });
     }
 
     [ConsoleCommand("inventory", "Prints out the players inventory", "debug")]
@@ -893,7 +889,7 @@ public class Console : Menu
     {
         DoFullClose(() =>
         {
-            HUD.SetObjective(objective);
+            HUD.SetObjective(objective, true);
         });
     }
 

@@ -1,8 +1,6 @@
-using TorlaNex.RocketBoy.Unity;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;
-using MelvaVio.Utils;
 
 /// <summary>
 /// A UI button that follows the pointer while dragged and snaps back to its cached start position

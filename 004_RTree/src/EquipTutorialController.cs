@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using TorlaNex.RocketBoy;
 using TorlaNex.RocketBoy.Contracts;
-using TorlaNex.RocketBoy.Contracts.Serializer;
 using System.Collections.Generic;
 using System;
 using System.Collections;

@@ -8,7 +8,6 @@ using Newtonsoft.Json;
 using TorlaNex.AppUtilities;
 using TorlaNex.RocketBoy.Client.Networking;
 using TorlaNex.RocketBoy.Contracts;
-using TorlaNex.RocketBoy.Contracts.Serializer;
 using TorlaNex.RocketBoy.Utilities;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -281,7 +280,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
 	void OnLevelLoaded(GameMessage msg)
 	{
 		GLog.LogFormat("OnLevelLoaded {0}", msg.Get<string>());
-		SpriteMap.UnloadAllSprites();
+		SpriteMap.UnloadAllSprites(false);
 
 		Resources.UnloadUnusedAssets().priority = 100;
 		GC.Collect();
@@ -1475,6 +1474,11 @@ public class Game : CachedMonoBehaviour, IStoreListener
 		callbackPriorities.AddOrUpdate(callback, priority);
 	}
 
+	public static void Subscribe(GameEvent gameEvent, GameMessageDelegate callback, object context, GameMessageProcessInstruction instruction)
+	{
+		Subscribe(gameEvent, callback, context);
+	}
+
 	public static void Unsubscribe(GameEvent gameEvent, GameMessageDelegate callback)
 	{
 		if (!initialized)
@@ -1804,7 +1808,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
         var serverHostName = String.Empty;
 		switch (IPv6Detection.Result)
 		{
-			case IPv6SupportType.Supported:
+			case IPv6SupportType.IPv6:
 				serverHostName = buildInfo.serverIPv6Address;
 				break;
 			default:
@@ -1928,7 +1932,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
         var serverHostName = String.Empty;
 		switch (IPv6Detection.Result)
 		{
-			case IPv6SupportType.Supported:
+			case IPv6SupportType.IPv6:
 				serverHostName = buildInfo.serverIPv6Address;
 				break;
 			default:
@@ -3407,7 +3411,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
 					{
 						if (isHost)
 						{
-							var award = dataModel.globals.currencyBaseMissionReward;
+							var award = (float)dataModel.globals.currencyBaseMissionReward;
 							if (state == GameState.MissionLost)
 							{
 								award *= 0.5f;

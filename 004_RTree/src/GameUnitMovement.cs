@@ -9,7 +9,7 @@ using Pathfinding;
 using UnityEngine;
 
 using TorlaNex.RocketBoy.Contracts;
-using TorlaNex.RocketBoy.Contracts.Serializer;
+using TorlaNex.RocketBoy.Contracts.AbilitySystem;
 
 using ProtoBuf;
 
@@ -276,7 +276,7 @@ public partial class GameUnit
             return;
         }
 
-        var targets = attackAbility.GetTargets(attackAbility.abilityData.defaultTargeter);
+        var targets = attackAbility.GetTargets(attackAbility.abilityData.defaultTargeter, null);
         if (targets.Count > 0)
         {
             var forward = lookVector != Vector3.zero ? lookVector : mTransform.forward;

@@ -2,7 +2,6 @@ using DG.Tweening;
 
 using TorlaNex.RocketBoy.Contracts;
 using TorlaNex.RocketBoy.Contracts.AbilitySystem;
-using TorlaNex.RocketBoy.Contracts.Serializer;
 
 using ProtoBuf;
 

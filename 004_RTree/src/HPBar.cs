@@ -1,9 +1,7 @@
 using System.Collections;
 using UnityEngine;
-using MelvaVio.Utils;
 using UnityEngine.UI;
 using TorlaNex.RocketBoy.Utilities;
-using TorlaNex.RocketBoy.Unity;
 using TorlaNex.RocketBoy.Contracts;
 
 /// <summary>
@@ -127,7 +125,7 @@ public class HPBar : CachedMonoBehaviour
 
         unit.OnUnitHealthChanged.AddListener(OnUnitHealthChanged);
 
-        if ((unit.team & GameTeam.Ally) == GameTeam.Ally)
+        if ((unit.team & Team.Ally) == Team.Ally)
         {
             groundHpBar = Recycler.Instantiate(
                  AssetLoader.Load<GameObject>("UI/Templates/GroundHPBar_Ally"), mTransform.position);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MelvaVio.Utils;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Events;

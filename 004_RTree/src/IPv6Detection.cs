@@ -49,10 +49,10 @@ public static class IPv6Detection
                     }
 
                     // Each address family is classified only by whether its ping time is above 3.
-                    // Both above gives Both; neither above gives None.
+                    // Both above gives IPv4and6; neither above gives None.
                     if (ipv6Ping.time > 3 && ipv4Ping.time > 3)
                     {
-                        Result = IPv6SupportType.Both;
+                        Result = IPv6SupportType.IPv4and6;
                     }
                     else if (ipv6Ping.time > 3 && ipv4Ping.time <= 3)
                     {

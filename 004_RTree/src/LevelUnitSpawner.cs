@@ -3,6 +3,8 @@ using UnityEngine.Events;
 using TorlaNex.RocketBoy.Contracts;
 using System.Collections.Generic;
 using DG.Tweening;
+using TorlaNex.RocketBoy.Utilities;
+using NetRPCMode = NetRPC.NetRPCMode;
 
 /// <summary>
 /// Places units inside its box on activation, keeps up to concurrentSpawned alive, respawns on

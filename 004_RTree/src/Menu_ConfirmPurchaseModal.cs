@@ -1,5 +1,4 @@
 using DG.Tweening;
-using TorlaNex.RocketBoy.Client.Unity;
 using TorlaNex.RocketBoy.Contracts;
 using System;
 using UnityEngine;
@@ -110,7 +109,7 @@ public class Menu_ConfirmPurchaseModal : Menu
         // Set before the broadcast, so a close during or after the request is not treated as a
         // cancel even if the purchase never succeeds.
         didPurchase = true;
-        Game.BroadcastMessage(GameEvent.PurchaseItem)
+        Game.BroadcastMessage(GameEvent.PurchaseItemConfirmed)
             .SetData(item)
             .SetData(type)
             .OnSuccess(() => Close());

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using TorlaNex.RocketBoy.Unity;
 
 /// <summary>
 /// Overlay shown during a purchase; it switches from a spinner to a result message and a dismiss

@@ -258,7 +258,6 @@ public class Menu_MissionBriefing : Menu
             case GameState.Play:
             case GameState.Pause:
             case GameState.LevelEnd:
-            case GameState.Tutorial:
                 Close();
                 break;
         }
@@ -382,7 +381,6 @@ public class Menu_MissionBriefing : Menu
             switch (Game.Instance.stateMachineGameState.currentState)
             {
                 case GameState.MissionLoading:
-                case GameState.LevelLoading:
                     missionCountdownText.text = Localization.MENU_MISSION_BRIEFING_LOADING;
                     return;
                 default:

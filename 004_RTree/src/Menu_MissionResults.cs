@@ -6,7 +6,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using TorlaNex.RocketBoy.Contracts;
-using TorlaNex.RocketBoy.Modeling;
 
 using DG.Tweening;
 
@@ -272,7 +271,7 @@ public class Menu_MissionResults : Menu
 		// With an ad cost, this still returns true right away and the item is added by the caller
 		// whether or not the ad completes; only the deductions wait on the ad.
 		if (watchAd)
-			Game.ShowRewardedAd(onSuccess);
+			Game.ShowRewardedAd(onSuccess, null);
 		else
 			onSuccess.Invoke();
 
@@ -293,7 +292,6 @@ public class Menu_MissionResults : Menu
 				text = Localization.MISSION_RESULT_SUCCESS.ToUpperInvariant();
 				break;
 			case GameState.MissionFailed:
-			case GameState.MissionFailedNPC:
 				justWon = false;
 				text = Localization.MISSION_RESULT_FAILED.ToUpperInvariant();
 				break;

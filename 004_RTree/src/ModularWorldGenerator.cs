@@ -7,7 +7,6 @@ using TorlaNex.AppUtilities;
 using TorlaNex.RocketBoy.Contracts;
 using Debug = UnityEngine.Debug;
 using Random = TorlaNex.AppUtilities.MersenneTwister;
-using TorlaNex.RocketBoy.Networking;
 using TorlaNex.RocketBoy.Utilities;
 using UnityEngine.SceneManagement;
 
@@ -545,7 +544,7 @@ public class ModularWorldGenerator : MonoBehaviour
         Room newModule;
         if( Application.isPlaying )
         {
-            GameObject newGO = NetService.Instantiate( prefabInfo.resourcePath, Vector3.zero, Quaternion.identity );
+            GameObject newGO = NetService.Instantiate( prefabInfo.resourcePath, Vector3.zero, Quaternion.identity, false );
             newModule = newGO.GetComponent<Room>();
         }
         else

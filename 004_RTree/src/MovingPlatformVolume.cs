@@ -1,5 +1,4 @@
 using DG.Tweening;
-using TorlaNex.RocketBoy.Unity;
 using UnityEngine;
 using System.Collections.Generic;
 using TorlaNex.RocketBoy.Utilities;

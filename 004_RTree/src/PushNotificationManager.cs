@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System;
+using UnityEngine;
 public static class PushNotificationManager
 {
     private const string ONESIGNAL_APP_ID = "YOUR_ONESIGNAL_APP_ID";

@@ -1,8 +1,6 @@
 using UnityEngine;
 using TorlaNex.RocketBoy;
-using TorlaNex.RocketBoy.Unity;
 using DG.Tweening;
-using DG.Tweening.Plugins.Core.PathCore;
 
 public class RoomConnector_Cannon : RoomConnector
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using TorlaNex.RocketBoy;
-using TorlaNex.RocketBoy.Unity;
 using UnityEngine.Events;
 
 /// <summary>

@@ -3,7 +3,6 @@ using UnityEngine.SceneManagement;
 using System;
 using System.Collections.Generic;
 
-using TorlaNex.RocketBoy.Unity;
 using TorlaNex.RocketBoy.Contracts;
 
 [ExecuteInEditMode]

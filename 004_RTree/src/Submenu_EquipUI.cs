@@ -1,5 +1,6 @@
 using DG.Tweening;
 using TorlaNex.RocketBoy.Contracts;
+using AbilitySystem = TorlaNex.RocketBoy.Contracts.AbilitySystem;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;

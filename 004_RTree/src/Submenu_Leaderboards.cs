@@ -6,7 +6,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using TorlaNex.RocketBoy.Client.Networking;
-using TorlaNex.RocketBoy.Client.Unity;
 using TorlaNex.RocketBoy.Contracts;
 using Action = System.Action;
 using Object = UnityEngine.Object;
@@ -17,7 +16,6 @@ using KSPlayerPrefs = TorlaNex.Utilities.PlayerPrefs;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
 using UnityEngine.SocialPlatforms;
-using TorlaNex.RocketBoy.Client.I2Extensions;
 
 /// <summary>
 /// Paged leaderboard menu with a fixed pool of row slots and a cache of scores keyed by zero-based

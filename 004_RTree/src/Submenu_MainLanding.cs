@@ -5,7 +5,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using UnityEngine;
 using TorlaNex.RocketBoy.Client.Networking;
-using TorlaNex.RocketBoy.Client.Unity;
 using TorlaNex.RocketBoy.Contracts;
 using Action = System.Action;
 using Object = UnityEngine.Object;
@@ -16,7 +15,6 @@ using KSPlayerPrefs = TorlaNex.Utilities.PlayerPrefs;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
 using UnityEngine.SocialPlatforms;
-using TorlaNex.RocketBoy.Client.I2Extensions;
 
 /// <summary>
 /// Landing screen: launches the equip tutorial until both funnel steps are done, warns once about

@@ -7,7 +7,6 @@ using Newtonsoft.Json.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using TorlaNex.RocketBoy.Client.Networking;
-using TorlaNex.RocketBoy.Client.Unity;
 using TorlaNex.RocketBoy.Contracts;
 using Action = System.Action;
 using Object = UnityEngine.Object;
@@ -18,7 +17,6 @@ using KSPlayerPrefs = TorlaNex.Utilities.PlayerPrefs;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
 using UnityEngine.SocialPlatforms;
-using TorlaNex.RocketBoy.Client.I2Extensions;
 
 /// <summary>
 /// Shop screen hosting several ShopTab children. It holds the shared selection, the purchase

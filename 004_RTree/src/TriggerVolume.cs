@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
-using TorlaNex.GameToolkit.unity;
 
 public class TriggerVolume : CachedMonoBehaviour {
     private const float MANUAL_OBJECT_CHECK_TICKRATE = 0.25f;

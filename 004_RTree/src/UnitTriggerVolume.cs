@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using TorlaNex.GameToolkit.unity;
 
 public class UnitTriggerVolume : TriggerVolume {
     [UnitData] public int triggerUnitId;

@@ -1,0 +1,9 @@
+namespace Utilities
+{
+    /// <summary>
+    /// C# type helpers, named by StateAnimator's CSTypes alias.
+    /// </summary>
+    public static class CSTypes
+    {
+    }
+}

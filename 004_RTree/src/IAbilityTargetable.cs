@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks what an ability can target.
+/// </summary>
+public interface IAbilityTargetable
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks what runs a data-driven ability.
+/// </summary>
+public interface IDataDrivenAbilityHandler
+{
+}

@@ -1,0 +1,5 @@
+public enum SplineWalkerMode
+{
+    Once,
+    Loop,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The Unity log console, named by StateAnimator's Debugger alias.
+/// </summary>
+public static class UnityConsole
+{
+}

@@ -1,0 +1,7 @@
+// Stand-in for Mesh Animator: a baked animation clip.
+using UnityEngine;
+
+public class MeshAnimation : ScriptableObject
+{
+    public float length;
+}

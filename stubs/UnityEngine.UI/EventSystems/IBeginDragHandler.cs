@@ -1,0 +1,8 @@
+// Stand-in for Unity UI (UnityEngine.EventSystems): receives the OnBeginDrag event.
+namespace UnityEngine.EventSystems
+{
+    public interface IBeginDragHandler : IEventSystemHandler
+    {
+        void OnBeginDrag(PointerEventData eventData);
+    }
+}

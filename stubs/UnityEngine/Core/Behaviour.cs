@@ -1,0 +1,24 @@
+// Stand-in for the Unity engine (UnityEngine): Behaviour, a component that can be enabled and disabled.
+namespace UnityEngine
+{
+    public class Behaviour : Component
+    {
+        internal bool m_Enabled = true;
+        internal bool m_Awoken;
+        internal bool m_EnableCalled;
+        internal bool m_Started;
+
+        public bool enabled
+        {
+            get { return m_Enabled; }
+            set
+            {
+                if (m_Enabled == value) return;
+                m_Enabled = value;
+                EngineHost.EnabledChanged(this);
+            }
+        }
+
+        public bool isActiveAndEnabled { get { return m_EnableCalled; } }
+    }
+}

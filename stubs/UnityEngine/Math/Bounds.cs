@@ -1,0 +1,82 @@
+// Stand-in for the Unity engine (UnityEngine): Bounds, computed for real.
+using System;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Bounds : IEquatable<Bounds>
+    {
+        private Vector3 m_Center;
+        private Vector3 m_Extents;
+
+        public Bounds(Vector3 center, Vector3 size) { m_Center = center; m_Extents = size * 0.5f; }
+
+        public Vector3 center { get { return m_Center; } set { m_Center = value; } }
+        public Vector3 size { get { return m_Extents * 2f; } set { m_Extents = value * 0.5f; } }
+        public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
+        public Vector3 min { get { return m_Center - m_Extents; } set { SetMinMax(value, max); } }
+        public Vector3 max { get { return m_Center + m_Extents; } set { SetMinMax(min, value); } }
+
+        public void SetMinMax(Vector3 min, Vector3 max) { m_Extents = (max - min) * 0.5f; m_Center = min + m_Extents; }
+        public void Encapsulate(Vector3 point) { SetMinMax(Vector3.Min(min, point), Vector3.Max(max, point)); }
+        public void Encapsulate(Bounds bounds) { Encapsulate(bounds.center - bounds.extents); Encapsulate(bounds.center + bounds.extents); }
+        public void Expand(float amount) { amount *= 0.5f; m_Extents += new Vector3(amount, amount, amount); }
+        public void Expand(Vector3 amount) { m_Extents += amount * 0.5f; }
+
+        public bool Contains(Vector3 point)
+        {
+            Vector3 mn = min, mx = max;
+            return point.x >= mn.x && point.x <= mx.x && point.y >= mn.y && point.y <= mx.y && point.z >= mn.z && point.z <= mx.z;
+        }
+
+        public bool Intersects(Bounds bounds)
+        {
+            Vector3 mn = min, mx = max, bmn = bounds.min, bmx = bounds.max;
+            return mn.x <= bmx.x && mx.x >= bmn.x && mn.y <= bmx.y && mx.y >= bmn.y && mn.z <= bmx.z && mx.z >= bmn.z;
+        }
+
+        public Vector3 ClosestPoint(Vector3 point)
+        {
+            Vector3 mn = min, mx = max;
+            return new Vector3(Mathf.Clamp(point.x, mn.x, mx.x), Mathf.Clamp(point.y, mn.y, mx.y), Mathf.Clamp(point.z, mn.z, mx.z));
+        }
+
+        public float SqrDistance(Vector3 point) { return (ClosestPoint(point) - point).sqrMagnitude; }
+
+        public bool IntersectRay(Ray ray)
+        {
+            float distance;
+            return IntersectRay(ray, out distance);
+        }
+
+        public bool IntersectRay(Ray ray, out float distance)
+        {
+            float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
+            Vector3 mn = min, mx = max;
+            for (int i = 0; i < 3; i++)
+            {
+                float o = ray.origin[i], d = ray.direction[i];
+                if (Math.Abs(d) < 1E-12f)
+                {
+                    if (o < mn[i] || o > mx[i]) { distance = 0f; return false; }
+                    continue;
+                }
+                float t1 = (mn[i] - o) / d, t2 = (mx[i] - o) / d;
+                if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
+                tmin = Math.Max(tmin, t1);
+                tmax = Math.Min(tmax, t2);
+                if (tmin > tmax) { distance = 0f; return false; }
+            }
+            if (tmax < 0f) { distance = 0f; return false; }
+            distance = Math.Max(tmin, 0f);
+            return true;
+        }
+
+        public static bool operator ==(Bounds a, Bounds b) { return a.center == b.center && a.extents == b.extents; }
+        public static bool operator !=(Bounds a, Bounds b) { return !(a == b); }
+        public bool Equals(Bounds other) { return m_Center.Equals(other.m_Center) && m_Extents.Equals(other.m_Extents); }
+        public override bool Equals(object other) { return other is Bounds && Equals((Bounds)other); }
+        public override int GetHashCode() { return m_Center.GetHashCode() ^ (m_Extents.GetHashCode() << 2); }
+        public override string ToString() { return string.Format("Center: {0}, Extents: {1}", m_Center, m_Extents); }
+    }
+}
