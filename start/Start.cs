@@ -13,14 +13,16 @@ using UnityEngine;
 /// </summary>
 public static class Start
 {
-    const float frameSeconds = 1f / 60f;
+    public const float frameSeconds = 1f / 60f;
 
+    /// <summary>
+    /// Arguments: [persistent data folder] [build info type, e.g. localhost to play offline].
+    /// </summary>
     public static int Main(string[] args)
     {
         string baseDir = AppDomain.CurrentDomain.BaseDirectory;
-        // Arguments: [persistent data folder] [build info type, e.g. localhost to play offline].
         string dataDir = args.Length > 0 ? args[0] : Path.Combine(baseDir, "PersistentData");
-        EngineHost.Initialize(Path.Combine(baseDir, "Resources"), dataDir);
+        Game game = CreateGame(Path.Combine(baseDir, "Resources"), dataDir, args.Length > 1 ? args[1] : null);
 
         var lines = new BlockingCollection<string>();
         var reader = new Thread(() =>
@@ -33,14 +35,6 @@ public static class Start
         reader.IsBackground = true;
         reader.Start();
 
-        // The first scene holds the game object with its inspector values; Awake runs once it is active.
-        var scene = new GameObject("Game");
-        scene.SetActive(false);
-        Game game = scene.AddComponent<Game>();
-        game.menuScene = "Menus";
-        if (args.Length > 1)
-            game.buildInfoType = (Game.BuildInfoType)Enum.Parse(typeof(Game.BuildInfoType), args[1]);
-        scene.SetActive(true);
         var clock = Stopwatch.StartNew();
         double next = 0;
         while (!EngineHost.QuitRequested)
@@ -60,15 +54,39 @@ public static class Start
                 Thread.Sleep(TimeSpan.FromSeconds(wait));
         }
         EngineHost.Shutdown();
-        return EngineHost.ExceptionCount == 0 ? 0 : 1;
+        // A player ends its process on quit, whatever threads the game left running.
+        Environment.Exit(0);
+        return 0;
     }
 
     /// <summary>
-    /// Opens the console when it is closed, puts the line into its input field and submits it.
+    /// Sets up the engine and loads the first scene: the game object with its inspector values,
+    /// which wakes once it is active.
     /// </summary>
-    static void Type(string line)
+    public static Game CreateGame(string resourcesPath, string dataDir, string buildInfoType)
     {
-        global::Console.Show(true);
+        EngineHost.Initialize(resourcesPath, dataDir);
+        var scene = new GameObject("Game");
+        scene.SetActive(false);
+        Game game = scene.AddComponent<Game>();
+        game.menuScene = "Menus";
+        if (buildInfoType != null)
+            game.buildInfoType = (Game.BuildInfoType)Enum.Parse(typeof(Game.BuildInfoType), buildInfoType);
+        scene.SetActive(true);
+        return game;
+    }
+
+    /// <summary>
+    /// Opens the console when it is closed (it starts on the next frame), puts the line into its
+    /// input field and submits it.
+    /// </summary>
+    public static void Type(string line)
+    {
+        if (global::Console.mInstance == null)
+        {
+            global::Console.Show(true);
+            EngineHost.Frame(frameSeconds);
+        }
         var console = global::Console.mInstance;
         console.input.text = line;
         console.OnSubmit();

@@ -65,5 +65,10 @@ namespace TorlaNex.RocketBoy.Contracts
             this.skins = new List<SkinData>();
             this.baseStats = new List<KeyValuePair<UnitStatType, float>>();
         }
+
+        public override string ToString()
+        {
+            return $"{this.id}: {this.name}";
+        }
     }
 }

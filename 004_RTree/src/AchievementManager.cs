@@ -4,7 +4,6 @@ using Facebook.Unity;
 using TorlaNex.RocketBoy.Contracts;
 using Newtonsoft.Json;
 using UnityEngine;
-using UnityEngine.Experimental.Rendering;
 using UnityEngine.SocialPlatforms;
 
 /// <summary>

@@ -8,9 +8,7 @@ public static class Localization
 {
     /// <summary>
     /// Maps the hash of a reformatted key to its text. Nothing stores the key strings themselves.
-    /// The numeric constants in the accessors and in Keys match entries only while
-    /// string.GetHashCode returns the same numbers at runtime as it did when those constants were
-    /// produced.
+    /// The numeric constants in the accessors and in Keys are the Hash of their key names.
     /// </summary>
     public static Dictionary<int, string> localizedStrings;
     /// <summary>
@@ -82,7 +80,7 @@ public static class Localization
                 value = value.Trim('\r', '\n');
                 // Add throws if the hash is already present. The catch below logs that, so the
                 // first line with a given key wins and later duplicates are dropped.
-                localizedStrings.Add(key.GetHashCode(), value);
+                localizedStrings.Add(Hash(key), value);
             }
             catch (Exception ex)
             {
@@ -126,7 +124,7 @@ public static class Localization
         }
         // Must use the same ReformatKey as the loader, or keys written with '-' or surrounding
         // spaces would never match.
-        int hash = ReformatKey(key).GetHashCode();
+        int hash = Hash(ReformatKey(key));
         if (!localizedStrings.ContainsKey(hash))
         {
             return key;
@@ -147,7 +145,7 @@ public static class Localization
         // Formatting happens before reformatting, so '-' inside the arguments also becomes '_'.
         // For example, "ITEM-{0}" with 3 gives "ITEM_3".
         string key = ReformatKey(string.Format(format, args));
-        int hash = key.GetHashCode();
+        int hash = Hash(key);
         if (!localizedStrings.ContainsKey(hash))
         {
             return key;
@@ -167,6 +165,19 @@ public static class Localization
             return key.ToString();
         }
         return GetString(hash);
+    }
+
+    /// <summary>
+    /// The string hash the key constants were made with (h = 31 * h + c), the same on every runtime.
+    /// </summary>
+    private static int Hash(string key)
+    {
+        int hash = 0;
+        for (int i = 0; i < key.Length; i++)
+        {
+            hash = unchecked(31 * hash + key[i]);
+        }
+        return hash;
     }
 
     /// <summary>

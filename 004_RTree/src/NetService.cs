@@ -205,6 +205,7 @@ public class NetService : IRBClientHandler
         }
 
         switch (msg.msgType) {
+        case MsgType.PLAYER_SESSION:
         case MsgType.Connect: {
                 roomLessPlayer = new NetRoomPlayerData() { playerId = netClient.Session };
             }
@@ -796,7 +797,7 @@ public class NetService : IRBClientHandler
     /// <param name="id">Identifier.</param>
     public void OnGetUniqueIdentifier(string id)
     {
-        Game.Instance.stateMachineGameState.SetStateToken(GameState.Authenticating, id);
+        Game.Instance.stateMachineGameState.SetStateToken(GameState.RequestDeviceToken, id);
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using TorlaNex.RocketBoy.Contracts;
 using System;
 using UnityEngine;
-using UnityEngine.Assertions;
 using UnityEngine.UI;
 
 public class PartyAurasShopTab : ShopTab {

@@ -10,7 +10,6 @@ using TorlaNex.RocketBoy.Contracts;
 using Action = System.Action;
 using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
-using UnityEngine.Analytics;
 using UnityEngine.Networking;
 using KSPlayerPrefs = TorlaNex.Utilities.PlayerPrefs;
 using UnityEngine.UI;

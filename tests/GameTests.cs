@@ -1,0 +1,123 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using TorlaNex.RocketBoy.Contracts;
+using TorlaNex.RocketBoy.Server;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Boots the game offline once, as the start does, and logs in with a display name on its login screen.
+/// </summary>
+public class OfflineGame
+{
+    public readonly string dataDir = Path.Combine(Path.GetTempPath(), "rb-offline-" + Guid.NewGuid().ToString("N"));
+    public readonly Game game;
+    public readonly bool loginShown;
+    public readonly bool mainMenuShown;
+
+    public OfflineGame()
+    {
+        string baseDir = AppDomain.CurrentDomain.BaseDirectory;
+        game = Start.CreateGame(Path.Combine(baseDir, "Resources"), dataDir, "localhost");
+        loginShown = RunUntil(() => Menu.Find<Menu_Login>() != null, 30);
+        if (!loginShown)
+            return;
+        var login = Menu.Find<Menu_Login>();
+        login.input.text = "Tester";
+        login.OnConfirmPressed();
+        mainMenuShown = RunUntil(() => Menu.Find<Menu_MainPersistent>() != null, 10);
+    }
+
+    public static bool RunUntil(Func<bool> condition, double seconds)
+    {
+        var clock = Stopwatch.StartNew();
+        while (!condition())
+        {
+            if (clock.Elapsed.TotalSeconds > seconds)
+                return false;
+            EngineHost.Frame(Start.frameSeconds);
+            Thread.Sleep(2);
+        }
+        return true;
+    }
+}
+
+public class GameTests : IClassFixture<OfflineGame>
+{
+    readonly OfflineGame offline;
+
+    public GameTests(OfflineGame offline)
+    {
+        this.offline = offline;
+    }
+
+    [Fact]
+    public void BootsOfflineToTheLoginScreenThenTheMainMenu()
+    {
+        Assert.True(offline.loginShown);
+        Assert.True(offline.mainMenuShown);
+        Assert.Equal(GameState.Authenticated, offline.game.currentState);
+        Assert.True(Game.isOffline);
+    }
+
+    [Fact]
+    public void TypedConsoleCommandChangesThePlayerDataAndSavesIt()
+    {
+        Assert.True(offline.mainMenuShown);
+        int before = Game.playerData.GetCurrency(CurrencyType.Soft);
+        Start.Type("soft 100");
+        OfflineGame.RunUntil(() => Game.playerData.GetCurrency(CurrencyType.Soft) == before + 100, 5);
+        Assert.Equal(before + 100, Game.playerData.GetCurrency(CurrencyType.Soft));
+
+        string save = Path.Combine(offline.dataDir, Game.deviceIdentifier, "game.dat");
+        Assert.True(OfflineGame.RunUntil(() => File.Exists(save) && Saved(save).Contains("Tester"), 5));
+        Assert.Contains((before + 100).ToString(), Saved(save));
+    }
+
+    static string Saved(string path)
+    {
+        try
+        {
+            return System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(path)));
+        }
+        catch (IOException)
+        {
+            return string.Empty;
+        }
+    }
+
+    [Fact]
+    public void BootsOnlineAgainstTheServerStandIn()
+    {
+        // The dev build info points at the stand-in's loopback address and port.
+        TypeModelSerializer.SetSerializer(new Serializer());
+        var server = new GameServer("127.0.0.2", 7777);
+        server.Start();
+        try
+        {
+            string dataDir = Path.Combine(Path.GetTempPath(), "rb-online-" + Guid.NewGuid().ToString("N"));
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Start.exe") + "\" \"" + dataDir + "\" dashgalactic_dev")
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true
+            };
+            using (var process = Process.Start(start))
+            {
+                process.StandardInput.WriteLine("version");
+                process.StandardInput.Close();
+                string output = process.StandardOutput.ReadToEnd();
+                Assert.True(process.WaitForExit(60000));
+                Assert.Contains("Player has to set display name", output);
+                Assert.DoesNotContain("Offline: True", output);
+                Assert.Contains("*** QUITTING ***", output);
+            }
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+}
