@@ -76,6 +76,27 @@ public class GameTests : IClassFixture<OfflineGame>
         Assert.Contains((before + 100).ToString(), Saved(save));
     }
 
+    [Fact]
+    public void ConsoleCommandWithAnArgumentOfTheWrongTypeChangesNothing()
+    {
+        Assert.True(offline.mainMenuShown);
+        int before = Game.playerData.GetCurrency(CurrencyType.Soft);
+        Start.Type("soft lots");
+        OfflineGame.RunUntil(() => false, 0.5);
+        Assert.Equal(before, Game.playerData.GetCurrency(CurrencyType.Soft));
+    }
+
+    [Fact]
+    public void LocalizedTextIsFoundByTheKeyConstantsInEachLanguage()
+    {
+        Assert.True(offline.loginShown);
+        Assert.Equal("Missions", Localization.MENU_MAIN_MISSION_BUTTON);
+        Start.Type("setlang german");
+        Assert.Equal("Missionen", Localization.MENU_MAIN_MISSION_BUTTON);
+        Start.Type("setlang english");
+        Assert.Equal("Missions", Localization.MENU_MAIN_MISSION_BUTTON);
+    }
+
     static string Saved(string path)
     {
         try
