@@ -77,8 +77,8 @@ public static class Start
     }
 
     /// <summary>
-    /// Opens the console when it is closed (it starts on the next frame), puts the line into its
-    /// input field and submits it.
+    /// Opens the console when it is closed (it starts on the next frame) or brings it back when
+    /// another menu hid it, puts the line into its input field and submits it.
     /// </summary>
     public static void Type(string line)
     {
@@ -87,8 +87,20 @@ public static class Start
             global::Console.Show(true);
             EngineHost.Frame(frameSeconds);
         }
+        else if (!global::Console.mInstance.gameObject.activeInHierarchy)
+        {
+            Menu.Display<global::Console>();
+        }
         var console = global::Console.mInstance;
         console.input.text = line;
-        console.OnSubmit();
+        // As Unity does with an exception in a UI event: log it and go on.
+        try
+        {
+            console.OnSubmit();
+        }
+        catch (Exception e)
+        {
+            UnityEngine.Debug.LogException(e);
+        }
     }
 }
