@@ -1,0 +1,35 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+
+/// <summary>
+/// Runs the start (Start.exe beside the tests) as a player does: a data folder, a build info entry, the lines
+/// typed or touched on standard input; gives back all that it printed.
+/// </summary>
+public static class StartRun
+{
+    public static string NewDataDir()
+    {
+        return Path.Combine(Path.GetTempPath(), "rb-start-" + Guid.NewGuid().ToString("N"));
+    }
+
+    public static string Run(string dataDir, string buildInfo, params string[] lines)
+    {
+        var start = new ProcessStartInfo("mono", "\"" + Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Start.exe") + "\" \"" + dataDir + "\" " + buildInfo)
+        {
+            UseShellExecute = false,
+            RedirectStandardInput = true,
+            RedirectStandardOutput = true
+        };
+        using (var process = Process.Start(start))
+        {
+            foreach (string line in lines)
+                process.StandardInput.WriteLine(line);
+            process.StandardInput.Close();
+            string output = process.StandardOutput.ReadToEnd();
+            if (!process.WaitForExit(180000))
+                process.Kill();
+            return output;
+        }
+    }
+}
