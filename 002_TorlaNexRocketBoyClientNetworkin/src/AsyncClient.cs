@@ -85,6 +85,7 @@ namespace TorlaNex.RocketBoy.Client.Networking
 				// Set before Start so a synchronous failure in Start is caught below and returns
 				// the state to Offline.
 				mState = ConnectionState.Connecting;
+				mPreviousState = ConnectionState.Connecting;
 				shuttingDown = false;
 				this.Start();
 			}

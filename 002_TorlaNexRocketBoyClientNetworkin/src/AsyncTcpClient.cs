@@ -64,7 +64,6 @@ namespace TorlaNex.RocketBoy.Client.Networking
 			mClient.NoDelay = true;
 			// Linger is turned off, so Close returns at once.
 			mClient.LingerState = new LingerOption (false, 0);
-			mClient.ReceiveBufferSize = mBufferSize;
 			mClient.SendTimeout = 5000;
 			mClient.ReceiveTimeout = 5000;
 			this.recieveBuffer = new byte[mBufferSize];

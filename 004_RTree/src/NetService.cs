@@ -533,11 +533,9 @@ public class NetService : IRBClientHandler
             OnPlayerDataUpdated(data);
         }
         else {
-            workerQueue.EnqueueSafe(() => {
-                var msg = netClient.CreateMessage(MsgType.SetPlayerData);
-                msg.SetData(data);
-                netClient.SendMessage(msg);
-            });
+            var msg = netClient.CreateMessage(MsgType.SetPlayerData);
+            msg.SetData(data);
+            workerQueue.EnqueueSafe(() => netClient.SendMessage(msg));
         }
     }
 

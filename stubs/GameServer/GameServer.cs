@@ -1,6 +1,6 @@
 // Stand-in for the game's server: a plain in-memory server that speaks the client's framing
 // (varint length + protobuf SerializedMessage) and answers the requests NetService sends.
-// Usage: GameServer.exe <loopback address> <port> [metadata.json]
+// Usage: GameServer.exe <loopback address> <port> [metadata.json] [minPlayers]
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,6 +18,20 @@ namespace TorlaNex.RocketBoy.Server
 
         public int port;
         public string metadataJson;
+        /// <summary>
+        /// How many players a room waits for before the host fills the free slots with bots.
+        /// </summary>
+        public int minPlayers = 2;
+        /// <summary>
+        /// The current leaderboards, one per LeaderboardType, listed in the global game state.
+        /// </summary>
+        public List<Leaderboard> currentLeaderboards = new List<Leaderboard>
+        {
+            new Leaderboard { id = "wins", type = LeaderboardType.Wins },
+            new Leaderboard { id = "loot", type = LeaderboardType.Loot },
+            new Leaderboard { id = "unit", type = LeaderboardType.Unit, additionalInfo = { { "class", ((int)(UnitClassType.VANGUARD | UnitClassType.DPS | UnitClassType.TANK | UnitClassType.SUPPORT)).ToString() } } },
+            new Leaderboard { id = "humanunitkill", type = LeaderboardType.HumanUnitKill, additionalInfo = { { "unitId", "0" } } }
+        };
 
         private TcpListener listener;
         private List<Connection> connections = new List<Connection>();
@@ -25,6 +39,7 @@ namespace TorlaNex.RocketBoy.Server
         private Dictionary<string, string> devices = new Dictionary<string, string>();
         private List<ServerRoom> rooms = new List<ServerRoom>();
         private int roomCount;
+        private Random random = new Random();
         private Dictionary<string, ChatRoom> chatRooms = new Dictionary<string, ChatRoom>();
         private Dictionary<string, List<Connection>> chatMembers = new Dictionary<string, List<Connection>>();
         private List<FriendData> friendships = new List<FriendData>();
@@ -39,6 +54,10 @@ namespace TorlaNex.RocketBoy.Server
             {
                 server.metadataJson = File.ReadAllText(args[2]);
             }
+            if (args.Length > 3)
+            {
+                server.minPlayers = int.Parse(args[3]);
+            }
             server.Start();
             Console.WriteLine("Game server stand-in listening on {0}:{1}", args[0], server.port);
             Thread.Sleep(Timeout.Infinite);
@@ -47,6 +66,11 @@ namespace TorlaNex.RocketBoy.Server
         public GameServer(string address, int port)
         {
             listener = new TcpListener(IPAddress.Parse(address), port);
+            foreach (var board in currentLeaderboards)
+            {
+                board.startTime = DateTime.UtcNow.Date;
+                board.endTime = board.startTime.AddDays(7);
+            }
         }
 
         public void Start()
@@ -173,6 +197,7 @@ namespace TorlaNex.RocketBoy.Server
                         var data = msg.GetData<PlayerData>();
                         if (data != null)
                         {
+                            data.playerIdentifier = c.playerId;
                             accounts[c.playerId] = data;
                         }
                         break;
@@ -186,9 +211,10 @@ namespace TorlaNex.RocketBoy.Server
                 case MsgType.GetGlobalGameState:
                     {
                         var state = new GlobalGameState { playersOnline = connections.Count };
-                        foreach (var board in leaderboards)
+                        foreach (var board in currentLeaderboards)
                         {
-                            state.currentLeaderboards.Add(new Leaderboard { id = board.Key, totalPlayers = board.Value.Count });
+                            board.totalPlayers = Ranked(board.id).Count;
+                            state.currentLeaderboards.Add(board);
                         }
                         Reply(c, MsgType.GetGlobalGameState, state);
                         break;
@@ -303,23 +329,19 @@ namespace TorlaNex.RocketBoy.Server
                         {
                             leaderboards[score.leaderboardId] = board = new Dictionary<string, LeaderboardScore>();
                         }
-                        LeaderboardScore best;
-                        if (!board.TryGetValue(c.playerId, out best) || best.score < score.score)
+                        LeaderboardScore total;
+                        if (!board.TryGetValue(c.playerId, out total))
                         {
-                            board[c.playerId] = new LeaderboardScore
-                            {
-                                leaderboardId = score.leaderboardId,
-                                playerId = c.playerId,
-                                playerDisplayName = Name(c),
-                                score = score.score
-                            };
+                            board[c.playerId] = total = new LeaderboardScore { leaderboardId = score.leaderboardId, playerId = c.playerId };
                         }
+                        total.playerDisplayName = Name(c);
+                        total.score += score.score;
                         break;
                     }
                 case MsgType.GetLeaderboardPage:
                     {
                         var page = msg.GetData<LeaderboardPageModel>();
-                        Reply(c, MsgType.GetLeaderboardPage, Ranked(page.leaderboardId).Where(q => q.position >= page.start && q.position <= page.end).ToList());
+                        Reply(c, MsgType.GetLeaderboardPage, Ranked(page.leaderboardId).Where(q => q.position >= page.start && q.position < page.end).ToList());
                         break;
                     }
                 case MsgType.GetPlayerLeaderboardPosition:
@@ -376,7 +398,7 @@ namespace TorlaNex.RocketBoy.Server
             var room = model.singlePlayer ? null : rooms.FirstOrDefault(q => q.maxPlayers > q.players.Count && model.missions.Contains(q.mission));
             if (room == null)
             {
-                room = new ServerRoom { number = ++roomCount, mission = model.missions[0], maxPlayers = model.singlePlayer ? 1 : roomSize };
+                room = new ServerRoom { number = ++roomCount, mission = model.missions[0], maxPlayers = model.singlePlayer ? 1 : roomSize, seed = random.Next() };
                 rooms.Add(room);
             }
             room.players.Add(c);
@@ -390,6 +412,8 @@ namespace TorlaNex.RocketBoy.Server
             found.SetProperty(RoomProperty.GameState, GameState.RoomGame);
             found.SetProperty(RoomProperty.PlayerCount, room.players.Count);
             found.SetProperty(RoomProperty.MaxPlayers, room.maxPlayers);
+            found.SetProperty(RoomProperty.MinPlayers, Math.Min(minPlayers, room.maxPlayers));
+            found.SetProperty(RoomProperty.Seed, room.seed);
             Reply(c, MsgType.FindRoom, found);
             foreach (var property in room.properties)
             {
@@ -546,7 +570,7 @@ namespace TorlaNex.RocketBoy.Server
             var ranked = board.Values.OrderByDescending(q => q.score).ToList();
             for (int i = 0; i < ranked.Count; i++)
             {
-                ranked[i].position = i + 1;
+                ranked[i].position = i;
             }
             return ranked;
         }

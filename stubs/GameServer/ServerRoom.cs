@@ -11,6 +11,7 @@ namespace TorlaNex.RocketBoy.Server
         public int number;
         public string mission;
         public int maxPlayers;
+        public int seed;
         public DateTime created = DateTime.UtcNow;
         public List<Connection> players = new List<Connection>();
         /// <summary>
