@@ -41,7 +41,7 @@ namespace UnityEngine
     public sealed class Resources
     {
         private static string s_RootPath;
-        private static readonly Dictionary<string, List<Object>> s_Cache = new Dictionary<string, List<Object>>();
+        private static readonly Dictionary<string, List<Object>> s_Cache = new Dictionary<string, List<Object>>(StringComparer.OrdinalIgnoreCase);
 
         public static string RootPath
         {
@@ -91,26 +91,56 @@ namespace UnityEngine
             return path.Replace('\\', '/').Trim('/');
         }
 
+        // As Unity's, paths are case-insensitive: per path part the exact entry, else one that matches ignoring case.
+        private static string Entry(string dir, string name, bool file)
+        {
+            string exact = Path.Combine(dir, name);
+            if (file ? File.Exists(exact) : Directory.Exists(exact)) return exact;
+            string[] entries = file ? Directory.GetFiles(dir) : Directory.GetDirectories(dir);
+            Array.Sort(entries, StringComparer.Ordinal);
+            foreach (string e in entries)
+                if (string.Equals(Path.GetFileName(e), name, StringComparison.OrdinalIgnoreCase)) return e;
+            return null;
+        }
+
+        private static string Folder(string path)
+        {
+            string dir = Directory.Exists(RootPath) ? RootPath : null;
+            if (path.Length == 0) return dir;
+            foreach (string part in path.Split('/'))
+                if (dir != null) dir = Entry(dir, part, false);
+            return dir;
+        }
+
         private static string FilePath(string path, string suffix)
         {
-            string p = Path.Combine(RootPath, path.Replace('/', Path.DirectorySeparatorChar)) + suffix;
-            return File.Exists(p) ? p : null;
+            int slash = path.LastIndexOf('/');
+            string dir = Folder(slash < 0 ? "" : path.Substring(0, slash));
+            return dir == null ? null : Entry(dir, path.Substring(slash + 1) + suffix, true);
         }
 
         private static string AnyFile(string path)
         {
-            string full = Path.Combine(RootPath, path.Replace('/', Path.DirectorySeparatorChar));
-            string dir = Path.GetDirectoryName(full);
-            if (!Directory.Exists(dir)) return null;
-            string fileName = Path.GetFileName(full);
+            int slash = path.LastIndexOf('/');
+            string dir = Folder(slash < 0 ? "" : path.Substring(0, slash));
+            if (dir == null) return null;
+            string fileName = path.Substring(slash + 1);
             string best = null;
-            foreach (string f in Directory.GetFiles(dir, fileName + ".*"))
+            foreach (string f in Directory.GetFiles(dir))
             {
-                string rest = Path.GetFileName(f).Substring(fileName.Length);
+                string own = Path.GetFileName(f);
+                if (!own.StartsWith(fileName + ".", StringComparison.OrdinalIgnoreCase)) continue;
+                string rest = own.Substring(fileName.Length);
                 if (rest.EndsWith(".meta", StringComparison.OrdinalIgnoreCase) || rest.IndexOf('.', 1) >= 0) continue;
                 if (best == null || string.CompareOrdinal(f, best) < 0) best = f;
             }
             return best;
+        }
+
+        // The file's own spelling of the requested name (the match ignores case, so it has the same length).
+        private static string OwnName(string file, int length)
+        {
+            return Path.GetFileName(file).Substring(0, length);
         }
 
         private static Object LoadAsset(string path, Type type)
@@ -120,7 +150,7 @@ namespace UnityEngine
             if (wantObject || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type.IsInterface)
             {
                 string prefab = FilePath(path, ".prefab.json");
-                if (prefab != null) return PrefabBuilder.Build(JObject.Parse(File.ReadAllText(prefab)), name);
+                if (prefab != null) return PrefabBuilder.Build(JObject.Parse(File.ReadAllText(prefab)), OwnName(prefab, name.Length));
                 if (!wantObject) return null;
             }
             if (wantObject || typeof(ScriptableObject).IsAssignableFrom(type))
@@ -129,7 +159,7 @@ namespace UnityEngine
                 if (asset == null && !wantObject) asset = FilePath(path, ".json");
                 if (asset != null)
                 {
-                    ScriptableObject so = AssetReader.ReadScriptableObject(File.ReadAllText(asset), type, name);
+                    ScriptableObject so = AssetReader.ReadScriptableObject(File.ReadAllText(asset), type, OwnName(asset, name.Length));
                     if (so != null || !wantObject) return so;
                 }
                 if (!wantObject) return null;
@@ -138,7 +168,7 @@ namespace UnityEngine
             {
                 string file = AnyFile(path);
                 if (file == null) return null;
-                return new TextAsset(File.ReadAllBytes(file)) { name = name };
+                return new TextAsset(File.ReadAllBytes(file)) { name = OwnName(file, name.Length) };
             }
             if (type.IsAbstract) return null;
             Object blank = (Object)Activator.CreateInstance(type, true);
@@ -160,8 +190,8 @@ namespace UnityEngine
         {
             path = Normalize(path);
             List<Object> result = new List<Object>();
-            string dir = Path.Combine(RootPath, path.Replace('/', Path.DirectorySeparatorChar));
-            if (Directory.Exists(dir))
+            string dir = Folder(path);
+            if (dir != null)
             {
                 List<string> assetPaths = new List<string>();
                 string[] files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
