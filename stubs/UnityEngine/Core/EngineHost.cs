@@ -265,10 +265,11 @@ namespace UnityEngine
             return c;
         }
 
-        // Creates and attaches a component without sending it any message.
+        // Creates and attaches a component without sending it any message; its serialized fields get instances.
         internal static Component CreateComponent(GameObject go, Type type)
         {
             Component c = (Component)Activator.CreateInstance(type, true);
+            SerializedFields.Fill(c, 0);
             c.m_GameObject = go;
             go.m_Components.Add(c);
             MonoBehaviour mb = c as MonoBehaviour;

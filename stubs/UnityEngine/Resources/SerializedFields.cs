@@ -64,6 +64,35 @@ namespace UnityEngine
             return t.IsSerializable;
         }
 
+        // Unity's serializer leaves no serialized field of a class type null: a new component's UnityEvents, lists,
+        // arrays (empty) and [Serializable] classes get an instance, nested ones too down to its depth limit (7).
+        internal static void Fill(object o, int depth)
+        {
+            foreach (FieldInfo f in Get(o.GetType()))
+            {
+                Type t = f.FieldType;
+                if (IsEngineType(f.DeclaringType) || t.IsValueType) continue;
+                object value = f.GetValue(o);
+                if (value == null && depth < 7)
+                {
+                    if (t.IsArray) value = Array.CreateInstance(t.GetElementType(), 0);
+                    else if (t.IsGenericType ? t.GetGenericTypeDefinition() == typeof(List<>) : Creatable(t))
+                    {
+                        try { value = Activator.CreateInstance(t); }
+                        catch (Exception e) { EngineHost.ReportException(e); }
+                    }
+                    if (value != null) f.SetValue(o, value);
+                }
+                if (value != null && depth < 7 && !IsEngineType(t) && !t.IsGenericType && Creatable(t)) Fill(value, depth + 1);
+            }
+        }
+
+        private static bool Creatable(Type t)
+        {
+            if (t.IsAbstract || typeof(Object).IsAssignableFrom(t) || t.GetConstructor(Type.EmptyTypes) == null) return false;
+            return IsEngineType(t) || t.Namespace == null || !t.Namespace.StartsWith("System", StringComparison.Ordinal);
+        }
+
         // Unity calls ISerializationCallbackReceiver around each copy it serializes.
         internal static void BeforeSerialize(object o)
         {
