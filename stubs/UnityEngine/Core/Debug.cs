@@ -24,7 +24,20 @@ namespace UnityEngine
         public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args), null); }
         public static void LogErrorFormat(Object context, string format, params object[] args) { Write(LogType.Error, string.Format(format, args), null); }
         public static void LogAssertion(object message) { Write(LogType.Assert, message, null); }
-        public static void LogException(Exception exception) { Write(LogType.Exception, exception == null ? "null" : exception.GetType().Name + ": " + exception.Message, exception == null ? "" : exception.StackTrace); }
+        // As Unity does: the innermost exception with its stack, then a "Rethrow as" line and stack for each outer one.
+        public static void LogException(Exception exception)
+        {
+            if (exception == null)
+            {
+                Write(LogType.Exception, "null", "");
+                return;
+            }
+            string stack = "";
+            Exception inner = exception;
+            for (; inner.InnerException != null; inner = inner.InnerException)
+                stack = "Rethrow as " + inner.GetType().Name + ": " + inner.Message + "\n" + inner.StackTrace + (stack.Length > 0 ? "\n" : "") + stack;
+            Write(LogType.Exception, inner.GetType().Name + ": " + inner.Message, inner.StackTrace + (stack.Length > 0 ? "\n" : "") + stack);
+        }
         public static void LogException(Exception exception, Object context) { LogException(exception); }
 
         public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed", null); }
