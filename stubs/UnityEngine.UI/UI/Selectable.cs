@@ -1,5 +1,5 @@
 // Stand-in for Unity UI (UnityEngine.UI): the base of UI controls; it keeps its state and answers the
-// pointer events that code sends it.
+// pointer events that code sends it; a parent CanvasGroup that is not interactable makes it not interactable.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -40,9 +40,30 @@ namespace UnityEngine.UI
             }
         }
 
+        // As Unity's: not interactable while an enabled CanvasGroup above (up to one that ignores parent groups) is not.
         public virtual bool IsInteractable()
         {
-            return m_Interactable;
+            if (!m_Interactable)
+            {
+                return false;
+            }
+            for (Transform t = transform; t != null; t = t.parent)
+            {
+                bool last = false;
+                foreach (CanvasGroup group in t.GetComponents<CanvasGroup>())
+                {
+                    if (group.enabled && !group.interactable)
+                    {
+                        return false;
+                    }
+                    last |= group.ignoreParentGroups;
+                }
+                if (last)
+                {
+                    break;
+                }
+            }
+            return true;
         }
 
         protected virtual void DoStateTransition(SelectionState state, bool instant)

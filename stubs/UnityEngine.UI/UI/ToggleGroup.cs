@@ -1,4 +1,4 @@
-// Stand-in for Unity UI (UnityEngine.UI): keeps at most one of its toggles on.
+// Stand-in for Unity UI (UnityEngine.UI): keeps at most one of its toggles on (and one on unless allowSwitchOff).
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.EventSystems;
@@ -8,6 +8,15 @@ namespace UnityEngine.UI
     public class ToggleGroup : UIBehaviour
     {
         internal readonly List<Toggle> toggles = new List<Toggle>();
+
+        [SerializeField]
+        private bool m_AllowSwitchOff;
+
+        public bool allowSwitchOff
+        {
+            get { return m_AllowSwitchOff; }
+            set { m_AllowSwitchOff = value; }
+        }
 
         internal void NotifyToggleOn(Toggle toggle)
         {
