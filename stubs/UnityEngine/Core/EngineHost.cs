@@ -103,6 +103,7 @@ namespace UnityEngine
             CallOnStarted(b => b.m_Update);
             Invoker.Run();
             Coroutines.Run(Coroutines.Phase.Update);
+            Animator.UpdateAll();
             CallOnStarted(b => b.m_LateUpdate);
             Coroutines.Run(Coroutines.Phase.EndOfFrame);
             ProcessDestroys();

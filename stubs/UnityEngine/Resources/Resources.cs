@@ -27,6 +27,7 @@
 // - P.asset.json   a ScriptableObject: a new instance of the requested type, or of "$type" (full type name),
 //                  populated by Newtonsoft from its serialized fields ({"field": value, ...}); object fields as above
 //                  (resource or path string). P.json serves too when the requested type is a ScriptableObject.
+//                  Asked for as a RuntimeAnimatorController: an Animator controller (format in Animator.cs).
 // - P.<any other extension> (or P.json) a TextAsset (text and bytes of the file).
 // - Missing art (Sprite, Texture2D, Material, AudioClip, AudioMixer, Mesh, Font, ... any other Object type):
 //   a blank placeholder named after the last path part, even without a file.
@@ -152,6 +153,11 @@ namespace UnityEngine
                 string prefab = FilePath(path, ".prefab.json");
                 if (prefab != null) return PrefabBuilder.Build(JObject.Parse(File.ReadAllText(prefab)), OwnName(prefab, name.Length));
                 if (!wantObject) return null;
+            }
+            if (type == typeof(RuntimeAnimatorController))
+            {
+                string controller = FilePath(path, ".asset.json");
+                if (controller != null) return RuntimeAnimatorController.Read(File.ReadAllText(controller), OwnName(controller, name.Length));
             }
             if (wantObject || typeof(ScriptableObject).IsAssignableFrom(type))
             {
