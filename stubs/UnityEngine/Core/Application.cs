@@ -2,6 +2,7 @@
 // folders of this machine set by the host (EngineHost.Initialize); Quit sets EngineHost.QuitRequested.
 using System;
 using System.IO;
+using System.IO.Compression;
 
 namespace UnityEngine
 {
@@ -68,9 +69,72 @@ namespace UnityEngine
         // Opens nothing: no address is contacted.
         public static void OpenURL(string url) { }
 
-        // Nothing is drawn, so there is nothing to capture.
-        public static void CaptureScreenshot(string filename) { }
-        public static void CaptureScreenshot(string filename, int superSize) { }
+        // Nothing is drawn: the screenshot is a blank (black) PNG of the screen's size times superSize.
+        public static void CaptureScreenshot(string filename) { CaptureScreenshot(filename, 1); }
+
+        public static void CaptureScreenshot(string filename, int superSize)
+        {
+            int scale = Math.Max(1, superSize);
+            try { File.WriteAllBytes(filename, BlankPng(Screen.width * scale, Screen.height * scale)); }
+            catch (Exception e) { Debug.LogError("Failed to store screenshot " + filename + ": " + e.Message); }
+        }
+
+        // A PNG: signature, IHDR (8-bit RGB), IDAT (zlib: header, deflate, adler32 of the rows), IEND.
+        private static byte[] BlankPng(int width, int height)
+        {
+            MemoryStream png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 }, 0, 8);
+            byte[] header = new byte[13];
+            BigEndian(header, 0, (uint)width);
+            BigEndian(header, 4, (uint)height);
+            header[8] = 8;
+            header[9] = 2;
+            Chunk(png, "IHDR", header);
+            MemoryStream zlib = new MemoryStream();
+            zlib.WriteByte(0x78);
+            zlib.WriteByte(0x9C);
+            byte[] row = new byte[1 + width * 3];
+            uint a = 1, b = 0;
+            using (DeflateStream deflate = new DeflateStream(zlib, CompressionMode.Compress, true))
+            {
+                for (int y = 0; y < height; y++)
+                {
+                    deflate.Write(row, 0, row.Length);
+                    foreach (byte x in row)
+                    {
+                        a = (a + x) % 65521;
+                        b = (b + a) % 65521;
+                    }
+                }
+            }
+            byte[] adler = new byte[4];
+            BigEndian(adler, 0, b << 16 | a);
+            zlib.Write(adler, 0, 4);
+            Chunk(png, "IDAT", zlib.ToArray());
+            Chunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        private static void Chunk(Stream png, string type, byte[] data)
+        {
+            byte[] chunk = new byte[12 + data.Length];
+            BigEndian(chunk, 0, (uint)data.Length);
+            for (int i = 0; i < 4; i++) chunk[4 + i] = (byte)type[i];
+            Buffer.BlockCopy(data, 0, chunk, 8, data.Length);
+            uint crc = 0xFFFFFFFF;
+            for (int i = 4; i < 8 + data.Length; i++)
+            {
+                crc ^= chunk[i];
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? crc >> 1 ^ 0xEDB88320 : crc >> 1;
+            }
+            BigEndian(chunk, 8 + data.Length, ~crc);
+            png.Write(chunk, 0, chunk.Length);
+        }
+
+        private static void BigEndian(byte[] buffer, int offset, uint value)
+        {
+            for (int i = 0; i < 4; i++) buffer[offset + i] = (byte)(value >> (24 - 8 * i));
+        }
     }
 
     public enum RuntimePlatform
