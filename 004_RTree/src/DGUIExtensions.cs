@@ -390,7 +390,7 @@ public static class DGUIExtensions
 
     public static void SetText(this Button button, string text)
     {
-        button.GetComponentInChildren<Text>().text = text;
+        button.GetComponentInChildren<Text>(true).text = text;
     }
 
     /// <summary>
