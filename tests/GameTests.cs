@@ -8,13 +8,15 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Boots the game offline once, as the start does, and logs in with a display name on its login screen.
+/// Boots the game offline once, as the start does, and logs in on its login screen with the start's touches:
+/// first with an empty name, then with a display name.
 /// </summary>
 public class OfflineGame
 {
     public readonly string dataDir = Path.Combine(Path.GetTempPath(), "rb-offline-" + Guid.NewGuid().ToString("N"));
     public readonly Game game;
     public readonly bool loginShown;
+    public readonly string emptyNameError;
     public readonly bool mainMenuShown;
 
     public OfflineGame()
@@ -24,9 +26,12 @@ public class OfflineGame
         loginShown = RunUntil(() => Menu.Find<Menu_Login>() != null, 30);
         if (!loginShown)
             return;
-        var login = Menu.Find<Menu_Login>();
-        login.input.text = "Tester";
-        login.OnConfirmPressed();
+        Start.Input("!type NameInput=");
+        Start.Input("!tap ConfirmButton");
+        if (Menu.Find<Menu_Login>() != null)
+            emptyNameError = Menu.Find<Menu_Login>().errorText.text;
+        Start.Input("!type NameInput=Tester");
+        Start.Input("!tap ConfirmButton");
         mainMenuShown = RunUntil(() => Menu.Find<Menu_MainPersistent>() != null, 10);
     }
 
@@ -54,26 +59,33 @@ public class GameTests : IClassFixture<OfflineGame>
     }
 
     [Fact]
-    public void BootsOfflineToTheLoginScreenThenTheMainMenu()
+    public void BootsOfflineToTheLoginScreenWhereTouchesRefuseAnEmptyNameAndAcceptAName()
     {
         Assert.True(offline.loginShown);
+        Assert.Equal("This name is not allowed.", offline.emptyNameError);
         Assert.True(offline.mainMenuShown);
         Assert.Equal(GameState.Authenticated, offline.game.currentState);
         Assert.True(Game.isOffline);
     }
 
     [Fact]
-    public void TypedConsoleCommandChangesThePlayerDataAndSavesIt()
+    public void TypedConsoleCommandIsSavedAndThereAgainOnTheNextBoot()
     {
         Assert.True(offline.mainMenuShown);
         int before = Game.playerData.GetCurrency(CurrencyType.Soft);
-        Start.Type("soft 100");
+        Start.Input("soft 100");
         OfflineGame.RunUntil(() => Game.playerData.GetCurrency(CurrencyType.Soft) == before + 100, 5);
         Assert.Equal(before + 100, Game.playerData.GetCurrency(CurrencyType.Soft));
 
         string save = Path.Combine(offline.dataDir, Game.deviceIdentifier, "game.dat");
         Assert.True(OfflineGame.RunUntil(() => File.Exists(save) && Saved(save).Contains("Tester"), 5));
         Assert.Contains((before + 100).ToString(), Saved(save));
+
+        // The next boot on the same data folder finds the player: no name entry, and its soft currency goes on from there.
+        string output = StartRun.Run(offline.dataDir, "localhost", "soft 1");
+        Assert.DoesNotContain("Player has to set display name", output);
+        Assert.Contains("*** QUITTING ***", output);
+        Assert.Contains((before + 101).ToString(), Saved(save));
     }
 
     [Fact]

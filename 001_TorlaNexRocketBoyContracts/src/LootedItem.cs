@@ -69,5 +69,10 @@ namespace TorlaNex.RocketBoy.Contracts
         {
             return TypeModelSerializer.Copy((T)this);
         }
+
+        public override string ToString()
+        {
+            return $"{this.id}: {this.name} ({this.rarity} {this.slotType}, level {this.level})";
+        }
     }
 }
