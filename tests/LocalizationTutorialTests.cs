@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json;
+using TorlaNex.RocketBoy.Contracts;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using Xunit;
+
+/// <summary>
+/// The tutorial on a shipped build's first run, and the texts that the game data's ids ask for.
+/// In the Server collection: a game-server stand-in on 127.0.0.2 would make the live build play online.
+/// </summary>
+[Collection("Server")]
+public class LocalizationTutorialTests
+{
+    [Fact]
+    public void NewPlayerOnTheLiveBuildStartsTheTutorialMissionAfterTheNameOfflineWhenNoServerAnswers()
+    {
+        string output = StartRun.Run(StartRun.NewDataDir(), "dashgalactic_live", "!type NameInput=Alice", "!tap ConfirmButton");
+
+        Assert.Contains("[Menu] Player has to complete tutorial", output);
+        Assert.Contains("Loading level Tutorial", output);
+        Assert.Contains("Offline: True", output);
+        MatchCollection addresses = Regex.Matches(output, @"OnConnectingEnter: (\S+) Offline");
+        Assert.NotEmpty(addresses);
+        Assert.All(addresses.Cast<Match>(), m => Assert.StartsWith("127.", m.Groups[1].Value));
+    }
+
+    [Fact]
+    public void EveryTextThatADataIdAsksForIsThereInEveryLanguage()
+    {
+        // Localization is static and other tests switch its language, so this looks in an application domain of its own.
+        AppDomain domain = AppDomain.CreateDomain("localization", null, AppDomain.CurrentDomain.SetupInformation);
+        try
+        {
+            var probe = (MissingTextProbe)domain.CreateInstanceFromAndUnwrap(typeof(MissingTextProbe).Assembly.Location, typeof(MissingTextProbe).FullName);
+            Assert.Empty(probe.MissingTexts());
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+}
+
+/// <summary>
+/// Builds each key from the game data as the screens do and lists those that come back without a text.
+/// </summary>
+public class MissingTextProbe : MarshalByRefObject
+{
+    readonly List<string> missing = new List<string>();
+    string language;
+
+    public string[] MissingTexts()
+    {
+        var meta = JsonConvert.DeserializeObject<GameMetaData>(Resources.Load<TextAsset>("GameMetaData").text, GameDataModel.jsonSettings);
+        foreach (Localization.Languages lang in Enum.GetValues(typeof(Localization.Languages)))
+        {
+            Localization.InitializeLanguage(lang);
+            language = lang.ToString();
+            foreach (var item in meta.lootTableItems.Values)
+            {
+                foreach (int ability in item.possibleAbilities.DefaultIfEmpty(-1))
+                {
+                    LootedItem looted = item.CreateLootedItem(1, meta);
+                    looted.abilityId = ability;
+                    Check(looted.GetNiceName(true), "ABILITY_NAME_", "ITEMRARITY_TIER");
+                    Check(looted.GetDescription(), "ABILITY_DESC_");
+                    Check(looted.GetStats(), "UNITSTATTYPE_SHORT_");
+                    Check(looted.allowedClasses.GetClassNames('/') + looted.allowedClasses.GetClassIcon(), "UNITCLASSTYPE_");
+                }
+                // A looted item rolls some of its stats; each may be shown.
+                foreach (var stat in item.stats)
+                    Text("UNITSTATTYPE_SHORT_{0}", (int)stat.stat);
+            }
+            foreach (var unit in meta.units)
+            {
+                Text("CHARACTER_NAME_{0}", unit.Key);
+                Text("CHARACTER_BIO_{0}", unit.Key);
+                Check(unit.Value.classType.GetClassNames('/') + Localization.GetStringFormat("UNITCLASSTYPE_ICON_{0}", (int)unit.Value.classType), "UNITCLASSTYPE_");
+                foreach (var skin in unit.Value.skins)
+                {
+                    Text("CHARACTER_{0}_SKIN_{1}_NAME", unit.Key, skin.id);
+                    Text("CHARACTER_{0}_SKIN_{1}_DESC", unit.Key, skin.id);
+                }
+            }
+            foreach (int ability in meta.abilityData.Keys)
+            {
+                Text("ABILITY_NAME_{0}", ability);
+                Text("ABILITY_DESC_{0}", ability);
+                Text("ABILITY_BONUS_{0}", ability);
+            }
+            foreach (var mission in meta.missions.Values)
+            {
+                Text("MISSION_SELECT_NAME_{0}", mission.id);
+                Text("MISSION_SELECT_TYPE_{0}", mission.id);
+                foreach (string scene in mission.scenes)
+                {
+                    Text("MISSION_NAME_{0}_{1}", scene.ToUpperInvariant(), 0);
+                    Text("MISSION_OBJECTIVE_{0}_{1}", scene.ToUpperInvariant(), 0);
+                }
+            }
+            foreach (int id in meta.achievements.Keys)
+            {
+                Text("ACHIEVEMENT_NAME_{0}", id);
+                Text("ACHIEVEMENT_DESC_{0}", id);
+            }
+            foreach (int id in meta.purchasableItemCrates.Keys)
+            {
+                Text("PURCHASABLEITEMCRATE_{0}", id);
+                Text("PURCHASABLEITEMCRATE_DESC_{0}", id);
+            }
+            foreach (int id in meta.partyAuras.Keys)
+            {
+                Text("PARTYAURA_NAME_{0}", id);
+                Text("PARTYAURA_DESC_{0}", id);
+            }
+            // The daily reward and redeem screens name a granted purchasable by its type and id.
+            var granted = meta.dailyRewards.Values.SelectMany(r => r.rewards)
+                .Concat(meta.purchasableItemCrates.Values.SelectMany(c => c.itemGroups).SelectMany(g => g.possibleItems));
+            foreach (var info in granted)
+            {
+                var purchasable = info.GetItem(new List<int> { 1 }, meta.globals.defaultItemRarityChances, meta) as PurchasableItem;
+                if (purchasable != null)
+                    Text("{0}_{1}", purchasable.GetType().Name.ToUpperInvariant(), purchasable.id);
+            }
+            foreach (int code in Enum.GetValues(typeof(PurchaseFailureReason)))
+                Text("IAP_ERROR_CODE_{0}", code);
+        }
+        return missing.Distinct().ToArray();
+    }
+
+    void Text(string format, params object[] args)
+    {
+        string key = string.Format(format, args).Replace('-', '_');
+        if (Localization.GetStringFormat(format, args) == key)
+            missing.Add(language + " " + key);
+    }
+
+    void Check(string shown, params string[] keyPrefixes)
+    {
+        foreach (string prefix in keyPrefixes.Where(shown.Contains))
+            missing.Add(language + " " + shown);
+    }
+}
