@@ -1055,22 +1055,22 @@ public class Game : CachedMonoBehaviour, IStoreListener
 
         if (hasAllPrices)
         {
-            foreach (var price in item.costs)
-            {
-                if (!item.requiresAllCosts && price.currencyType != currency)
-                    continue;
-
-                var amount = price.amount;
-                BroadcastMessage(GameEvent.AddCurrency)
-                    .SetData(price.currencyType)
-                    .SetData(-price.amount);
-            }
-
 			if (item.quantity == 0)
 				item.quantity = 1;
 
 			System.Action afterAd = () =>
 			{
+				foreach (var price in item.costs)
+				{
+					if (!item.requiresAllCosts && price.currencyType != currency)
+						continue;
+
+					var amount = price.amount;
+					BroadcastMessage(GameEvent.AddCurrency)
+						.SetData(price.currencyType)
+						.SetData(-price.amount);
+				}
+
 				for (int i = 0; i < item.quantity; i++)
 				{
 					if (item is SkinData)
@@ -2442,7 +2442,6 @@ public class Game : CachedMonoBehaviour, IStoreListener
 
         newData.CheckTimedUnlocks(utcNow);
 
-        newData.latestLogins.Add(utcNow);
         newData.latestLogins.RemoveAll(q => (utcNow - q).TotalDays > 30);
         
         string pushUserId = PushNotificationManager.NotificationUserId;
@@ -2993,6 +2992,8 @@ public class Game : CachedMonoBehaviour, IStoreListener
     {
         NetService.Instance.GetFriendsList();
         VerifySaveGame();
+        playerData.latestLogins.Add(utcNow);
+        BroadcastMessage(GameEvent.Authenticated);
     }
 
     void GameStateExitAuthenticate()
