@@ -184,21 +184,22 @@ public static class Start
 
     /// <summary>
     /// The active object whose hierarchy path ends with the given path; of several, the one made last,
-    /// which is drawn on top. As a person waits for a screen to show, the frames run until it is there.
+    /// which is drawn on top; 'Path#n' is the n-th of them in the order they were made, as a person taps the
+    /// n-th tile of a row. As a person waits for a screen to show, the frames run until it is there.
     /// </summary>
     static GameObject Find(string path)
     {
         float giveUpAt = Time.unscaledTime + secondsAfterInput;
+        int hash = path.LastIndexOf('#'), nth = 0;
+        if (hash > 0 && int.TryParse(path.Substring(hash + 1), out nth))
+            path = path.Substring(0, hash);
         while (true)
         {
-            GameObject found = null;
-            foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
-            {
-                if (t.gameObject.activeInHierarchy && ("/" + PathOf(t)).EndsWith("/" + path.Trim('/')))
-                    found = t.gameObject;
-            }
-            if (found != null)
-                return found;
+            List<GameObject> found = UnityEngine.Object.FindObjectsOfType<Transform>()
+                .Where(t => t.gameObject.activeInHierarchy && ("/" + PathOf(t)).EndsWith("/" + path.Trim('/')))
+                .Select(t => t.gameObject).ToList();
+            if (found.Count >= Math.Max(nth, 1))
+                return nth > 0 ? found[nth - 1] : found[found.Count - 1];
             if (Time.unscaledTime >= giveUpAt)
                 throw new ArgumentException("Nothing to touch at " + path);
             EngineHost.Frame(frameSeconds);
