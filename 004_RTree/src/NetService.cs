@@ -293,7 +293,7 @@ public class NetService : IRBClientHandler
             break;
         case MsgType.PlayerPropertySet: {
                 ThreadedDelegate.ExecuteOnThread(() => msg.GetData<GenericMessageParameters>(), (model) => {
-                    OnPlayerPropertySet((Guid) model.parameters[0], (PlayerProperty) (byte) model.parameters[1], model.parameters[2]);
+                    OnPlayerPropertySet((Guid) model.parameters[0], (PlayerProperty) (byte) model.parameters[1], model.parameters.Length > 2 ? model.parameters[2] : null);
                 });
             }
             break;
@@ -588,6 +588,7 @@ public class NetService : IRBClientHandler
             room.SetProperty(RoomProperty.GameState, GameState.RoomGame);
             room.SetProperty(RoomProperty.PlayerCount, 1);
             room.SetProperty(RoomProperty.MaxPlayers, Game.buildInfo.maxPlayers);
+            room.SetProperty(RoomProperty.MinPlayers, 1);
             room.SetProperty(RoomProperty.LootedItems, new List<LootedItem>());
 
             OnFoundRoom(room);
