@@ -3270,10 +3270,12 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
         unit.RecacheAbilities();
 
         // Debug log actions are stripped from the ability data when the component is enabled.
-        abilityData.callbacks.RemoveAll(delegate (DataDrivenAbilityActionCallback cb)
-        {
-            return cb.callback is DataDrivenAbilityActionDebugLog;
-        });
+        // AddComponent enables it before SetData gives it its data.
+        if (abilityData != null)
+            abilityData.callbacks.RemoveAll(delegate (DataDrivenAbilityActionCallback cb)
+            {
+                return cb.callback is DataDrivenAbilityActionDebugLog;
+            });
     }
     protected virtual void OnDisable()
     {
