@@ -2014,6 +2014,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
 		NetService.Instance.SetPlayerProperty(mid, PlayerProperty.PlayerData, playerData);
 		NetService.Instance.SetPlayerProperty(mid, PlayerProperty.PlayerName, playerData.displayName);
 		NetService.Instance.SetPlayerProperty(mid, PlayerProperty.IsSetup, false);
+		NetService.Instance.SetPlayerProperty(mid, PlayerProperty.IsSpawned, false);
 		NetService.Instance.SetPlayerProperty(mid, PlayerProperty.IsLoaded, false);
 		NetService.Instance.SetPlayerProperty(mid, PlayerProperty.NeedsGameState, false);
 		NetService.Instance.SetPlayerProperty(mid, PlayerProperty.UnitDataId, -1);
