@@ -1,0 +1,138 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+/// <summary>
+/// A mission offline with bots, played through the start: queue, briefing, level, units, moving, the end of a
+/// mission, its results and the way back to the main menu.
+/// </summary>
+public class MissionFlowTests
+{
+    static readonly string[] login = { "!type NameInput=Alice", "!tap ConfirmButton", "!tap AcceptButton" };
+
+    static string Play(string dataDir, params string[] lines)
+    {
+        return StartRun.Run(dataDir, "localhost", login.Concat(lines).ToArray());
+    }
+
+    static int Count(string output, string text)
+    {
+        return Regex.Matches(output, Regex.Escape(text)).Count;
+    }
+
+    // The unit info that logunitinfo prints for the player's own unit.
+    static string MyUnitInfo(string output)
+    {
+        return Regex.Split(output, @"\r?\n\r?\n").Last(block => block.Contains("IsMine: True"));
+    }
+
+    [Fact]
+    public void QueueFillsTheRoomWithBotsAndTheBriefingPickAndReadyStartTheMission()
+    {
+        string output = Play(StartRun.NewDataDir(),
+            "queue mission_jungle01",
+            "!tap DPSUnit(Clone)",
+            "!tap Menu_MissionLoadingOverlay(Clone)/Progress",
+            "!tap ReadyGroup/ConfirmButton",
+            "!tap HUD(Clone)/JoystickLeft",
+            "logunitinfo");
+
+        Assert.Equal(3, Count(output, "[Menu] Adding bot"));
+        Assert.DoesNotContain("Removing bot", output);
+        Assert.DoesNotContain("Nothing to touch", output);
+        Assert.Equal(4, Count(output, "IsOwner: True"));
+        Assert.Contains("Unit: 1: Rayvin", MyUnitInfo(output));
+    }
+
+    [Fact]
+    public void TheCountdownPicksAUnitAndTheUnitsSpawnWithTheirHudAndCamera()
+    {
+        string output = Play(StartRun.NewDataDir(),
+            "timescale 4",
+            "queue mission_jungle01",
+            "!tap HUD(Clone)/JoystickLeft",
+            "!tap GameCamera(Clone)/Camera",
+            "logunitinfo");
+
+        Assert.DoesNotContain("Nothing to touch", output);
+        Assert.Contains("[PER_LEVEL_MANAGER] Scene cleanup took", output);
+        Assert.Equal(4, Count(output, "IsOwner: True"));
+        Assert.Contains("State: idle", MyUnitInfo(output));
+    }
+
+    [Fact]
+    public void TeleportAndQuakemodeMoveThePlayersUnit()
+    {
+        string output = Play(StartRun.NewDataDir(),
+            "timescale 4",
+            "queue mission_jungle01",
+            "!tap HUD(Clone)/JoystickLeft",
+            "teleport 5 0 5",
+            "quakemode true",
+            "autoplayme",
+            "logunitinfo");
+
+        string mine = MyUnitInfo(output);
+        Assert.Contains("Stat: STAT_SPEED = 30", mine);
+        Assert.Contains("Modifier: STAT_SPEED | Boost = 20", mine);
+        Assert.Contains("State: idle", mine);
+    }
+
+    [Fact]
+    public void WinLoseAndAWipedPartyEndInResultsWhoseRewardsAreSavedAndContinueLeadsBackToTheMenu()
+    {
+        string dataDir = StartRun.NewDataDir();
+        string output = Play(dataDir,
+            "timescale 4",
+            "queue mission_jungle01",
+            "!tap HUD(Clone)/JoystickLeft",
+            "setxp 50",
+            "dropitem 0 false",
+            "win",
+            "!tap ItemTemplate(Clone)",
+            "!tap CreditsEarnedText",
+            "!tap ExperienceText",
+            "!drag ItemTemplate(Clone) LootedPanel",
+            "!tap ContinueButton",
+            "!tap Menu_MainPersistent(Clone)",
+            "queue mission_jungle01",
+            "!tap HUD(Clone)/JoystickLeft",
+            "lose",
+            "!tap ContinueButton",
+            "!tap Menu_MainPersistent(Clone)",
+            "queue mission_jungle01",
+            "!tap HUD(Clone)/JoystickLeft",
+            "logunitinfo",
+            "wipe",
+            "!tap MissionFailedText(Clone)",
+            "!tap ContinueButton",
+            "!tap Menu_MainPersistent(Clone)",
+            "inventory");
+
+        Assert.DoesNotContain("Nothing to touch", output);
+        Assert.Matches(@"\[XPItemSales\] \d+ \(level 1\) got 50 xp", output);
+        Assert.Equal(4, Count(output, "Loading level Menus"));
+        Assert.Contains("IsMine: True", output);
+        Assert.Matches(@"Player Inventory:\r?\n[0-9a-f-]{36}: ", output);
+
+        string save = Directory.GetFiles(dataDir, "game.dat", SearchOption.AllDirectories).Single();
+        JObject saved = JObject.Parse(System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(save))));
+        // A won mission pays the base reward, a lost one half of it, at unit level 1.
+        Assert.Equal(110 + 55 + 55, (int)saved["currency"]["Soft"]);
+        Assert.Single(((JObject)saved["inventory"]).Properties(), item => item.Name != "$type");
+    }
+
+    [Fact]
+    public void APlayerWithoutADisplayNameQueuesWithoutAnErrorOnTheEchoOfItsNullName()
+    {
+        string output = StartRun.Run(StartRun.NewDataDir(), "localhost",
+            "queue mission_jungle01",
+            "!tap Menu_MissionBriefing(Clone)/Countdown");
+
+        Assert.Contains("[Menu] Player has to set display name", output);
+        Assert.Contains("[Network] OnJoinedRoom", output);
+        Assert.DoesNotContain("IndexOutOfRangeException", output);
+    }
+}
