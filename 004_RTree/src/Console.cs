@@ -1428,7 +1428,7 @@ public class Console : Menu
     [ConsoleCommand("lockcharacter", "Unlock/lock a specific character", "account")]
     public static void LockCharacter(int id, bool locked)
     {
-        Game.playerData.units[id].hired = locked;
+        Game.playerData.units[id].hired = !locked;
         Game.SaveGame();
         Debug.LogFormat("Set character {0} to {1}", id, locked ? "locked" : "unlocked");
     }
