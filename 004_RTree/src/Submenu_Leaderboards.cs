@@ -86,12 +86,12 @@ public class Submenu_Leaderboards : Menu
         // ResetState can run more than once. Whether repeated Subscribe calls add duplicate
         // handlers depends on Game.Subscribe.
         Game.Subscribe(GameEvent.RetrievedLeaderboardPage, OnRetrievedLeaderboardPage);
-        currentLeaderboard = Game.dataModel.gameState.currentLeaderboards.FirstOrDefault();
+        currentLeaderboard = Game.dataModel.gameState == null ? null : Game.dataModel.gameState.currentLeaderboards.FirstOrDefault();
         currentPage = 0;
 
         cachedScores.Clear();
-        // This runs before the null check, so with no leaderboard the rows still reset to the
-        // loading text and no request is sent.
+        // This runs before the null check, so with no leaderboard (offline there is no game state)
+        // the first row says there are no scores and no request is sent.
         LoadCurrentPageScores();
 
         if(currentLeaderboard == null)
@@ -194,7 +194,7 @@ public class Submenu_Leaderboards : Menu
         // The first absolute position on this page. For example, page 2 at 10 per page gives
         // positions 20 to 29.
         var currentIndex = (currentPage * scoresPerPage);
-        var loadingText = Localization.GENERIC_LOADING;
+        var loadingText = currentLeaderboard == null ? Localization.MENU_LEADERBOARD_NO_SCORES : Localization.GENERIC_LOADING;
         // Carries across rows, so each band whose share is under one player can colour at least
         // one more row going down the page.
         var overrideIndex = 0;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): Canvas, CanvasGroup and CanvasRenderer; values are kept,
 // nothing is drawn. A root canvas in screen space takes the screen size.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -11,8 +12,19 @@ namespace UnityEngine
 
         public delegate void WillRenderCanvases();
 
-        public RenderMode renderMode { get; set; } = RenderMode.ScreenSpaceOverlay;
-        public Camera worldCamera { get; set; }
+        private RenderMode m_RenderMode = RenderMode.ScreenSpaceOverlay;
+        private Camera m_WorldCamera;
+
+        // The cameras of Screen Space - Camera canvases (RectTransformUtility maps UI points for them as for none).
+        internal static readonly HashSet<Camera> screenSpaceCameras = new HashSet<Camera>();
+
+        public RenderMode renderMode { get { return m_RenderMode; } set { m_RenderMode = value; NoteScreenSpaceCamera(); } }
+        public Camera worldCamera { get { return m_WorldCamera; } set { m_WorldCamera = value; NoteScreenSpaceCamera(); } }
+
+        private void NoteScreenSpaceCamera()
+        {
+            if (m_RenderMode == RenderMode.ScreenSpaceCamera && m_WorldCamera != null) screenSpaceCameras.Add(m_WorldCamera);
+        }
         public float scaleFactor { get; set; } = 1f;
         public float referencePixelsPerUnit { get; set; } = 100f;
         public float planeDistance { get; set; } = 100f;
