@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine): Physics; plain: no physics world runs, so queries hit nothing.
+// Stand-in for the Unity engine (UnityEngine): Physics; plain: no physics world runs, so queries hit nothing, except
+// sphere overlaps, which find the scene's colliders by their bounds.
 namespace UnityEngine
 {
     public static class Physics
@@ -52,7 +53,15 @@ namespace UnityEngine
         public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { return new RaycastHit[0]; }
 
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) { return new Collider[0]; }
-        public static int OverlapSphereNonAlloc(Vector3 position, float radius, Collider[] results, int layerMask = AllLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal) { return 0; }
+        // The enabled colliders in the scene on the mask's layers whose bounds come within the radius.
+        public static int OverlapSphereNonAlloc(Vector3 position, float radius, Collider[] results, int layerMask = AllLayers, QueryTriggerInteraction q = QueryTriggerInteraction.UseGlobal)
+        {
+            int count = 0;
+            foreach (Collider c in Object.FindObjectsOfType<Collider>())
+                if (count < results.Length && c.enabled && (layerMask & (1 << c.gameObject.layer)) != 0 && c.bounds.SqrDistance(position) <= radius * radius)
+                    results[count++] = c;
+            return count;
+        }
         public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents) { return new Collider[0]; }
         public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers) { return false; }
 
