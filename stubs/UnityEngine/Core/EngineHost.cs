@@ -103,6 +103,7 @@ namespace UnityEngine
             CallOnStarted(b => b.m_Update);
             Invoker.Run();
             Coroutines.Run(Coroutines.Phase.Update);
+            Animator.UpdateAll();
             CallOnStarted(b => b.m_LateUpdate);
             Coroutines.Run(Coroutines.Phase.EndOfFrame);
             ProcessDestroys();
@@ -265,10 +266,11 @@ namespace UnityEngine
             return c;
         }
 
-        // Creates and attaches a component without sending it any message.
+        // Creates and attaches a component without sending it any message; its serialized fields get instances.
         internal static Component CreateComponent(GameObject go, Type type)
         {
             Component c = (Component)Activator.CreateInstance(type, true);
+            SerializedFields.Fill(c, 0);
             c.m_GameObject = go;
             go.m_Components.Add(c);
             MonoBehaviour mb = c as MonoBehaviour;
