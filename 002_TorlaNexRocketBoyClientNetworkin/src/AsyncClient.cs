@@ -116,7 +116,7 @@ namespace TorlaNex.RocketBoy.Client.Networking
 
 			// A throwing handler is reported through RaiseError and does not stop the remaining
 			// queued messages from being delivered.
-			while (incomingMessageQueue.Count > 0)
+			while (!messageCallbackInstantly && incomingMessageQueue.Count > 0)
 			{
 				SerializedMessage msg = incomingMessageQueue.DequeueSafe();
 
