@@ -88,17 +88,6 @@ public class MissionFlowTests
             "timescale 4",
             "queue mission_jungle01",
             "!tap HUD(Clone)/JoystickLeft",
-            "setxp 50",
-            "dropitem 0 false",
-            "win",
-            "!tap ItemTemplate(Clone)",
-            "!tap CreditsEarnedText",
-            "!tap ExperienceText",
-            "!drag ItemTemplate(Clone) LootedPanel",
-            "!tap ContinueButton",
-            "!tap Menu_MainPersistent(Clone)",
-            "queue mission_jungle01",
-            "!tap HUD(Clone)/JoystickLeft",
             "lose",
             "!tap ContinueButton",
             "!tap Menu_MainPersistent(Clone)",
@@ -107,6 +96,17 @@ public class MissionFlowTests
             "logunitinfo",
             "wipe",
             "!tap MissionFailedText(Clone)",
+            "!tap ContinueButton",
+            "!tap Menu_MainPersistent(Clone)",
+            "queue mission_jungle01",
+            "!tap HUD(Clone)/JoystickLeft",
+            "setxp 50",
+            "dropitem 0 false",
+            "win",
+            "!tap ItemTemplate(Clone)",
+            "!tap CreditsEarnedText",
+            "!tap ExperienceText",
+            "!drag ItemTemplate(Clone) LootedPanel",
             "!tap ContinueButton",
             "!tap Menu_MainPersistent(Clone)",
             "inventory");
@@ -119,7 +119,7 @@ public class MissionFlowTests
 
         string save = Directory.GetFiles(dataDir, "game.dat", SearchOption.AllDirectories).Single();
         JObject saved = JObject.Parse(System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(save))));
-        // A won mission pays the base reward, a lost one half of it, at unit level 1.
+        // A lost mission pays half the base reward, a won one all of it, at unit level 1 (the XP comes last).
         Assert.Equal(110 + 55 + 55, (int)saved["currency"]["Soft"]);
         Assert.Single(((JObject)saved["inventory"]).Properties(), item => item.Name != "$type");
     }
