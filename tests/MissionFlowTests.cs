@@ -10,7 +10,9 @@ using Xunit;
 /// </summary>
 public class MissionFlowTests
 {
-    static readonly string[] login = { "!type NameInput=Alice", "!tap ConfirmButton", "!tap AcceptButton" };
+    // A new player names itself, closes the offline notice and claims the first daily reward.
+    static readonly string[] login = { "!type NameInput=Alice", "!tap ConfirmButton", "!tap AcceptButton",
+        "!tap DailyTemplate(Clone)#1", "!tap ViewItems/ContinueButton" };
 
     static string Play(string dataDir, params string[] lines)
     {
@@ -33,8 +35,8 @@ public class MissionFlowTests
     {
         string output = Play(StartRun.NewDataDir(),
             "queue mission_jungle01",
-            "!tap DPSUnit(Clone)",
             "!tap Menu_MissionLoadingOverlay(Clone)/Progress",
+            "!tap DPSUnit(Clone)",
             "!tap ReadyGroup/ConfirmButton",
             "!tap HUD(Clone)/JoystickLeft",
             "logunitinfo");
@@ -84,30 +86,33 @@ public class MissionFlowTests
     public void WinLoseAndAWipedPartyEndInResultsWhoseRewardsAreSavedAndContinueLeadsBackToTheMenu()
     {
         string dataDir = StartRun.NewDataDir();
-        string output = Play(dataDir,
+        Play(dataDir);
+        JObject before = Saved(dataDir);
+        string output = StartRun.Run(dataDir, "localhost",
+            "!tap AcceptButton",
             "timescale 4",
             "queue mission_jungle01",
             "!tap HUD(Clone)/JoystickLeft",
             "lose",
-            "!tap ContinueButton",
+            "!tap Menu_MissionResults(Clone)/ContinueButton",
             "!tap Menu_MainPersistent(Clone)",
             "queue mission_jungle01",
             "!tap HUD(Clone)/JoystickLeft",
             "logunitinfo",
             "wipe",
             "!tap MissionFailedText(Clone)",
-            "!tap ContinueButton",
+            "!tap Menu_MissionResults(Clone)/ContinueButton",
             "!tap Menu_MainPersistent(Clone)",
             "queue mission_jungle01",
             "!tap HUD(Clone)/JoystickLeft",
             "setxp 50",
             "dropitem 0 false",
             "win",
-            "!tap ItemTemplate(Clone)",
+            "!tap LootPanel/ItemTemplate(Clone)",
             "!tap CreditsEarnedText",
             "!tap ExperienceText",
-            "!drag ItemTemplate(Clone) LootedPanel",
-            "!tap ContinueButton",
+            "!drag LootPanel/ItemTemplate(Clone) LootedPanel",
+            "!tap Menu_MissionResults(Clone)/ContinueButton",
             "!tap Menu_MainPersistent(Clone)",
             "inventory");
 
@@ -117,11 +122,22 @@ public class MissionFlowTests
         Assert.Contains("IsMine: True", output);
         Assert.Matches(@"Player Inventory:\r?\n[0-9a-f-]{36}: ", output);
 
+        JObject after = Saved(dataDir);
+        // A lost mission pays half the base reward and a won one all of it, at unit level 1 (the XP comes
+        // last); a balanced party adds a tenth.
+        Assert.InRange((int)after["currency"]["Soft"] - (int)before["currency"]["Soft"], 55 + 55 + 110, 60 + 60 + 121);
+        Assert.Equal(Items(before) + 1, Items(after));
+    }
+
+    static JObject Saved(string dataDir)
+    {
         string save = Directory.GetFiles(dataDir, "game.dat", SearchOption.AllDirectories).Single();
-        JObject saved = JObject.Parse(System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(save))));
-        // A lost mission pays half the base reward, a won one all of it, at unit level 1 (the XP comes last).
-        Assert.Equal(110 + 55 + 55, (int)saved["currency"]["Soft"]);
-        Assert.Single(((JObject)saved["inventory"]).Properties(), item => item.Name != "$type");
+        return JObject.Parse(System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(save))));
+    }
+
+    static int Items(JObject saved)
+    {
+        return ((JObject)saved["inventory"]).Properties().Count(item => item.Name != "$type");
     }
 
     [Fact]
