@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json;
 using TorlaNex.RocketBoy.Contracts;
 using Xunit;
@@ -51,6 +52,21 @@ public class MenuShopTests
         Assert.DoesNotContain("Nothing to touch", output);
         Assert.Contains("[Network] OnJoinedRoom", output);
         Assert.Contains("Loading level Mission_Lava01", output);
+        // The bots pick playable characters only, never an enemy unit.
+        foreach (Match pick in Regex.Matches(output, @"Auto-picked character (\d+)"))
+            Assert.DoesNotContain(int.Parse(pick.Groups[1].Value), new[] { 18, 19, 41, 99 });
+    }
+
+    [Fact]
+    public void AchievementProgressesOnlyOnceItsRequiredAchievementIsComplete()
+    {
+        string dataDir = StartRun.NewDataDir();
+        string output = Run(dataDir, "setachievement 1 1", "setachievement 0 1", "setachievement 1 1");
+        Assert.Equal(1, Regex.Matches(output, "Completed achievement 1: ").Count);
+        Assert.True(output.IndexOf("Completed achievement 0: ") < output.IndexOf("Completed achievement 1: "));
+        PlayerData player = Saved(dataDir);
+        Assert.Equal(1, player.achievementProgress[0]);
+        Assert.Equal(100, player.achievementProgress[1]);
     }
 
     [Fact]
