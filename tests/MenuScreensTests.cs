@@ -10,14 +10,21 @@ using Xunit;
 /// </summary>
 public class MenuScreensTests
 {
-    static readonly string[] login = { "!type NameInput=Alice", "!tap ConfirmButton", "!tap AcceptButton" };
+    // A new player names herself, closes the offline notice and claims the first day of the daily reward (100 soft).
+    static readonly string[] newPlayer =
+    {
+        "!type NameInput=Alice", "!tap ConfirmButton", "!tap AcceptButton", "!tap Days/DailyTemplate(Clone)#1", "!tap ContinueButton"
+    };
 
     // Dash Galactic (17) is the last character button made, so the one a touch finds; a class the helmet fits.
     const int unit = 17;
 
     static string Play(string dataDir, params string[] lines)
     {
-        string output = StartRun.Run(dataDir, "localhost", login.Concat(lines).ToArray());
+        // A player saved before only closes the offline notice.
+        bool saved = Directory.Exists(dataDir) && Directory.GetFiles(dataDir, "game.dat", SearchOption.AllDirectories).Any();
+        string[] start = saved ? new[] { "!tap AcceptButton" } : newPlayer;
+        string output = StartRun.Run(dataDir, "localhost", start.Concat(lines).ToArray());
         Assert.Contains("*** QUITTING ***", output);
         Assert.DoesNotContain("Nothing to touch", output);
         Assert.DoesNotContain("Cannot create Menu", output);
@@ -37,51 +44,55 @@ public class MenuScreensTests
     }
 
     [Fact]
-    public void EquipmentEquipsByDragUnequipsSellsSetsAPartyAuraAndAsksToBuyASkin()
+    public void EquipmentEquipsUnequipsAndSellsByDragAndSetsASkinAndAPartyAura()
     {
         string dataDir = StartRun.NewDataDir();
         // Two helmets and a party aura; the unit's level is above the helmets' so that it may wear them.
         // The item icons pop in for a moment, during which they take no drag: "version" lines are the wait.
-        string output = Play(dataDir, "levelup " + unit + " 5", "giveitem 1 1", "giveitem 1 1", "giveitem 20 0",
-            "menu submenu_equip", "!tap CharacterButtonTemplate(Clone)", "version", "version", "version",
+        // The last skin of the list (2) costs 200 hard currency: bought through the confirm modal, then worn.
+        Play(dataDir, "levelup " + unit + " 5", "hard 500", "giveitem 1 1", "giveitem 1 1", "giveitem 20 0",
+            "!tap EquipButton", "!tap CharacterButtonTemplate(Clone)", "version", "version", "version",
             "!drag ItemTemplate(Clone) HeadSlot",
             "!tap AuraPanel/SetAuraButton", "!tap AuraTemplate(Clone)/SetAuraButton",
-            "!tap SkinButton", "!tap SkinTemplate(Clone)", "!tap ConfirmButton");
-        Assert.Contains("Attempting to purchase item " + typeof(SkinData), output);
+            "!tap SkinButton", "!tap SkinTemplate(Clone)", "!tap ConfirmButton", "!tap SelectCostTemplate(Clone)", "!tap ConfirmButton");
         PlayerData saved = Saved(dataDir);
         LootedItem helmet = saved.inventory.Values.Single(item => item.equippedSlot == (int)EquipmentSlotType.Headgear);
         LootedItem aura = saved.inventory.Values.Single(item => item.slotType == EquipmentSlotType.PartyAura);
         Assert.Equal(unit, helmet.equippedUnit);
         Assert.Equal(unit, aura.equippedUnit);
         Assert.Equal(new[] { helmet.id, aura.id }.OrderBy(id => id), saved.units[unit].items.OrderBy(id => id));
-        Assert.Equal(0, saved.GetCurrency(CurrencyType.Soft));
+        Assert.Equal(2, saved.units[unit].selectedSkin);
+        Assert.Equal(300, saved.GetCurrency(CurrencyType.Hard));
 
         // Next run: the worn helmet dragged back to the list is taken off, a helmet dragged to the sell slot is sold.
-        Play(dataDir, "menu submenu_equip", "!tap CharacterButtonTemplate(Clone)", "version", "version", "version",
+        Play(dataDir, "!tap EquipButton", "!tap CharacterButtonTemplate(Clone)", "version", "version", "version",
             "!drag HeadSlot/ItemTemplate(Clone) ItemPanel", "version", "version", "version",
             "!drag ItemTemplate(Clone) SellSlot");
         saved = Saved(dataDir);
         Assert.Single(saved.inventory.Values, item => item.slotType == EquipmentSlotType.Headgear);
         Assert.All(saved.inventory.Values.Where(item => item.slotType == EquipmentSlotType.Headgear), item => Assert.Equal(-1, item.equippedUnit));
         Assert.Equal(new[] { aura.id }, saved.units[unit].items);
-        Assert.True(saved.GetCurrency(CurrencyType.Soft) > 0);
+        Assert.True(saved.GetCurrency(CurrencyType.Soft) > 100);
     }
 
     [Fact]
     public void SettingsRedeemAnUnknownCodeAndThePlayerIsToldItIsInvalid()
     {
-        string dataDir = StartRun.NewDataDir();
+        // The settings take a touch once they have started: a typed line ("version") is the wait.
         // The redeem button takes a touch only once the code fills the field (ABCDE-12345-FGHIJ); the invalid-code
-        // text shows only after the answer, else touching it finds nothing.
-        Play(dataDir, "menu menu_settings", "!tap RedeemButton", "!type CodeInput=abcde12345fghij", "!tap RedeemButton",
-            "!tap InvalidCodeText");
+        // text shows only after the answer: before it, touching the text finds nothing.
+        string output = StartRun.Run(StartRun.NewDataDir(), "localhost", newPlayer.Concat(new[] {
+            "!tap SettingsButton", "version", "!tap RedeemButton", "!tap InvalidCodeText",
+            "!type CodeInput=abcde12345fghij", "!tap RedeemButton", "!tap InvalidCodeText" }).ToArray());
+        Assert.Single(output.Split('\n'), line => line.Contains("Nothing to touch"));
+        Assert.Contains("Nothing to touch at InvalidCodeText", output);
     }
 
     [Fact]
     public void SettingsSoundAndMusicAreSavedAcrossARestartTheLanguageSwitchesAndSocialSignInIsUnavailable()
     {
         string dataDir = StartRun.NewDataDir();
-        string output = Play(dataDir, "menu menu_settings", "!tap SoundToggle", "!tap MusicToggle",
+        string output = Play(dataDir, "!tap SettingsButton", "version", "!tap SoundToggle", "!tap MusicToggle",
             "!tap LanguageButton", "!tap OptionTemplate(Clone)",
             "!tap GoogleButton", "!tap GameCenterButton", "!tap FacebookButton");
         Assert.Contains("\\\"soundEffects\\\":false,\\\"music\\\":false,\\\"language\\\":" + (int)Localization.Languages.German, Preferences(dataDir));
@@ -90,15 +101,15 @@ public class MenuScreensTests
         Assert.Contains("Authentication with network Facebook result: False", output);
 
         // After a restart the settings show sound off: a touch turns it on again; music stays off.
-        StartRun.Run(dataDir, "localhost", "menu menu_settings", "!tap SoundToggle");
+        Play(dataDir, "!tap SettingsButton", "version", "!tap SoundToggle");
         Assert.Contains("\\\"soundEffects\\\":true,\\\"music\\\":false,", Preferences(dataDir));
     }
 
     [Fact]
     public void LeaderboardsAndChatOpenOffline()
     {
-        string output = Play(StartRun.NewDataDir(), "menu submenu_leaderboards", "!tap NextButton",
-            "menu menu_chat", "!tap GlobalChat", "!tap Menu_Chat(Clone)/CloseButton");
+        string output = Play(StartRun.NewDataDir(), "!tap LeaderboardsButton", "!tap NextButton",
+            "!tap ChatButton", "!tap GlobalChat", "!tap Menu_Chat(Clone)/CloseButton");
         Assert.DoesNotContain("Submenu_Leaderboards.", output);
         Assert.DoesNotContain("Menu_Chat.", output);
     }
