@@ -49,6 +49,8 @@ public class OfflineGame
     }
 }
 
+// Its online boot uses the stand-in on the dev build info's fixed port.
+[Collection("Server")]
 public class GameTests : IClassFixture<OfflineGame>
 {
     readonly OfflineGame offline;

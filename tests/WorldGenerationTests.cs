@@ -10,6 +10,7 @@ using Xunit;
 /// Resources/Rooms, in a room of its own host. It runs in an application domain of its own, so its engine and
 /// network statics are not those of the in-process game of the other tests.
 /// </summary>
+[Collection("Server")]
 public class WorldGenerationTests
 {
 	public class Scene : MarshalByRefObject
