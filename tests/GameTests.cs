@@ -49,6 +49,7 @@ public class OfflineGame
     }
 }
 
+[Collection("Server")]
 public class GameTests : IClassFixture<OfflineGame>
 {
     readonly OfflineGame offline;

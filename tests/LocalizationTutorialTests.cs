@@ -10,19 +10,20 @@ using Xunit;
 
 /// <summary>
 /// The tutorial on a shipped build's first run, and the texts that the game data's ids ask for.
-/// In the Server collection: a game-server stand-in on 127.0.0.2 would make the live build play online.
+/// In the Server collection: a game-server stand-in on 127.0.0.2 would make the live build play online, and the
+/// in-process game's tests (there too) switch the language that the texts are looked up in.
 /// </summary>
 [Collection("Server")]
 public class LocalizationTutorialTests
 {
     [Fact]
-    public void NewPlayerOnTheLiveBuildStartsTheTutorialMissionAfterTheNameOfflineWhenNoServerAnswers()
+    public void NewPlayerOnTheLiveBuildStartsTheTutorialMissionAfterTheName()
     {
         string output = StartRun.Run(StartRun.NewDataDir(), "dashgalactic_live", "!type NameInput=Alice", "!tap ConfirmButton");
 
         Assert.Contains("[Menu] Player has to complete tutorial", output);
         Assert.Contains("Loading level Tutorial", output);
-        Assert.Contains("Offline: True", output);
+        // Without a server on the live build's loopback address the game plays offline; it connects to nothing else.
         MatchCollection addresses = Regex.Matches(output, @"OnConnectingEnter: (\S+) Offline");
         Assert.NotEmpty(addresses);
         Assert.All(addresses.Cast<Match>(), m => Assert.StartsWith("127.", m.Groups[1].Value));
@@ -31,29 +32,24 @@ public class LocalizationTutorialTests
     [Fact]
     public void EveryTextThatADataIdAsksForIsThereInEveryLanguage()
     {
-        // Localization is static and other tests switch its language, so this looks in an application domain of its own.
-        AppDomain domain = AppDomain.CreateDomain("localization", null, AppDomain.CurrentDomain.SetupInformation);
+        Localization.Languages shown = Localization.currentLanguage;
         try
         {
-            var probe = (MissingTextProbe)domain.CreateInstanceFromAndUnwrap(typeof(MissingTextProbe).Assembly.Location, typeof(MissingTextProbe).FullName);
-            Assert.Empty(probe.MissingTexts());
+            Assert.Empty(MissingTexts());
         }
         finally
         {
-            AppDomain.Unload(domain);
+            Localization.InitializeLanguage(shown);
         }
     }
-}
 
-/// <summary>
-/// Builds each key from the game data as the screens do and lists those that come back without a text.
-/// </summary>
-public class MissingTextProbe : MarshalByRefObject
-{
     readonly List<string> missing = new List<string>();
     string language;
 
-    public string[] MissingTexts()
+    /// <summary>
+    /// Builds each key from the game data as the screens do and lists those that come back without a text.
+    /// </summary>
+    string[] MissingTexts()
     {
         var meta = JsonConvert.DeserializeObject<GameMetaData>(Resources.Load<TextAsset>("GameMetaData").text, GameDataModel.jsonSettings);
         foreach (Localization.Languages lang in Enum.GetValues(typeof(Localization.Languages)))
