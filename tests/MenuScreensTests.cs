@@ -58,21 +58,26 @@ public class MenuScreensTests
         PlayerData saved = Saved(dataDir);
         LootedItem helmet = saved.inventory.Values.Single(item => item.equippedSlot == (int)EquipmentSlotType.Headgear);
         LootedItem aura = saved.inventory.Values.Single(item => item.slotType == EquipmentSlotType.PartyAura);
+        LootedItem[] helmets = saved.inventory.Values.Where(item => item.slotType == EquipmentSlotType.Headgear).ToArray();
         Assert.Equal(unit, helmet.equippedUnit);
         Assert.Equal(unit, aura.equippedUnit);
         Assert.Equal(new[] { helmet.id, aura.id }.OrderBy(id => id), saved.units[unit].items.OrderBy(id => id));
         Assert.Equal(2, saved.units[unit].selectedSkin);
         Assert.Equal(300, saved.GetCurrency(CurrencyType.Hard));
 
-        // Next run: the worn helmet dragged back to the list is taken off, a helmet dragged to the sell slot is sold.
+        // Next run: the worn helmet dragged back to the list is taken off, a helmet dragged to the sell slot is sold
+        // for its price in soft currency.
         Play(dataDir, "!tap EquipButton", "!tap CharacterButtonTemplate(Clone)", "version", "version", "version",
             "!drag HeadSlot/ItemTemplate(Clone) ItemPanel", "version", "version", "version",
             "!drag ItemTemplate(Clone) SellSlot");
         saved = Saved(dataDir);
-        Assert.Single(saved.inventory.Values, item => item.slotType == EquipmentSlotType.Headgear);
-        Assert.All(saved.inventory.Values.Where(item => item.slotType == EquipmentSlotType.Headgear), item => Assert.Equal(-1, item.equippedUnit));
+        LootedItem kept = saved.inventory.Values.Single(item => item.slotType == EquipmentSlotType.Headgear);
+        LootedItem sold = helmets.Single(item => item.id != kept.id);
+        Assert.Equal(-1, kept.equippedUnit);
         Assert.Equal(new[] { aura.id }, saved.units[unit].items);
-        Assert.True(saved.GetCurrency(CurrencyType.Soft) > 100);
+        string metaData = File.ReadAllText(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Resources", "GameMetaData.json"));
+        int price = StatFunctions.GetSellPrice(sold, JsonConvert.DeserializeObject<GameMetaData>(metaData, GameDataModel.jsonSettings).globals);
+        Assert.Equal(100 + price, saved.GetCurrency(CurrencyType.Soft));
     }
 
     [Fact]
@@ -124,5 +129,29 @@ public class MenuScreensTests
         Assert.Empty(Directory.GetFiles(dataDir, "game.dat", SearchOption.AllDirectories));
         Play(dataDir);
         Assert.Equal("Alice", Saved(dataDir).displayName);
+    }
+
+    [Fact]
+    public void AnItemAboveTheUnitsLevelIsNotWorn()
+    {
+        string dataDir = StartRun.NewDataDir();
+        // A level 1 unit and a helmet of level 5 to 7: the helmet is locked, dropped on its slot it stays in the list.
+        Play(dataDir, "giveitem 1 5", "!tap EquipButton", "!tap CharacterButtonTemplate(Clone)", "version", "version",
+            "!drag ItemTemplate(Clone) HeadSlot");
+        PlayerData saved = Saved(dataDir);
+        Assert.Equal(-1, saved.inventory.Values.Single().equippedUnit);
+        Assert.Empty(saved.units[unit].items);
+    }
+
+    [Fact]
+    public void LockCharacterLocksWithTrueAndUnlocksWithFalse()
+    {
+        string dataDir = StartRun.NewDataDir();
+        string output = Play(dataDir, "lockcharacter 1 true", "lockcharacter 2 false");
+        Assert.Contains("Set character 1 to locked", output);
+        Assert.Contains("Set character 2 to unlocked", output);
+        PlayerData saved = Saved(dataDir);
+        Assert.False(saved.units[1].hired);
+        Assert.True(saved.units[2].hired);
     }
 }
