@@ -195,6 +195,9 @@ public static class Start
             path = path.Substring(0, hash);
         while (true)
         {
+            // The event system sends a touch in a frame, after the objects that came up in the last one have started.
+            EngineHost.Frame(frameSeconds);
+            PrintConsole(true);
             List<GameObject> found = UnityEngine.Object.FindObjectsOfType<Transform>()
                 .Where(t => t.gameObject.activeInHierarchy && ("/" + PathOf(t)).EndsWith("/" + path.Trim('/')))
                 .Select(t => t.gameObject).ToList();
@@ -202,8 +205,6 @@ public static class Start
                 return nth > 0 ? found[nth - 1] : found[found.Count - 1];
             if (Time.unscaledTime >= giveUpAt)
                 throw new ArgumentException("Nothing to touch at " + path);
-            EngineHost.Frame(frameSeconds);
-            PrintConsole(true);
         }
     }
 
