@@ -65,21 +65,28 @@ public class MissionFlowTests
     }
 
     [Fact]
-    public void TeleportAndQuakemodeMoveThePlayersUnit()
+    public void TeleportQuakemodeAndAutoplayMoveThePlayersUnit()
     {
         string output = Play(StartRun.NewDataDir(),
             "timescale 4",
             "queue mission_jungle01",
             "!tap HUD(Clone)/JoystickLeft",
-            "teleport 5 0 5",
+            "teleport 30 0 30",
             "quakemode true",
             "autoplayme",
+            "logunitinfo",
+            "enableplayerai true",
+            "version", "version", "version",
             "logunitinfo");
 
-        string mine = MyUnitInfo(output);
+        string[] infos = Regex.Split(output, @"\r?\n\r?\n");
+        string mine = infos.First(block => block.Contains("IsMine: True"));
         Assert.Contains("Stat: STAT_SPEED = 30", mine);
         Assert.Contains("Modifier: STAT_SPEED | Boost = 20", mine);
         Assert.Contains("State: idle", mine);
+        // Its AI takes the player's unit from where it was put back to the others.
+        Assert.Contains("Added AI to", output);
+        Assert.DoesNotContain("State: idle", infos.Last(block => block.Contains("Unit: ") && block.Contains("Stat: STAT_SPEED = 30")));
     }
 
     [Fact]

@@ -1311,7 +1311,7 @@ public class Console : Menu
             {
                 unit.owningPlayer = playerData;
             }
-            unit.EnableAI();
+            unit.EnableAI(true);
             Debug.LogFormat("Added AI to {0}", unit);
         }
     }
