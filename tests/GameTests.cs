@@ -101,14 +101,19 @@ public class GameTests : IClassFixture<OfflineGame>
     }
 
     [Fact]
-    public void LocalizedTextIsFoundByTheKeyConstantsInEachLanguage()
+    public void SwitchingTheLanguageChangesTheMainMenusLabels()
     {
-        Assert.True(offline.loginShown);
+        Assert.True(offline.mainMenuShown);
+        Func<string> label = () => GameObject.Find("MissionsButton").GetComponentInChildren<UnityEngine.UI.Text>().text;
         Assert.Equal("Missions", Localization.MENU_MAIN_MISSION_BUTTON);
-        Start.Type("setlang german");
+        Assert.Equal("MISSIONS", label());
+        Start.Input("setlang german");
+        OfflineGame.RunUntil(() => label() == "MISSIONEN", 2);
         Assert.Equal("Missionen", Localization.MENU_MAIN_MISSION_BUTTON);
-        Start.Type("setlang english");
-        Assert.Equal("Missions", Localization.MENU_MAIN_MISSION_BUTTON);
+        Assert.Equal("MISSIONEN", label());
+        Start.Input("setlang english");
+        OfflineGame.RunUntil(() => label() == "MISSIONS", 2);
+        Assert.Equal("MISSIONS", label());
     }
 
     static string Saved(string path)
