@@ -588,7 +588,7 @@ public class Console : Menu
     [ConsoleCommand("fps", "Show/Hide the fps counter", "debug")]
     public static void ShowFPS(bool show)
     {
-        HUD.Instance.fpsCounter.enabled = show;
+        HUD.Instance.fpsCounter.gameObject.SetActive(show);
     }
 
     [ConsoleCommand("highcontrastdebug", "Enables high contrast debug in the editor.", "debug")]

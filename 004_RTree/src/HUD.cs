@@ -634,6 +634,7 @@ public class HUD : Menu
         base.OnEnable();
 
         SetupHUD();
+        InvokeRepeating("UpdateFPS", 0f, 1f);
 
         if (WorldSpaceUIObject.canvas)
         {
