@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using System.Threading;
 using TorlaNex.RocketBoy.Client.Networking;
 using TorlaNex.RocketBoy.Contracts;
@@ -29,6 +30,234 @@ public class OnlineTests
         server.metadataJson = File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", "GameMetaData.json"));
         server.Start();
         return server;
+    }
+
+    // A new player online: the name on the login screen, then the daily reward and the dialog that shows it.
+    static string[] Login(string name)
+    {
+        return new[] { "!type NameInput=" + name, "!tap ConfirmButton", "!tap DailyTemplate(Clone)#1", "!tap Menu_RedeemItemsDialog(Clone)/ViewItems/ContinueButton" };
+    }
+
+    static int Count(string output, string text)
+    {
+        return Regex.Matches(output, Regex.Escape(text)).Count;
+    }
+
+    static string[] Joined(string output)
+    {
+        return Regex.Matches(output, @"Player ([0-9a-f-]{36}) joined the room").Cast<Match>().Select(m => m.Groups[1].Value).Distinct().OrderBy(id => id).ToArray();
+    }
+
+    [Fact]
+    public void TwoPlayersQueueTogetherPlayAMissionWithBotsAndTheirScoresReachTheLeaderboard()
+    {
+        var server = StartServer();
+        try
+        {
+            using (var alice = new Player())
+            using (var bob = new Player())
+            {
+                // Alice queues first and hosts: the room waits for a second player, bots fill the rest.
+                alice.Type(Login("Alice"));
+                alice.Type("queue mission_jungle01");
+                Assert.True(alice.WaitFor("OnJoinedRoom"));
+                alice.Type("version", "!tap DPSUnit(Clone)");
+                Assert.True(alice.WaitFor("Adding bot"));
+                bob.Type(Login("Bob"));
+                bob.Type("queue mission_jungle01");
+                Assert.True(bob.WaitFor("OnJoinedRoom"));
+                bob.Type("version", "!tap DPSUnit(Clone)");
+                foreach (var player in new[] { alice, bob })
+                {
+                    Assert.True(player.WaitFor("[PER_LEVEL_MANAGER] Scene cleanup took"));
+                    player.Type("!tap ReadyGroup/ConfirmButton", "!tap HUD(Clone)/JoystickLeft");
+                }
+                // A few lines' wait, as a player looks around, for every unit to show up.
+                foreach (var player in new[] { alice, bob })
+                    player.Type("version", "version", "version", "version", "version", "logunitinfo");
+                Assert.True(alice.WaitFor("IsMine: True") && bob.WaitFor("IsMine: True"));
+                alice.Type("dropitem 0 false", "win");
+                foreach (var player in new[] { alice, bob })
+                {
+                    // The looted items pop in for about two seconds and take no drag until then.
+                    player.Type("!tap ItemTemplate(Clone)");
+                    player.Type(Enumerable.Repeat("version", 12).ToArray());
+                    player.Type("!drag ItemTemplate(Clone) LootedPanel", "!tap ContinueButton", "!tap Menu_MainPersistent(Clone)");
+                }
+                string aliceOutput = alice.Quit(), bobOutput = bob.Quit();
+
+                foreach (string output in new[] { aliceOutput, bobOutput })
+                {
+                    Assert.DoesNotContain("Nothing to touch", output);
+                    Assert.Equal(2, Count(output, "Loading level Menus"));
+                    Assert.Equal(4, Count(output, "IsOwner: "));
+                }
+                Assert.Equal(2, Count(aliceOutput, "[Menu] Adding bot"));
+                Assert.Equal(0, Count(bobOutput, "[Menu] Adding bot"));
+                Assert.Equal(4, Joined(aliceOutput).Length);
+                Assert.Equal(Joined(aliceOutput), Joined(bobOutput));
+                Assert.Equal(3, Count(aliceOutput, "IsOwner: True"));
+                Assert.Equal(1, Count(bobOutput, "IsOwner: True"));
+                lock (server)
+                    Assert.Equal(new[] { "Alice", "Bob" }, server.Ranked("loot").Select(score => score.playerDisplayName).OrderBy(name => name));
+            }
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void AGlobalChatMessageShowsInTheOtherPlayersChat()
+    {
+        var server = StartServer();
+        var sent = new ManualResetEventSlim();
+        server.received = (c, msg) =>
+        {
+            if (msg.msgType == MsgType.GetChatMessage)
+                sent.Set();
+        };
+        try
+        {
+            using (var alice = new Player())
+            using (var bob = new Player())
+            {
+                alice.Type(Login("Alice"));
+                alice.Type("!tap TabBar/ChatButton");
+                bob.Type(Login("Bob"));
+                bob.Type("!tap TabBar/ChatButton");
+                Assert.True(alice.WaitFor("Got 0 friends") && bob.WaitFor("Got 0 friends"));
+                alice.Type("!type Menu_Chat(Clone)/ChatInput=hello bob");
+                Assert.True(sent.Wait(30000));
+                // The message shows as a new row in Bob's open chat.
+                bob.Type("!tap Content/ChatMessageTemplate/MessageText");
+                string bobOutput = bob.Quit(), aliceOutput = alice.Quit();
+                Assert.DoesNotContain("Nothing to touch", aliceOutput);
+                Assert.DoesNotContain("Nothing to touch", bobOutput);
+                Assert.DoesNotContain("Menu_Chat.", bobOutput);
+            }
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void TheLeaderboardsScreenAsksOnceForTheFirstPageOfTheFirstBoard()
+    {
+        var server = StartServer();
+        var pages = new List<LeaderboardPageModel>();
+        server.received = (c, msg) =>
+        {
+            if (msg.msgType == MsgType.GetLeaderboardPage)
+                pages.Add(msg.GetData<LeaderboardPageModel>());
+        };
+        try
+        {
+            using (var bob = new Player())
+            {
+                // Each item a player gets scores a point on the loot board.
+                bob.Type(Login("Bob"));
+                bob.Type("giveitem 1 1", "giveitem 1 1");
+                bob.Quit();
+            }
+            using (var alice = new Player())
+            {
+                alice.Type(Login("Alice"));
+                alice.Type("giveitem 1 1", "!tap TabBar/LeaderboardsButton", "!tap Scores/ScoreTemplate(Clone)/PlayerText#2");
+                string output = alice.Quit();
+                Assert.DoesNotContain("Nothing to touch", output);
+                Assert.DoesNotContain("Submenu_Leaderboards.", output);
+            }
+            lock (server)
+            {
+                Assert.Equal(new[] { "Bob:2:0", "Alice:1:1" }, server.Ranked("loot").Select(q => q.playerDisplayName + ":" + q.score + ":" + q.position));
+                // Positions are zero-based, as the screen keys them: the page it gets back holds the first row, so it asks no more.
+                Assert.Equal(new[] { "loot:0:10" }, pages.Select(q => q.leaderboardId + ":" + q.start + ":" + q.end));
+            }
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void SettingsRedeemAnUnknownCodeOnlineAndThePlayerIsToldItIsInvalid()
+    {
+        var server = StartServer();
+        var asked = new ManualResetEventSlim();
+        server.received = (c, msg) =>
+        {
+            if (msg.msgType == MsgType.RedeemCode)
+                asked.Set();
+        };
+        try
+        {
+            using (var alice = new Player())
+            {
+                alice.Type(Login("Alice"));
+                // The invalid-code text shows only after the server's answer, else touching it finds nothing.
+                alice.Type("!tap TabBar/SettingsButton", "version", "version", "version", "!type CodeInput=abcde12345fghij", "!tap RedeemButton");
+                Assert.True(asked.Wait(30000));
+                alice.Type("!tap InvalidCodeText");
+                string output = alice.Quit();
+                Assert.DoesNotContain("Nothing to touch", output);
+            }
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void LosingTheServerFallsBackOfflineReconnectsLaterAndRecoversARoom()
+    {
+        var server = StartServer();
+        var pushed = new List<string>();
+        try
+        {
+            using (var alice = new Player())
+            {
+                // The inventory listing (a new player's is empty) marks that the lines before it were done.
+                alice.Type(Login("Alice"));
+                alice.Type("inventory");
+                Assert.True(alice.WaitFor("Player inventory is empty"));
+                server.Stop();
+                Assert.True(alice.WaitFor("Offline: True"));
+                // Away longer than the first reconnect test: later tests find it back.
+                Assert.True(alice.WaitFor("Reconnect test failed"));
+                server = StartServer();
+                server.minPlayers = 1;
+                server.received = (c, msg) =>
+                {
+                    if (msg.msgType == MsgType.SetPlayerData)
+                        pushed.Add(msg.GetData<PlayerData>().displayName);
+                };
+                Assert.True(alice.WaitFor("Reconnect test success!"));
+                Assert.True(alice.WaitFor("Using local account version"));
+
+                // Leaving the app in a room and coming back at once keeps the connection.
+                alice.Type("queue mission_jungle01", "version", "!tap DPSUnit(Clone)");
+                Assert.True(alice.WaitFor("[PER_LEVEL_MANAGER] Scene cleanup took"));
+                alice.Type("!tap ReadyGroup/ConfirmButton", "!tap HUD(Clone)/JoystickLeft", "!focus false", "!focus true");
+                Assert.False(alice.WaitFor("Disconnected during gameplay", 35));
+                // Staying away past the timeout disconnects; the room goes on, recovered on the loopback client.
+                alice.Type("!focus false");
+                Assert.True(alice.WaitFor("Room recovered using loopback", 40));
+                alice.Type("!focus true", "win", "!tap ContinueButton", "!tap Menu_MainPersistent(Clone)");
+                string output = alice.Quit();
+                Assert.DoesNotContain("Nothing to touch", output);
+            }
+            Assert.Contains("Alice", pushed);
+        }
+        finally
+        {
+            server.Stop();
+        }
     }
 
     [Fact]

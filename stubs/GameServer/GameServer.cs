@@ -23,12 +23,16 @@ namespace TorlaNex.RocketBoy.Server
         /// </summary>
         public int minPlayers = 2;
         /// <summary>
+        /// Called with each message a client sends, before it is handled.
+        /// </summary>
+        public Action<Connection, SerializedMessage> received = (c, msg) => { };
+        /// <summary>
         /// The current leaderboards, one per LeaderboardType, listed in the global game state.
         /// </summary>
         public List<Leaderboard> currentLeaderboards = new List<Leaderboard>
         {
-            new Leaderboard { id = "wins", type = LeaderboardType.Wins },
             new Leaderboard { id = "loot", type = LeaderboardType.Loot },
+            new Leaderboard { id = "wins", type = LeaderboardType.Wins },
             new Leaderboard { id = "unit", type = LeaderboardType.Unit, additionalInfo = { { "class", ((int)(UnitClassType.VANGUARD | UnitClassType.DPS | UnitClassType.TANK | UnitClassType.SUPPORT)).ToString() } } },
             new Leaderboard { id = "humanunitkill", type = LeaderboardType.HumanUnitKill, additionalInfo = { { "unitId", "0" } } }
         };
@@ -146,6 +150,7 @@ namespace TorlaNex.RocketBoy.Server
 
         private void Handle(Connection c, SerializedMessage msg)
         {
+            received(c, msg);
             switch (msg.msgType)
             {
                 case MsgType.PING:
@@ -560,7 +565,7 @@ namespace TorlaNex.RocketBoy.Server
             Reply(c, MsgType.GetFriendsList, friends);
         }
 
-        private List<LeaderboardScore> Ranked(string leaderboardId)
+        public List<LeaderboardScore> Ranked(string leaderboardId)
         {
             Dictionary<string, LeaderboardScore> board;
             if (leaderboardId == null || !leaderboards.TryGetValue(leaderboardId, out board))
