@@ -80,14 +80,15 @@ public class GameTests : IClassFixture<OfflineGame>
         Assert.Equal(before + 100, Game.playerData.GetCurrency(CurrencyType.Soft));
 
         string save = Path.Combine(offline.dataDir, Game.deviceIdentifier, "game.dat");
-        Assert.True(OfflineGame.RunUntil(() => File.Exists(save) && Saved(save).Contains("Tester"), 5));
-        Assert.Contains((before + 100).ToString(), Saved(save));
+        Func<int> savedSoft = () => File.Exists(save) && Saved(save).Contains("Tester")
+            ? Newtonsoft.Json.JsonConvert.DeserializeObject<PlayerData>(Saved(save), GameDataModel.jsonSettings).GetCurrency(CurrencyType.Soft) : -1;
+        Assert.True(OfflineGame.RunUntil(() => savedSoft() == before + 100, 5));
 
         // The next boot on the same data folder finds the player: no name entry, and its soft currency goes on from there.
         string output = StartRun.Run(offline.dataDir, "localhost", "soft 1");
         Assert.DoesNotContain("Player has to set display name", output);
         Assert.Contains("*** QUITTING ***", output);
-        Assert.Contains((before + 101).ToString(), Saved(save));
+        Assert.Equal(before + 101, savedSoft());
     }
 
     [Fact]
