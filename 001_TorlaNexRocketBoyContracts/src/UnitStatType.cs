@@ -25,7 +25,6 @@ namespace TorlaNex.RocketBoy.Contracts
         HealthRegen = 16,
         DamageResist = 17,
         DeathResist = 18,
-        DAMAGE_IN = 19,
         DamageModifier = 20,
         ArmorModifier = 21,
         AttackPower = 22,
@@ -55,6 +54,7 @@ namespace TorlaNex.RocketBoy.Contracts
         Speed = STAT_SPEED,
         RUN_SPEED = STAT_SPEED,
         STAT_DAMAGE_NORMAL = STAT_DAMAGE_BASE,
+        DAMAGE_IN = DamageResist,
         HEALTH = Health,
         CurrentHealth = Health
     }
