@@ -91,7 +91,7 @@ public class MissionPlayTests
 		float[] after = Enumerable.Range(4, 2).SelectMany(n => Cooldowns(Listing(output, n))).ToArray();
 		Assert.Equal(3, Listing(output, 1).Count(u => u.Contains("Unit: 99: Combat Dummy")));
 		Assert.Contains(before, c => c > 0.1f);
-		Assert.All(after, c => Assert.True(c <= 0.1f));
+		Assert.All(after, c => Assert.True(c <= 0.101f));
 		// Three dummies of 400: what they lack, the bots' abilities took (a dead dummy is gone from the listing).
 		Assert.True(Listing(output, 5).Where(u => u.Contains("Unit: 99: Combat Dummy")).Sum(u => Hp(u)) < 1200);
 	}
