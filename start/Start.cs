@@ -53,15 +53,12 @@ public static class Start
         reader.IsBackground = true;
         reader.Start();
 
-        var clock = Stopwatch.StartNew();
-        double next = 0;
         bool reachedMenus = false;
         int pause = 0;
         float quitAt = -1;
         while (!EngineHost.QuitRequested)
         {
-            EngineHost.Frame(frameSeconds);
-            PrintConsole(true);
+            Step();
             reachedMenus |= game.currentState == GameState.Authenticated;
             if (reachedMenus && --pause <= 0)
             {
@@ -76,10 +73,6 @@ public static class Start
             }
             if (quitAt >= 0 && Time.unscaledTime >= quitAt)
                 Application.Quit();
-            next += frameSeconds;
-            double wait = next - clock.Elapsed.TotalSeconds;
-            if (wait > 0)
-                Thread.Sleep(TimeSpan.FromSeconds(wait));
         }
         EngineHost.Shutdown();
         // A player ends its process on quit, whatever threads the game left running.
@@ -196,8 +189,7 @@ public static class Start
         while (true)
         {
             // The event system sends a touch in a frame, after the objects that came up in the last one have started.
-            EngineHost.Frame(frameSeconds);
-            PrintConsole(true);
+            Step();
             List<GameObject> found = UnityEngine.Object.FindObjectsOfType<Transform>()
                 .Where(t => t.gameObject.activeInHierarchy && ("/" + PathOf(t)).EndsWith("/" + path.Trim('/')))
                 .Select(t => t.gameObject).ToList();
@@ -278,13 +270,30 @@ public static class Start
         PointerEventData data = Pointer(from);
         Send<IPointerDownHandler>(from, h => h.OnPointerDown(data));
         Send<IBeginDragHandler>(from, h => h.OnBeginDrag(data));
-        EngineHost.Frame(frameSeconds);
+        Step();
         data.position = Pointer(to).position;
         Send<IDragHandler>(from, h => h.OnDrag(data));
-        EngineHost.Frame(frameSeconds);
+        Step();
         Send<IDropHandler>(to, h => h.OnDrop(data));
         Send<IEndDragHandler>(from, h => h.OnEndDrag(data));
         Send<IPointerUpHandler>(from, h => h.OnPointerUp(data));
+    }
+
+    static readonly Stopwatch clock = Stopwatch.StartNew();
+    static double nextFrame;
+
+    /// <summary>
+    /// One frame, at the pace of the frame rate in real time (the network and the game's threads run in real time),
+    /// and what it showed on the console.
+    /// </summary>
+    static void Step()
+    {
+        EngineHost.Frame(frameSeconds);
+        PrintConsole(true);
+        nextFrame = Math.Max(nextFrame + frameSeconds, clock.Elapsed.TotalSeconds - frameSeconds);
+        double wait = nextFrame - clock.Elapsed.TotalSeconds;
+        if (wait > 0)
+            Thread.Sleep(TimeSpan.FromSeconds(wait));
     }
 
     /// <summary>

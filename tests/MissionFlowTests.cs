@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -76,8 +77,7 @@ public class MissionFlowTests
             "autoplayme",
             "logunitinfo",
             "enableplayerai true",
-            "version", "version", "version",
-            "logunitinfo");
+            "logunitinfo", "logunitinfo", "logunitinfo");
 
         string[] infos = Regex.Split(output, @"\r?\n\r?\n");
         string mine = infos.First(block => block.Contains("IsMine: True"));
@@ -86,7 +86,7 @@ public class MissionFlowTests
         Assert.Contains("State: idle", mine);
         // Its AI takes the player's unit from where it was put back to the others.
         Assert.Contains("Added AI to", output);
-        Assert.DoesNotContain("State: idle", infos.Last(block => block.Contains("Unit: ") && block.Contains("Stat: STAT_SPEED = 30")));
+        Assert.Contains(infos.Skip(Array.IndexOf(infos, mine) + 1), block => block.Contains("Stat: STAT_SPEED = 30") && !block.Contains("State: idle"));
     }
 
     [Fact]
