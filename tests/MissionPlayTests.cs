@@ -56,6 +56,9 @@ public class MissionPlayTests
 	const string soldier = "!drag SpawnTemplate(Clone)#9 HUD(Clone)/ScaleRoot";
 	// Where the player's unit walks to: beyond the dropped units, so the bots that follow it pass them.
 	const string beyondTheDrop = "teleport -24 0 -17";
+	// A few steps before the dropped unit, facing it; a teleport also closes the console, which holds the player's
+	// control while it is open.
+	const string facingTheDrop = "teleport -18 0 -16";
 
 	[Fact]
 	public void AKilledPlayerSeesTheReviveModalAndAnAllyInRangeRevivesIt()
@@ -140,5 +143,18 @@ public class MissionPlayTests
 		string save = Directory.GetFiles(dataDir, "game.dat", SearchOption.AllDirectories).Single();
 		var saved = JsonConvert.DeserializeObject<PlayerData>(System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(save))), GameDataModel.jsonSettings);
 		Assert.Equal(40, saved.GetCurrency(CurrencyType.Hard));
+	}
+
+	[Fact]
+	public void TappingTheFirstAbilityButtonFiresThePlayersAbility()
+	{
+		string output = StartRun.Run(StartRun.NewDataDir(), "localhost",
+			intoMission.Concat(new[] { "removebots" }).Concat(spawnerAtOrigin).Concat(new[] { dummy, "logunitinfo", facingTheDrop, "!tap Ability0", "logunitinfo" }).ToArray());
+		string[] before = Listing(output, 1), after = Listing(output, 2);
+		Assert.Contains("State: READY", Regex.Match(before.Single(u => u.Contains("IsMine: True")), "Ability: .*").Value);
+		Assert.Equal(400, Hp(before.Single(u => u.Contains("Combat Dummy"))));
+		// The unit's first ability is the one of slot 0: it cools down, and the dummy lost what it dealt (no bots are left).
+		Assert.Contains("State: NOT_READY", Regex.Match(after.Single(u => u.Contains("IsMine: True")), "Ability: .*").Value);
+		Assert.True(Hp(after.Single(u => u.Contains("Combat Dummy"))) < 400);
 	}
 }

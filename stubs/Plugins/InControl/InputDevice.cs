@@ -1,4 +1,5 @@
-// Stand-in for InControl: an input device; it keeps its controls, no input reaches it.
+// Stand-in for InControl: an input device; it keeps its controls, InputManager updates it once a tick and its
+// Commit shows the states given since (the tick of the last change makes it the active device).
 using System.Collections.Generic;
 
 namespace InControl
@@ -29,6 +30,15 @@ namespace InControl
             get { return GetControl(InputControlType.Action3); }
         }
 
+        internal ulong LastChangeTick { get; private set; }
+
+        internal InputControl ControlOrNull(InputControlType type)
+        {
+            InputControl control;
+            controls.TryGetValue(type, out control);
+            return control;
+        }
+
         private InputControl GetControl(InputControlType type)
         {
             InputControl control;
@@ -51,10 +61,19 @@ namespace InControl
 
         public void UpdateWithState(InputControlType inputControlType, bool state, ulong updateTick, float deltaTime)
         {
+            GetControl(inputControlType).UpdateWithState(state);
         }
 
         public void Commit(ulong updateTick, float deltaTime)
         {
+            foreach (InputControl control in controls.Values)
+            {
+                control.Commit();
+                if (control.HasChanged)
+                {
+                    LastChangeTick = updateTick;
+                }
+            }
         }
     }
 }

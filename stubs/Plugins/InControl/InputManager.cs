@@ -1,12 +1,17 @@
-// Stand-in for InControl: the list of attached devices; devices are never polled, so no input arrives.
+// Stand-in for InControl: the attached devices and the player action sets. InControlManager updates them once a
+// frame: each device, then the active device (the one that changed last), then each action set from it.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using UnityEngine;
 
 namespace InControl
 {
     public static class InputManager
     {
         private static readonly List<InputDevice> devices = new List<InputDevice>();
+        private static readonly List<PlayerActionSet> playerActionSets = new List<PlayerActionSet>();
+        private static InputDevice activeDevice;
+        private static ulong currentTick;
 
         public static ReadOnlyCollection<InputDevice> Devices
         {
@@ -24,6 +29,37 @@ namespace InControl
         public static void DetachDevice(InputDevice inputDevice)
         {
             devices.Remove(inputDevice);
+            if (activeDevice == inputDevice)
+            {
+                activeDevice = null;
+            }
+        }
+
+        internal static void AttachPlayerActionSet(PlayerActionSet playerActionSet)
+        {
+            playerActionSets.Add(playerActionSet);
+        }
+
+        internal static void DetachPlayerActionSet(PlayerActionSet playerActionSet)
+        {
+            playerActionSets.Remove(playerActionSet);
+        }
+
+        internal static void Update()
+        {
+            currentTick++;
+            foreach (InputDevice device in devices.ToArray())
+            {
+                device.Update(currentTick, Time.deltaTime);
+                if (activeDevice == null || device.LastChangeTick > activeDevice.LastChangeTick)
+                {
+                    activeDevice = device;
+                }
+            }
+            foreach (PlayerActionSet playerActionSet in playerActionSets.ToArray())
+            {
+                playerActionSet.Update(activeDevice);
+            }
         }
     }
 }

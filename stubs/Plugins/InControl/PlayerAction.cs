@@ -1,8 +1,15 @@
-// Stand-in for InControl: a named action bound to controls; no input reaches it, so it is never pressed.
+// Stand-in for InControl: a named action bound to controls; each update it is pressed while a bound control of
+// the active device is.
+using System.Collections.Generic;
+
 namespace InControl
 {
     public class PlayerAction
     {
+        private readonly List<InputControlType> bindings = new List<InputControlType>();
+        private bool thisState;
+        private bool lastState;
+
         internal PlayerAction(string name)
         {
             Name = name;
@@ -12,21 +19,33 @@ namespace InControl
 
         public bool IsPressed
         {
-            get { return false; }
+            get { return thisState; }
         }
 
         public bool WasPressed
         {
-            get { return false; }
+            get { return thisState && !lastState; }
         }
 
         public bool WasReleased
         {
-            get { return false; }
+            get { return !thisState && lastState; }
         }
 
         public void AddDefaultBinding(InputControlType control)
         {
+            bindings.Add(control);
+        }
+
+        internal void Update(InputDevice device)
+        {
+            lastState = thisState;
+            thisState = false;
+            foreach (InputControlType binding in bindings)
+            {
+                InputControl control = device == null ? null : device.ControlOrNull(binding);
+                thisState = thisState || (control != null && control.IsPressed);
+            }
         }
     }
 }

@@ -1,11 +1,22 @@
-// Stand-in for InControl: the base of a set of player actions.
+// Stand-in for InControl: the base of a set of player actions; the input manager updates its actions until Destroy.
+using System.Collections.Generic;
+
 namespace InControl
 {
     public abstract class PlayerActionSet
     {
+        private readonly List<PlayerAction> actions = new List<PlayerAction>();
+
+        protected PlayerActionSet()
+        {
+            InputManager.AttachPlayerActionSet(this);
+        }
+
         protected PlayerAction CreatePlayerAction(string name)
         {
-            return new PlayerAction(name);
+            PlayerAction action = new PlayerAction(name);
+            actions.Add(action);
+            return action;
         }
 
         protected PlayerTwoAxisAction CreateTwoAxisPlayerAction(PlayerAction negativeXAction, PlayerAction positiveXAction, PlayerAction negativeYAction, PlayerAction positiveYAction)
@@ -15,6 +26,15 @@ namespace InControl
 
         public void Destroy()
         {
+            InputManager.DetachPlayerActionSet(this);
+        }
+
+        internal void Update(InputDevice device)
+        {
+            foreach (PlayerAction action in actions)
+            {
+                action.Update(device);
+            }
         }
     }
 }
