@@ -85,6 +85,19 @@ public class MenuShopTests
     }
 
     [Fact]
+    public void ShopSellsAPartyAuraForHardCurrencyAndItIsInTheInventory()
+    {
+        string dataDir = StartRun.NewDataDir();
+        string output = Run(dataDir, "hard 100", "!tap ShopButton", "!tap CratesTab/NPC", "!tap AurasButton", "!tap AurasTab/NPC",
+            "!tap ItemTemplate(Clone)#1", "!tap PurchaseButton", "!tap SelectCostTemplate(Clone)", "version");
+        Assert.DoesNotContain("Nothing to touch", output);
+        Assert.Contains("Attempting to purchase item 0: Aura of Vigor", output);
+        PlayerData player = Saved(dataDir);
+        Assert.Equal(100 - 50, player.GetCurrency(CurrencyType.Hard));
+        Assert.Single(player.inventory);
+    }
+
+    [Fact]
     public void ShopWithTooLittleCurrencyOffersPacksWhoseUnpaidPurchaseGrantsNothing()
     {
         string dataDir = StartRun.NewDataDir();

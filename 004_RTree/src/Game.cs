@@ -1100,7 +1100,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
                     else if (item is PartyAuraData)
                     {
                         var mission = item as PartyAuraData;
-                        var aura = new ItemInfo(){ itemId = mission.lootItemId, itemType = ItemType.PARTY_AURA};
+                        var aura = new ItemInfo(){ itemId = mission.id, itemType = ItemType.PARTY_AURA};
                         BroadcastMessage(GameEvent.RedeemItems, new List<ItemInfo>(){aura}, false);
                     }
 				}
