@@ -67,6 +67,9 @@ public class MenuShopTests
         PlayerData player = Saved(dataDir);
         Assert.Equal(1, player.achievementProgress[0]);
         Assert.Equal(100, player.achievementProgress[1]);
+        // Achievement 0 pays 100 soft currency (the first daily reward another 100), achievement 1 ten hard.
+        Assert.Equal(200, player.GetCurrency(CurrencyType.Soft));
+        Assert.Equal(10, player.GetCurrency(CurrencyType.Hard));
     }
 
     [Fact]

@@ -835,7 +835,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
 					continue;
 
 				BroadcastMessage(GameEvent.AddCurrency)
-					.SetData(CurrencyType.Currency1)
+					.SetData(c.currencyType)
 					.SetData(c.amount);
 
 				sb.Append(String.Format("+{0}, ", c.GetCostText(LocalizedText.TextOperation.ToUpper)));
