@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json;
@@ -16,13 +17,43 @@ using Xunit;
 [Collection("Server")]
 public class LocalizationTutorialTests
 {
-    [Fact]
-    public void NewPlayerOnTheLiveBuildStartsTheTutorialMissionAfterTheName()
+    static PlayerData Saved(string dataDir)
     {
-        string output = StartRun.Run(StartRun.NewDataDir(), "dashgalactic_live", "!type NameInput=Alice", "!tap ConfirmButton");
+        string save = Directory.GetFiles(dataDir, "game.dat", SearchOption.AllDirectories).Single();
+        string json = System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(save)));
+        return JsonConvert.DeserializeObject<PlayerData>(json, GameDataModel.jsonSettings);
+    }
 
-        Assert.Contains("[Menu] Player has to complete tutorial", output);
+    static IEnumerable<string> Wait(int lines)
+    {
+        return Enumerable.Repeat("version", lines);
+    }
+
+    /// <summary>
+    /// The tutorial mission's own controller sits in its scene, which is not written: it would record the funnel and
+    /// hand over the hero's item. The console does both here (a pack that the level 3 hero can wear), then the mission
+    /// is won and the equip tutorial leads through its dialogs and highlights, the drag onto the pack slot and Play.
+    /// </summary>
+    [Fact]
+    public void NewPlayerOnTheLiveBuildPlaysTheTutorialMissionAndThenTheEquipTutorial()
+    {
+        string dataDir = StartRun.NewDataDir();
+        string output = StartRun.Run(dataDir, "dashgalactic_live", new[] { "!type NameInput=Alice", "!tap ConfirmButton" }
+            .Concat(Wait(34))
+            .Concat(new[] { "completefunnel tutorial_startfirstmission", "levelup 17 3", "giveitem 6 1", "win", "!tap ContinueButton",
+                "!tap Days/DailyTemplate(Clone)#1", "!tap ContinueButton" })
+            .Concat(Wait(12)).Concat(new[] { "!tap SpeechWindow" }).Concat(Wait(60))
+            .Concat(new[] { "!drag Content/ItemSlotTemplate(Clone) PackSlot" }).Concat(Wait(6)).Concat(new[] { "!tap Dimmer" })
+            .Concat(Wait(12)).Concat(new[] { "!tap SpeechWindow" }).Concat(Wait(60))
+            .Concat(new[] { "!tap Dimmer", "!tap PlayButton" }).Concat(Wait(12)).Concat(new[] { "!tap Dimmer" }).ToArray());
+
         Assert.Contains("Loading level Tutorial", output);
+        Assert.DoesNotContain("Nothing to touch", output);
+        // Once its funnel is recorded the tutorial mission is not queued again: the menus and the equip tutorial open.
+        Assert.Single(Regex.Matches(output, Regex.Escape("[Menu] Player has to complete tutorial")).Cast<Match>());
+        PlayerData saved = Saved(dataDir);
+        Assert.Contains(FunnelEvent.TutorialMissionStart, saved.completedFunnels);
+        Assert.Contains(FunnelEvent.TUTORIAL_2_MISSION_COMPLETED, saved.completedFunnels);
         // Without a server on the live build's loopback address the game plays offline; it connects to nothing else.
         MatchCollection addresses = Regex.Matches(output, @"OnConnectingEnter: (\S+) Offline");
         Assert.NotEmpty(addresses);

@@ -52,7 +52,7 @@ public class MenuScreensTests
         // The last skin of the list (2) costs 200 hard currency: bought through the confirm modal, then worn.
         Play(dataDir, "levelup " + unit + " 5", "hard 500", "giveitem 1 1", "giveitem 1 1", "giveitem 20 0",
             "!tap EquipButton", "!tap CharacterButtonTemplate(Clone)", "version", "version", "version",
-            "!drag ItemTemplate(Clone) HeadSlot",
+            "!drag ItemSlotTemplate(Clone) HeadSlot",
             "!tap AuraPanel/SetAuraButton", "!tap AuraTemplate(Clone)/SetAuraButton",
             "!tap SkinButton", "!tap SkinTemplate(Clone)", "!tap ConfirmButton", "!tap SelectCostTemplate(Clone)", "!tap ConfirmButton");
         PlayerData saved = Saved(dataDir);
@@ -68,8 +68,8 @@ public class MenuScreensTests
         // Next run: the worn helmet dragged back to the list is taken off, a helmet dragged to the sell slot is sold
         // for its price in soft currency.
         Play(dataDir, "!tap EquipButton", "!tap CharacterButtonTemplate(Clone)", "version", "version", "version",
-            "!drag HeadSlot/ItemTemplate(Clone) ItemPanel", "version", "version", "version",
-            "!drag ItemTemplate(Clone) SellSlot");
+            "!drag HeadSlot/ItemSlotTemplate(Clone) ItemPanel", "version", "version", "version",
+            "!drag ItemSlotTemplate(Clone) SellSlot");
         saved = Saved(dataDir);
         LootedItem kept = saved.inventory.Values.Single(item => item.slotType == EquipmentSlotType.Headgear);
         LootedItem sold = helmets.Single(item => item.id != kept.id);
@@ -137,7 +137,7 @@ public class MenuScreensTests
         string dataDir = StartRun.NewDataDir();
         // A level 1 unit and a helmet of level 5 to 7: the helmet is locked, dropped on its slot it stays in the list.
         Play(dataDir, "giveitem 1 5", "!tap EquipButton", "!tap CharacterButtonTemplate(Clone)", "version", "version",
-            "!drag ItemTemplate(Clone) HeadSlot");
+            "!drag ItemSlotTemplate(Clone) HeadSlot");
         PlayerData saved = Saved(dataDir);
         Assert.Equal(-1, saved.inventory.Values.Single().equippedUnit);
         Assert.Empty(saved.units[unit].items);

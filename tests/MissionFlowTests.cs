@@ -115,10 +115,10 @@ public class MissionFlowTests
             "setxp 50",
             "dropitem 0 false",
             "win",
-            "!tap LootPanel/ItemTemplate(Clone)",
+            "!tap LootPanel/LootTemplate(Clone)",
             "!tap CreditsEarnedText",
             "!tap ExperienceText",
-            "!drag LootPanel/ItemTemplate(Clone) LootedPanel",
+            "!drag LootPanel/LootTemplate(Clone) LootedPanel",
             "!tap Menu_MissionResults(Clone)/ContinueButton",
             "!tap Menu_MainPersistent(Clone)",
             "inventory");
