@@ -30,9 +30,10 @@ public class LocalizationTutorialTests
     }
 
     /// <summary>
-    /// The tutorial mission's own controller sits in its scene, which is not written: it would record the funnel and
-    /// hand over the hero's item. The console does both here (a pack that the level 3 hero can wear), then the mission
-    /// is won and the equip tutorial leads through its dialogs and highlights, the drag onto the pack slot and Play.
+    /// The tutorial mission's own controller sits in its scene, which is not written: at its end it records the funnel
+    /// TutorialMissionStart and hands over the hero's item. The console does both here (a pack that the level 3 hero can
+    /// wear), then the mission is won and the equip tutorial leads through its dialogs and highlights, the drag onto the
+    /// pack slot and Play.
     /// </summary>
     [Fact]
     public void NewPlayerOnTheLiveBuildPlaysTheTutorialMissionAndThenTheEquipTutorial()
@@ -40,7 +41,7 @@ public class LocalizationTutorialTests
         string dataDir = StartRun.NewDataDir();
         string output = StartRun.Run(dataDir, "dashgalactic_live", new[] { "!type NameInput=Alice", "!tap ConfirmButton" }
             .Concat(Wait(34))
-            .Concat(new[] { "completefunnel tutorial_startfirstmission", "levelup 17 3", "giveitem 6 1", "win", "!tap ContinueButton",
+            .Concat(new[] { "completefunnel tutorialmissionstart", "levelup 17 3", "giveitem 6 1", "win", "!tap ContinueButton",
                 "!tap Days/DailyTemplate(Clone)#1", "!tap ContinueButton" })
             .Concat(Wait(12)).Concat(new[] { "!tap SpeechWindow" }).Concat(Wait(60))
             .Concat(new[] { "!drag Content/ItemSlotTemplate(Clone) PackSlot" }).Concat(Wait(6)).Concat(new[] { "!tap Dimmer" })

@@ -32,7 +32,7 @@ namespace TorlaNex.RocketBoy.Contracts
         OPEN_ITEMSHOP = 23,
         COMPLETE_REVIEW = 24,
         UNLOCKED_BERN = 25,
-        Tutorial_StartFirstMission = TutorialMissionStart,
+        Tutorial_StartFirstMission = 26,
         TutorialMissionStart = 27,
         TutorialMissionDone = 28,
         TUTORIAL_1_COMPLETED = 29,

@@ -3032,7 +3032,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
 				Menu.Display<Menu_Login>().OnNameInputComplete += GameStateEnterMenus;
 				return;
 			}
-			else if (!playerData.completedFunnels.Contains(FunnelEvent.Tutorial_StartFirstMission) && buildInfo.tutorialEnabled)
+			else if (!playerData.completedFunnels.Contains(FunnelEvent.TutorialMissionStart) && buildInfo.tutorialEnabled)
 			{
 				GLog.Log(GLogCategory.Menu, "Player has to complete tutorial");
 				NetService.Instance.JoinQueue(new [] {Game.dataModel.missions[3].scenes[0]}, true);
@@ -3073,7 +3073,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
 		inTutorial = FindObjectOfType<EquipTutorialController>();
 		if (buildInfo.tutorialEnabled)
 		{
-			if (playerData.completedFunnels.Contains(FunnelEvent.Tutorial_StartFirstMission))
+			if (playerData.completedFunnels.Contains(FunnelEvent.TutorialMissionStart))
 			{
 				Menu.Display<Menu_MissionBriefing>();
 			}
