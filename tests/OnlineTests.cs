@@ -80,9 +80,9 @@ public class OnlineTests
                 foreach (var player in new[] { alice, bob })
                 {
                     // The looted items pop in for about two seconds and take no drag until then.
-                    player.Type("!tap ItemTemplate(Clone)");
+                    player.Type("!tap LootTemplate(Clone)");
                     player.Type(Enumerable.Repeat("version", 12).ToArray());
-                    player.Type("!drag ItemTemplate(Clone) LootedPanel", "!tap ContinueButton", "!tap Menu_MainPersistent(Clone)");
+                    player.Type("!drag LootTemplate(Clone) LootedPanel", "!tap ContinueButton", "!tap Menu_MainPersistent(Clone)");
                 }
                 string aliceOutput = alice.Quit(), bobOutput = bob.Quit();
 
