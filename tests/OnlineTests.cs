@@ -144,6 +144,105 @@ public class OnlineTests
         }
     }
 
+    // Bob writes in the global chat; Alice adds him from his row's popup and he accepts on his friend row's room.
+    static void BefriendFromChat(GameServer server, Player alice, Player bob)
+    {
+        var sent = new ManualResetEventSlim();
+        server.received = (c, msg) =>
+        {
+            if (msg.msgType == MsgType.GetChatMessage)
+                sent.Set();
+        };
+        foreach (var player in new[] { alice, bob })
+        {
+            player.Type(Login(player == alice ? "Alice" : "Bob"));
+            player.Type("!tap TabBar/ChatButton");
+            Assert.True(player.WaitFor("Got 0 friends", 30, 2));
+        }
+        bob.Type("!type Menu_Chat(Clone)/ChatInput=hi alice");
+        Assert.True(sent.Wait(30000));
+        alice.Type("!tap Content/ChatMessageTemplate/Sender/OptionsButton", "!tap PlayerActionPopup/AddRemoveButton");
+        Assert.True(bob.WaitFor("Got 1 friends"));
+        bob.Type("!tap Rooms/FriendTemplate(Clone)/Toggle", "!tap AcceptRejectOverlay/AcceptButton");
+        Assert.True(alice.WaitFor("Got 1 friends", 30, 2) && bob.WaitFor("Got 1 friends", 30, 2));
+    }
+
+    [Fact]
+    public void FriendsFromTheChatAreAddedListedRemovedAndBlocked()
+    {
+        var server = StartServer();
+        try
+        {
+            using (var alice = new Player())
+            using (var bob = new Player())
+            {
+                BefriendFromChat(server, alice, bob);
+                var statuses = new List<string>();
+                server.received = (c, msg) =>
+                {
+                    if (msg.msgType == MsgType.SetFriendStatus)
+                        lock (statuses)
+                            statuses.Add(msg.GetData<FriendConnectionModel>().status.ToString());
+                };
+                // Bob is listed once in Alice's friends; back in the global chat she removes him, then blocks him.
+                alice.Type("!tap Rooms/FriendTemplate(Clone)/Toggle/Name", "!tap Rooms/FriendTemplate(Clone)/Toggle/Name#2", "!tap GlobalChat");
+                alice.Type("!tap Content/ChatMessageTemplate/Sender/OptionsButton", "!tap PlayerActionPopup/AddRemoveButton");
+                alice.Type("!tap Content/ChatMessageTemplate/Sender/OptionsButton", "!tap PlayerActionPopup/BlockButton");
+                string aliceOutput = alice.Quit(), bobOutput = bob.Quit();
+                Assert.Equal(1, Count(aliceOutput, "Nothing to touch at Rooms/FriendTemplate(Clone)/Toggle/Name"));
+                Assert.Equal(1, Count(aliceOutput, "Nothing to touch"));
+                Assert.DoesNotContain("Nothing to touch", bobOutput);
+                lock (statuses)
+                    Assert.Equal(new[] { "NONE", "BLOCKED" }, statuses);
+            }
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
+    public void AGroupInviteFromTheChatIsAcceptedOnTheInvitedPlayersChatScreen()
+    {
+        var server = StartServer();
+        try
+        {
+            using (var alice = new Player())
+            using (var bob = new Player())
+            {
+                BefriendFromChat(server, alice, bob);
+                var invited = new ManualResetEventSlim();
+                var groupMessage = new ManualResetEventSlim();
+                string[] members = null;
+                server.received = (c, msg) =>
+                {
+                    if (msg.msgType == MsgType.GroupInviteSent)
+                        invited.Set();
+                    if (msg.msgType == MsgType.GetChatMessage && c.group != null && msg.GetData<SendChatMessageModel>().roomId == c.group.id.ToString())
+                    {
+                        members = c.group.memberDisplayNames.ToArray();
+                        groupMessage.Set();
+                    }
+                };
+                // The invite is offered only to a friend who is online.
+                alice.Type("!tap Content/ChatMessageTemplate/Sender/OptionsButton", "!tap PlayerActionPopup/InviteToTeamButton");
+                Assert.True(invited.Wait(30000));
+                bob.Type("!tap AcceptRejectOverlay/AcceptButton", "!type Menu_Chat(Clone)/ChatInput=hi group");
+                Assert.True(groupMessage.Wait(30000));
+                alice.Type("!tap Rooms/GroupChat", "!tap Content/ChatMessageTemplate/MessageText");
+                string aliceOutput = alice.Quit(), bobOutput = bob.Quit();
+                Assert.DoesNotContain("Nothing to touch", aliceOutput);
+                Assert.DoesNotContain("Nothing to touch", bobOutput);
+                Assert.Equal(new[] { "Alice", "Bob" }, members);
+            }
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
     [Fact]
     public void TheLeaderboardsScreenAsksOnceForTheFirstPageOfTheFirstBoard()
     {
@@ -360,15 +459,15 @@ public class Player : IDisposable
     }
 
     /// <summary>
-    /// Waits until a printed line contains the text, at most the given seconds.
+    /// Waits until the given number of printed lines contain the text, at most the given seconds.
     /// </summary>
-    public bool WaitFor(string text, double seconds = 30)
+    public bool WaitFor(string text, double seconds = 30, int times = 1)
     {
         var clock = Stopwatch.StartNew();
         while (clock.Elapsed.TotalSeconds < seconds)
         {
             lock (lines)
-                if (lines.Any(q => q.Contains(text)))
+                if (lines.Count(q => q.Contains(text)) >= times)
                     return true;
             Thread.Sleep(50);
         }

@@ -23,5 +23,18 @@ namespace TorlaNex.RocketBoy.Contracts
         {
             this.statuses = new Dictionary<string, FriendStatus>();
         }
+
+        public override int GetHashCode()
+        {
+            return this.chatRoomId == null ? 0 : this.chatRoomId.GetHashCode();
+        }
+
+        /// <summary>
+        /// One friendship is one chat room: a friends list from the server matches the list it replaces.
+        /// </summary>
+        public override bool Equals(object obj)
+        {
+            return obj is FriendData && ((FriendData)obj).chatRoomId == this.chatRoomId;
+        }
     }
 }

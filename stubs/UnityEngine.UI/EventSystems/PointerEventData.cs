@@ -12,5 +12,14 @@ namespace UnityEngine.EventSystems
         public Vector2 delta { get; set; }
 
         public Camera pressEventCamera { get; set; }
+
+        public InputButton button { get; set; }
+
+        public enum InputButton
+        {
+            Left,
+            Right,
+            Middle
+        }
     }
 }

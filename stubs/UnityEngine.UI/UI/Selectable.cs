@@ -1,5 +1,6 @@
 // Stand-in for Unity UI (UnityEngine.UI): the base of UI controls; it keeps its state and answers the
-// pointer events that code sends it; a parent CanvasGroup that is not interactable makes it not interactable.
+// pointer events that code sends it (a left-button press selects it in the event system); a parent CanvasGroup
+// that is not interactable makes it not interactable.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
@@ -90,8 +91,17 @@ namespace UnityEngine.UI
             }
         }
 
+        // As Unity's: a left-button press selects the object in the event system when it is interactable.
         public virtual void OnPointerDown(PointerEventData eventData)
         {
+            if (eventData.button != PointerEventData.InputButton.Left)
+            {
+                return;
+            }
+            if (IsInteractable() && EventSystem.current != null)
+            {
+                EventSystem.current.SetSelectedGameObject(gameObject);
+            }
             isPointerDown = true;
             DoStateTransition(IsInteractable() ? SelectionState.Pressed : SelectionState.Disabled, false);
         }
