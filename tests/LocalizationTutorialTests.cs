@@ -17,13 +17,6 @@ using Xunit;
 [Collection("Server")]
 public class LocalizationTutorialTests
 {
-    static PlayerData Saved(string dataDir)
-    {
-        string save = Directory.GetFiles(dataDir, "game.dat", SearchOption.AllDirectories).Single();
-        string json = System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(save)));
-        return JsonConvert.DeserializeObject<PlayerData>(json, GameDataModel.jsonSettings);
-    }
-
     static IEnumerable<string> Wait(int lines)
     {
         return Enumerable.Repeat("version", lines);
@@ -52,7 +45,7 @@ public class LocalizationTutorialTests
         Assert.DoesNotContain("Nothing to touch", output);
         // Once its funnel is recorded the tutorial mission is not queued again: the menus and the equip tutorial open.
         Assert.Single(Regex.Matches(output, Regex.Escape("[Menu] Player has to complete tutorial")).Cast<Match>());
-        PlayerData saved = Saved(dataDir);
+        PlayerData saved = StartRun.Saved(dataDir);
         Assert.Contains(FunnelEvent.TutorialMissionStart, saved.completedFunnels);
         Assert.Contains(FunnelEvent.TUTORIAL_2_MISSION_COMPLETED, saved.completedFunnels);
         // Without a server on the live build's loopback address the game plays offline; it connects to nothing else.

@@ -31,13 +31,6 @@ public class MenuScreensTests
         return output;
     }
 
-    static PlayerData Saved(string dataDir)
-    {
-        string save = Directory.GetFiles(dataDir, "game.dat", SearchOption.AllDirectories).Single();
-        string json = System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(save)));
-        return JsonConvert.DeserializeObject<PlayerData>(json, GameDataModel.jsonSettings);
-    }
-
     static string Preferences(string dataDir)
     {
         return File.ReadAllText(Path.Combine(dataDir, "PlayerPrefs.json"));
@@ -55,7 +48,7 @@ public class MenuScreensTests
             "!drag ItemSlotTemplate(Clone) HeadSlot",
             "!tap AuraPanel/SetAuraButton", "!tap AuraTemplate(Clone)/SetAuraButton",
             "!tap SkinButton", "!tap SkinTemplate(Clone)", "!tap ConfirmButton", "!tap SelectCostTemplate(Clone)", "!tap ConfirmButton");
-        PlayerData saved = Saved(dataDir);
+        PlayerData saved = StartRun.Saved(dataDir);
         LootedItem helmet = saved.inventory.Values.Single(item => item.equippedSlot == (int)EquipmentSlotType.Headgear);
         LootedItem aura = saved.inventory.Values.Single(item => item.slotType == EquipmentSlotType.PartyAura);
         LootedItem[] helmets = saved.inventory.Values.Where(item => item.slotType == EquipmentSlotType.Headgear).ToArray();
@@ -70,7 +63,7 @@ public class MenuScreensTests
         Play(dataDir, "!tap EquipButton", "!tap CharacterButtonTemplate(Clone)", "version", "version", "version",
             "!drag HeadSlot/ItemSlotTemplate(Clone) ItemPanel", "version", "version", "version",
             "!drag ItemSlotTemplate(Clone) SellSlot");
-        saved = Saved(dataDir);
+        saved = StartRun.Saved(dataDir);
         LootedItem kept = saved.inventory.Values.Single(item => item.slotType == EquipmentSlotType.Headgear);
         LootedItem sold = helmets.Single(item => item.id != kept.id);
         Assert.Equal(-1, kept.equippedUnit);
@@ -128,7 +121,7 @@ public class MenuScreensTests
         Assert.DoesNotContain("Nothing to touch", output);
         Assert.Empty(Directory.GetFiles(dataDir, "game.dat", SearchOption.AllDirectories));
         Play(dataDir);
-        Assert.Equal("Alice", Saved(dataDir).displayName);
+        Assert.Equal("Alice", StartRun.Saved(dataDir).displayName);
     }
 
     [Fact]
@@ -138,7 +131,7 @@ public class MenuScreensTests
         // A level 1 unit and a helmet of level 5 to 7: the helmet is locked, dropped on its slot it stays in the list.
         Play(dataDir, "giveitem 1 5", "!tap EquipButton", "!tap CharacterButtonTemplate(Clone)", "version", "version",
             "!drag ItemSlotTemplate(Clone) HeadSlot");
-        PlayerData saved = Saved(dataDir);
+        PlayerData saved = StartRun.Saved(dataDir);
         Assert.Equal(-1, saved.inventory.Values.Single().equippedUnit);
         Assert.Empty(saved.units[unit].items);
     }
@@ -150,7 +143,7 @@ public class MenuScreensTests
         string output = Play(dataDir, "lockcharacter 1 true", "lockcharacter 2 false");
         Assert.Contains("Set character 1 to locked", output);
         Assert.Contains("Set character 2 to unlocked", output);
-        PlayerData saved = Saved(dataDir);
+        PlayerData saved = StartRun.Saved(dataDir);
         Assert.False(saved.units[1].hired);
         Assert.True(saved.units[2].hired);
     }

@@ -23,26 +23,19 @@ public class MenuShopTests
         return StartRun.Run(dataDir, "localhost", newPlayer.Concat(lines).ToArray());
     }
 
-    static PlayerData Saved(string dataDir)
-    {
-        string file = Directory.GetFiles(dataDir, "game.dat", SearchOption.AllDirectories).Single();
-        string json = Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(file)));
-        return JsonConvert.DeserializeObject<PlayerData>(json, GameDataModel.jsonSettings);
-    }
-
     [Fact]
     public void DailyRewardPopsUpOnTheFirstLoginOfTheDayAndNotAgainThatDay()
     {
         string dataDir = StartRun.NewDataDir();
         string first = Run(dataDir);
         Assert.DoesNotContain("Nothing to touch", first);
-        PlayerData player = Saved(dataDir);
+        PlayerData player = StartRun.Saved(dataDir);
         Assert.Equal(100, player.GetCurrency(CurrencyType.Soft));
         Assert.Equal(1, player.dailyRewardCounter);
 
         string again = StartRun.Run(dataDir, "localhost", "!tap Days/DailyTemplate(Clone)");
         Assert.Contains("Nothing to touch at Days/DailyTemplate(Clone)", again);
-        Assert.Equal(100, Saved(dataDir).GetCurrency(CurrencyType.Soft));
+        Assert.Equal(100, StartRun.Saved(dataDir).GetCurrency(CurrencyType.Soft));
     }
 
     [Fact]
@@ -64,7 +57,7 @@ public class MenuShopTests
         string output = Run(dataDir, "setachievement 1 1", "setachievement 0 1", "setachievement 1 1");
         Assert.Equal(1, Regex.Matches(output, "Completed achievement 1: ").Count);
         Assert.True(output.IndexOf("Completed achievement 0: ") < output.IndexOf("Completed achievement 1: "));
-        PlayerData player = Saved(dataDir);
+        PlayerData player = StartRun.Saved(dataDir);
         Assert.Equal(1, player.achievementProgress[0]);
         Assert.Equal(100, player.achievementProgress[1]);
         // Achievement 0 pays 100 soft currency (the first daily reward another 100), achievement 1 ten hard.
@@ -82,7 +75,7 @@ public class MenuShopTests
         Assert.Contains("Attempting to purchase item 0: Supply Crate", output);
         Assert.DoesNotContain("Player inventory is empty", output);
         // The crate costs 1000 and holds an item and 500 or 1000 soft currency.
-        PlayerData player = Saved(dataDir);
+        PlayerData player = StartRun.Saved(dataDir);
         Assert.Contains(player.GetCurrency(CurrencyType.Soft), new[] { 100 + 5000 - 1000 + 500, 100 + 5000 - 1000 + 1000 });
         Assert.Single(player.inventory);
     }
@@ -95,7 +88,7 @@ public class MenuShopTests
             "!tap ItemTemplate(Clone)#1", "!tap PurchaseButton", "!tap SelectCostTemplate(Clone)", "version");
         Assert.DoesNotContain("Nothing to touch", output);
         Assert.Contains("Attempting to purchase item 0: Aura of Vigor", output);
-        PlayerData player = Saved(dataDir);
+        PlayerData player = StartRun.Saved(dataDir);
         Assert.Equal(100 - 50, player.GetCurrency(CurrencyType.Hard));
         Assert.Single(player.inventory);
     }
@@ -108,7 +101,7 @@ public class MenuShopTests
             "!tap SelectCostTemplate(Clone)", "!tap PackTemplate(Clone)/SelectButton", "!tap Menu_IAPOverlay(Clone)/Window/Button",
             "!tap Menu_InsufficientCurrencyModal(Clone)/Window/CloseButton");
         Assert.DoesNotContain("Nothing to touch", output);
-        PlayerData player = Saved(dataDir);
+        PlayerData player = StartRun.Saved(dataDir);
         Assert.Equal(0, player.GetCurrency(CurrencyType.Hard));
         Assert.Empty(player.inventory);
     }

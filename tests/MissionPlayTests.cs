@@ -140,9 +140,7 @@ public class MissionPlayTests
 		string mine = LocalUnitInfo(output);
 		Assert.Matches(@"HP: (\d+)/\1", mine);
 		Assert.DoesNotContain("State: dead", mine);
-		string save = Directory.GetFiles(dataDir, "game.dat", SearchOption.AllDirectories).Single();
-		var saved = JsonConvert.DeserializeObject<PlayerData>(System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(save))), GameDataModel.jsonSettings);
-		Assert.Equal(40, saved.GetCurrency(CurrencyType.Hard));
+		Assert.Equal(40, StartRun.Saved(dataDir).GetCurrency(CurrencyType.Hard));
 	}
 
 	[Fact]

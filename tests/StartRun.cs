@@ -1,6 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using Newtonsoft.Json;
+using TorlaNex.RocketBoy.Contracts;
 
 /// <summary>
 /// Runs the start (Start.exe beside the tests) as a player does: a data folder, a build info entry, the lines
@@ -31,5 +34,15 @@ public static class StartRun
                 process.Kill();
             return output;
         }
+    }
+
+    /// <summary>
+    /// The player data the game saved in the data folder.
+    /// </summary>
+    public static PlayerData Saved(string dataDir)
+    {
+        string save = Directory.GetFiles(dataDir, "game.dat", SearchOption.AllDirectories).Single();
+        string json = System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(save)));
+        return JsonConvert.DeserializeObject<PlayerData>(json, GameDataModel.jsonSettings);
     }
 }
