@@ -51,6 +51,15 @@ public class MenuShopTests
     }
 
     [Fact]
+    public void RandomMissionQueuesOneOfTheBuildsLevels()
+    {
+        string output = Run(StartRun.NewDataDir(), "!tap MissionsButton", "!tap RandomMission");
+        Assert.DoesNotContain("Nothing to touch", output);
+        Assert.Contains("[Network] OnJoinedRoom", output);
+        Assert.Matches(@"Loading level Mission_(Jungle01|Lava01|Sludge01|Sludge02|Temple01)", output);
+    }
+
+    [Fact]
     public void AchievementProgressesOnlyOnceItsRequiredAchievementIsComplete()
     {
         string dataDir = StartRun.NewDataDir();
