@@ -109,6 +109,51 @@ public class OnlineTests
     }
 
     [Fact]
+    public void TwoNewPlayersGetTwoAccountsAndEachNextBootFindsItsOwn()
+    {
+        var server = StartServer();
+        var auths = new List<object[]>();
+        int identifierRequests = 0;
+        server.received = (c, msg) =>
+        {
+            if (msg.msgType == MsgType.GetUniqueIdentifier)
+                Interlocked.Increment(ref identifierRequests);
+            if (msg.msgType == MsgType.Auth)
+                lock (auths)
+                    auths.Add(msg.GetData<GenericMessageParameters>().parameters);
+        };
+        try
+        {
+            string[] names = { "Alice", "Bob" };
+            string[] folders = { StartRun.NewDataDir(), StartRun.NewDataDir() };
+            for (int boot = 0; boot < 3; boot++)
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    using (var player = new Player(folders[i]))
+                    {
+                        player.Type(boot == 0 ? Login(names[i]) : new[] { "version" });
+                        Assert.DoesNotContain("Nothing to touch", player.Quit());
+                    }
+                    Assert.Equal(names[i], StartRun.Saved(folders[i]).displayName);
+                }
+            }
+            // Each boot asks once for its device's account id (a second request cleared the first answer)
+            // and signs in with the one id the server gave that device.
+            Assert.Equal(6, identifierRequests);
+            var idsByDevice = auths.GroupBy(p => (string)p[2], p => (string)p[1]).ToArray();
+            Assert.Equal(2, idsByDevice.Length);
+            Assert.All(idsByDevice, ids => Assert.Single(ids.Distinct()));
+            Assert.DoesNotContain("", auths.Select(p => (string)p[1]));
+            Assert.NotEqual(idsByDevice[0].First(), idsByDevice[1].First());
+        }
+        finally
+        {
+            server.Stop();
+        }
+    }
+
+    [Fact]
     public void AGlobalChatMessageShowsInTheOtherPlayersChat()
     {
         var server = StartServer();

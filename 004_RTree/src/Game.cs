@@ -2922,7 +2922,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
         if (testingMission)
             return;
 
-        if (isConnectedToServer)
+        if (mNetworkStateMachine.currentState == NetworkConnectionState.Connected)
         {
             SwitchState(GameState.RequestDeviceToken);
         }

@@ -173,6 +173,10 @@ namespace TorlaNex.RocketBoy.Server
                     {
                         var parameters = msg.GetData<GenericMessageParameters>().parameters;
                         c.playerId = Convert.ToString(parameters[1]);
+                        if (string.IsNullOrEmpty(c.playerId))
+                        {
+                            break;
+                        }
                         var account = Account(c);
                         if (account == null)
                         {
