@@ -23,6 +23,7 @@ public static class Start
     // Frames between two lines, as a person types; seconds the game runs on after the last line.
     public const int framesBetweenLines = 10;
     public const float secondsAfterInput = 5f;
+    public const float dragSeconds = 0.5f;
 
     static readonly HashSet<Text> shownLines = new HashSet<Text>();
     static readonly List<string> loggedLines = new List<string>();
@@ -249,9 +250,12 @@ public static class Start
         if (!BlocksRaycasts(target))
             return;
         PointerEventData data = Pointer(target);
+        // As Unity's touch input does: the finger enters the object as it presses and leaves it after the click.
+        Send<IPointerEnterHandler>(target, h => h.OnPointerEnter(data));
         Send<IPointerDownHandler>(target, h => h.OnPointerDown(data));
         Send<IPointerUpHandler>(target, h => h.OnPointerUp(data));
         Send<IPointerClickHandler>(target, h => h.OnPointerClick(data));
+        Send<IPointerExitHandler>(target, h => h.OnPointerExit(data));
     }
 
     static void TypeInto(GameObject target, string text)
@@ -273,7 +277,9 @@ public static class Start
         Step();
         data.position = Pointer(to).position;
         Send<IDragHandler>(from, h => h.OnDrag(data));
-        Step();
+        // A person holds a drag for about half a second before letting go.
+        for (float releaseAt = Time.unscaledTime + dragSeconds; Time.unscaledTime < releaseAt; )
+            Step();
         Send<IDropHandler>(to, h => h.OnDrop(data));
         Send<IEndDragHandler>(from, h => h.OnEndDrag(data));
         Send<IPointerUpHandler>(from, h => h.OnPointerUp(data));

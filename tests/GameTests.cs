@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using TorlaNex.RocketBoy.Contracts;
+using TorlaNex.RocketBoy.Contracts.AbilitySystem;
 using TorlaNex.RocketBoy.Server;
 using UnityEngine;
 using Xunit;
@@ -117,13 +120,71 @@ public class GameTests : IClassFixture<OfflineGame>
         Assert.Equal("MISSIONS", label());
     }
 
+    [Fact]
+    public void AMissionPlayedByHandMovesByTheJoystickFiresEachAbilityFromItsButtonChatsAndQuitsFromTheHudsMenu()
+    {
+        Assert.True(offline.mainMenuShown);
+        // A pack with the turret ability, equipped on the player's unit in the mission.
+        Start.Input("dropitemwithability 9 true");
+        Start.Input("queue mission_jungle01");
+        Assert.True(OfflineGame.RunUntil(() => HUD.Initialized && GameUnit.selectedUnit != null && GameUnit.selectedUnit.currentState == GameUnitState.idle, 60));
+        Assert.Null(Menu.Find<Menu_MainPersistent>());
+        GameUnit unit = GameUnit.selectedUnit;
+
+        // Up on the screen is the camera's forward on the ground.
+        Vector3 before = unit.transform.position;
+        Start.Input("!drag HUD(Clone)/JoystickLeft/Knob HUD(Clone)/ObjectivePanel");
+        Vector3 moved = unit.transform.position - before;
+        Assert.True(moved.magnitude > 1f);
+        Assert.True(Vector3.Dot(moved.normalized, GameCamera.Instance.projectedLookRotation * Vector3.forward) > 0.9f);
+
+        Start.Input("equipitem " + Game.playerData.inventory.Values.First(item => item.abilityId == 9).id);
+        // The console holds the player's control while it is open.
+        Console.Show(false);
+        // Each button fires the ability of its slot: the weapon, the unit's own ability, the pack's.
+        var cast = new List<string>();
+        Game.Subscribe(GameEvent.GameUnitAbilityEvent, msg =>
+        {
+            var ability = msg.Get<GameUnitDataDrivenAbility>();
+            if (ability.unit == unit && msg.Get<DataDrivenAbilityEvent>() == DataDrivenAbilityEvent.Cast)
+                cast.Add(ability.abilityData.name);
+        }, this);
+        string[] buttons = { "TwinStickSetup", "SynergyAbilityButton", "PackAbilityButton" };
+        for (int slot = 0; slot < buttons.Length; slot++)
+        {
+            GameUnitDataDrivenAbility ability = unit.abilities.Single(a => a.assignedSlot == slot);
+            Assert.True(OfflineGame.RunUntil(() => unit.canActivateAbility && ability.abilityState == GameUnitDataDrivenAbility.AbilityState.READY, 10));
+            Start.Input("!tap " + buttons[slot]);
+            Assert.True(OfflineGame.RunUntil(() => cast.Contains(ability.abilityData.name), 3), buttons[slot]);
+        }
+        Game.UnsubscribeAll(this);
+
+        // What the wheel sends is shown with the unit on every player's game, where the teammates' AI hears it too.
+        object shown = null;
+        Game.Subscribe(GameEvent.QuickChatMsgShown, msg =>
+        {
+            if (msg.Get<GameUnit>() == unit)
+                shown = msg.Get<QuickChatMsgData.QuickChatMsgType>();
+        }, this);
+        Start.Input("!tap QuickChatHUD/Toggle");
+        Start.Input("!tap QuickChatHUD/Images/ComeHere");
+        OfflineGame.RunUntil(() => shown != null, 2);
+        Game.UnsubscribeAll(this);
+        Assert.Equal(QuickChatMsgData.QuickChatMsgType.ComeHere, shown);
+
+        Start.Input("!tap HUD(Clone)/MenuButton");
+        Start.Input("!tap Menu_Settings(Clone)/Panel/QuitButton");
+        Assert.True(OfflineGame.RunUntil(() => offline.game.currentState == GameState.Authenticated && Menu.Find<Menu_MainPersistent>() != null, 30));
+    }
+
     static string Saved(string path)
     {
         try
         {
             return System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(path)));
         }
-        catch (IOException)
+        // The game may be writing the file: it is locked, or read in part.
+        catch (Exception e) when (e is IOException || e is ArgumentException)
         {
             return string.Empty;
         }

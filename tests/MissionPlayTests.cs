@@ -147,7 +147,7 @@ public class MissionPlayTests
 	public void TappingTheFirstAbilityButtonFiresThePlayersAbility()
 	{
 		string output = StartRun.Run(StartRun.NewDataDir(), "localhost",
-			intoMission.Concat(new[] { "removebots" }).Concat(spawnerAtOrigin).Concat(new[] { dummy, "logunitinfo", facingTheDrop, "!tap Ability0", "logunitinfo" }).ToArray());
+			intoMission.Concat(new[] { "removebots" }).Concat(spawnerAtOrigin).Concat(new[] { dummy, "logunitinfo", facingTheDrop, "!tap TwinStickSetup", "logunitinfo" }).ToArray());
 		string[] before = Listing(output, 1), after = Listing(output, 2);
 		Assert.Contains("State: READY", Regex.Match(before.Single(u => u.Contains("IsMine: True")), "Ability: .*").Value);
 		Assert.Equal(400, Hp(before.Single(u => u.Contains("Combat Dummy"))));

@@ -3124,6 +3124,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
 		BroadcastMessage(GameEvent.FunnelCompleted).SetData(FunnelEvent.MissionLoading);
 		if (!testingMission)
 		{
+			Menu.Close<Menu_MainPersistent>();
 			if (Menu.Find<Menu_MissionBriefing>())
 				Menu.Display<Menu_MissionLoadingOverlay>();
 

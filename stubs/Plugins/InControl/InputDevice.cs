@@ -1,5 +1,5 @@
 // Stand-in for InControl: an input device; it keeps its controls, InputManager updates it once a tick and its
-// Commit shows the states given since (the tick of the last change makes it the active device).
+// Commit shows the values given since.
 using System.Collections.Generic;
 
 namespace InControl
@@ -30,8 +30,6 @@ namespace InControl
             get { return GetControl(InputControlType.Action3); }
         }
 
-        internal ulong LastChangeTick { get; private set; }
-
         internal InputControl ControlOrNull(InputControlType type)
         {
             InputControl control;
@@ -61,7 +59,12 @@ namespace InControl
 
         public void UpdateWithState(InputControlType inputControlType, bool state, ulong updateTick, float deltaTime)
         {
-            GetControl(inputControlType).UpdateWithState(state);
+            UpdateWithValue(inputControlType, state ? 1f : 0f, updateTick, deltaTime);
+        }
+
+        public void UpdateWithValue(InputControlType inputControlType, float value, ulong updateTick, float deltaTime)
+        {
+            GetControl(inputControlType).UpdateWithValue(value);
         }
 
         public void Commit(ulong updateTick, float deltaTime)
@@ -69,10 +72,6 @@ namespace InControl
             foreach (InputControl control in controls.Values)
             {
                 control.Commit();
-                if (control.HasChanged)
-                {
-                    LastChangeTick = updateTick;
-                }
             }
         }
     }

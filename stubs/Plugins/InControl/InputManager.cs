@@ -1,5 +1,5 @@
 // Stand-in for InControl: the attached devices and the player action sets. InControlManager updates them once a
-// frame: each device, then the active device (the one that changed last), then each action set from it.
+// frame: each device, then each action set from all of them, as a player uses a stick and a button together.
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using UnityEngine;
@@ -10,7 +10,6 @@ namespace InControl
     {
         private static readonly List<InputDevice> devices = new List<InputDevice>();
         private static readonly List<PlayerActionSet> playerActionSets = new List<PlayerActionSet>();
-        private static InputDevice activeDevice;
         private static ulong currentTick;
 
         public static ReadOnlyCollection<InputDevice> Devices
@@ -29,10 +28,6 @@ namespace InControl
         public static void DetachDevice(InputDevice inputDevice)
         {
             devices.Remove(inputDevice);
-            if (activeDevice == inputDevice)
-            {
-                activeDevice = null;
-            }
         }
 
         internal static void AttachPlayerActionSet(PlayerActionSet playerActionSet)
@@ -51,14 +46,10 @@ namespace InControl
             foreach (InputDevice device in devices.ToArray())
             {
                 device.Update(currentTick, Time.deltaTime);
-                if (activeDevice == null || device.LastChangeTick > activeDevice.LastChangeTick)
-                {
-                    activeDevice = device;
-                }
             }
             foreach (PlayerActionSet playerActionSet in playerActionSets.ToArray())
             {
-                playerActionSet.Update(activeDevice);
+                playerActionSet.Update(devices);
             }
         }
     }

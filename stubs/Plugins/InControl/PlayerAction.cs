@@ -1,5 +1,5 @@
-// Stand-in for InControl: a named action bound to controls; each update it is pressed while a bound control of
-// the active device is.
+// Stand-in for InControl: a named action bound to controls; each update its value is the largest of its bound
+// controls on the attached devices, and it is pressed while that is above zero.
 using System.Collections.Generic;
 
 namespace InControl
@@ -7,8 +7,8 @@ namespace InControl
     public class PlayerAction
     {
         private readonly List<InputControlType> bindings = new List<InputControlType>();
-        private bool thisState;
-        private bool lastState;
+        private float thisValue;
+        private float lastValue;
 
         internal PlayerAction(string name)
         {
@@ -17,19 +17,24 @@ namespace InControl
 
         public string Name { get; private set; }
 
+        public float Value
+        {
+            get { return thisValue; }
+        }
+
         public bool IsPressed
         {
-            get { return thisState; }
+            get { return thisValue > 0f; }
         }
 
         public bool WasPressed
         {
-            get { return thisState && !lastState; }
+            get { return thisValue > 0f && lastValue <= 0f; }
         }
 
         public bool WasReleased
         {
-            get { return !thisState && lastState; }
+            get { return thisValue <= 0f && lastValue > 0f; }
         }
 
         public void AddDefaultBinding(InputControlType control)
@@ -37,14 +42,20 @@ namespace InControl
             bindings.Add(control);
         }
 
-        internal void Update(InputDevice device)
+        internal void Update(List<InputDevice> devices)
         {
-            lastState = thisState;
-            thisState = false;
-            foreach (InputControlType binding in bindings)
+            lastValue = thisValue;
+            thisValue = 0f;
+            foreach (InputDevice device in devices)
             {
-                InputControl control = device == null ? null : device.ControlOrNull(binding);
-                thisState = thisState || (control != null && control.IsPressed);
+                foreach (InputControlType binding in bindings)
+                {
+                    InputControl control = device.ControlOrNull(binding);
+                    if (control != null)
+                    {
+                        thisValue = System.Math.Max(thisValue, control.Value);
+                    }
+                }
             }
         }
     }

@@ -21,7 +21,7 @@ namespace InControl
 
         protected PlayerTwoAxisAction CreateTwoAxisPlayerAction(PlayerAction negativeXAction, PlayerAction positiveXAction, PlayerAction negativeYAction, PlayerAction positiveYAction)
         {
-            return new PlayerTwoAxisAction();
+            return new PlayerTwoAxisAction(negativeXAction, positiveXAction, negativeYAction, positiveYAction);
         }
 
         public void Destroy()
@@ -29,11 +29,11 @@ namespace InControl
             InputManager.DetachPlayerActionSet(this);
         }
 
-        internal void Update(InputDevice device)
+        internal void Update(List<InputDevice> devices)
         {
             foreach (PlayerAction action in actions)
             {
-                action.Update(device);
+                action.Update(devices);
             }
         }
     }

@@ -1,5 +1,6 @@
 // Stand-in for the A* Pathfinding Project (Pathfinding): requests paths for its object. A path is the
-// straight line, handed to the callbacks on the next frame as the real seeker does.
+// straight line, handed to the callbacks at the end of the frame, before the next frame's updates, as the
+// pathfinder hands a path it has found.
 using System.Collections;
 using UnityEngine;
 
@@ -27,7 +28,7 @@ namespace Pathfinding
 
         private IEnumerator ReturnPath(Path p)
         {
-            yield return null;
+            yield return new WaitForEndOfFrame();
             if (postProcessPath != null)
             {
                 postProcessPath(p);
