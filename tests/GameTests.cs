@@ -117,6 +117,19 @@ public class GameTests : IClassFixture<OfflineGame>
         Assert.Equal("MISSIONS", label());
     }
 
+    [Fact]
+    public void ConsoleArgumentsKeepTheirCaseAndResetForgetsThePlayer()
+    {
+        // "Menus" is the menu scene only in its own case; the reset's save is the one the next boot reads.
+        string dataDir = StartRun.NewDataDir();
+        string output = StartRun.Run(dataDir, "localhost", "!type NameInput=Alice", "!tap ConfirmButton", "!tap AcceptButton",
+            "soft 100", "load Menus", "reset");
+        string loaded = output.Substring(output.IndexOf("\nload Menus\n", StringComparison.Ordinal));
+        Assert.Contains("Level loading of Menus took", loaded);
+        Assert.DoesNotContain("Exception", loaded);
+        Assert.Contains("Player has to set display name", StartRun.Run(dataDir, "localhost", "version"));
+    }
+
     static string Saved(string path)
     {
         try

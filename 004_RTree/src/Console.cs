@@ -258,7 +258,7 @@ public class Console : Menu
             }
 
             Regex regex = new Regex(@"\s");
-            var results = regex.Split(input.ToLower());
+            var results = regex.Split(input);
             invoker.InvokeCommand(results);
         }
         catch (Exception e)

@@ -2174,7 +2174,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
 
     public static void ResetGame()
     {
-        GenerateNewGame();
+        playerData = GenerateNewGame();
         SaveGame(true);
     }
 
