@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using TorlaNex.RocketBoy.Contracts;
 using TorlaNex.RocketBoy.Server;
@@ -46,6 +47,90 @@ public class OfflineGame
             Thread.Sleep(2);
         }
         return true;
+    }
+}
+
+/// <summary>
+/// The game booted on a data folder in an application domain of its own: its statics start anew, as on a restart of
+/// the app. Touches and typed lines go in as the start takes them; it reads the labels on its screens.
+/// </summary>
+public class RestartedGame : MarshalByRefObject
+{
+    public bool Boot(string dataDir)
+    {
+        Start.CreateGame(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources"), dataDir, "localhost");
+        return OfflineGame.RunUntil(() => Menu.Find<Menu_Login>() != null || Menu.Find<Menu_MainPersistent>() != null, 30);
+    }
+
+    public void Input(params string[] lines)
+    {
+        // As the start does: the frames between two lines, as a person takes in a screen before the next touch.
+        foreach (string line in lines)
+        {
+            Start.Input(line);
+            Frames();
+        }
+    }
+
+    static void Frames(int frames = Start.framesBetweenLines)
+    {
+        for (int frame = 0; frame < frames; frame++)
+            EngineHost.Frame(Start.frameSeconds);
+    }
+
+    /// <summary>
+    /// Lets the game run on for the seconds of game time, as a person waits for a screen's animations.
+    /// </summary>
+    public void Wait(float seconds)
+    {
+        Frames((int)(seconds / Start.frameSeconds));
+    }
+
+    /// <summary>
+    /// Waits for the menu to show and then for the frames a person takes to read it.
+    /// </summary>
+    public bool Shows<T>() where T : Menu
+    {
+        bool shown = OfflineGame.RunUntil(() => Menu.Find<T>() != null && Menu.Find<T>().gameObject.activeInHierarchy, 30);
+        Frames();
+        return shown;
+    }
+
+    public string Label(string name)
+    {
+        return GameObject.Find(name).GetComponentInChildren<UnityEngine.UI.Text>().text;
+    }
+
+    public string[] Settings()
+    {
+        var settings = Menu.Find<Menu_Settings>();
+        return new[] { settings.renderText.text, settings.batteryText.text };
+    }
+
+    /// <summary>
+    /// The selected unit's stats in the equipment screen, each as its name and value.
+    /// </summary>
+    public string[] Stats()
+    {
+        return UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == "StatTemplate(Clone)" && t.gameObject.activeInHierarchy)
+            .Select(t => t.Find("StatName").GetComponent<UnityEngine.UI.Text>().text + " " + t.Find("StatValue").GetComponent<UnityEngine.UI.Text>().text).ToArray();
+    }
+
+    /// <summary>
+    /// Each list of the briefing's unit selection: its header, then for each unit it lists whether the player has hired it.
+    /// </summary>
+    public string[] Briefing()
+    {
+        var briefing = Menu.Find<Menu_MissionBriefing>();
+        return new[] { briefing.dpsHeader, briefing.tankHeader, briefing.supportHeader }.Select(header => header.text + ": " + string.Join(" ",
+            header.transform.parent.Find(header.name.Replace("Header", "Units")).Cast<Transform>().Where(unit => unit.gameObject.activeSelf)
+                .Select(unit => unit.Find("Lock").GetComponent<UnityEngine.UI.Image>().enabled ? "locked" : "hired").ToArray())).ToArray();
+    }
+
+    public bool GraphShown()
+    {
+        var graph = GameCamera.Cam.GetComponent<FPSGraphC>();
+        return graph != null && graph.enabled;
     }
 }
 
@@ -115,6 +200,69 @@ public class GameTests : IClassFixture<OfflineGame>
         Start.Input("setlang english");
         OfflineGame.RunUntil(() => label() == "MISSIONS", 2);
         Assert.Equal("MISSIONS", label());
+    }
+
+    static void InADomain(Action<RestartedGame> play)
+    {
+        var domain = AppDomain.CreateDomain("Restart", null, AppDomain.CurrentDomain.SetupInformation);
+        try
+        {
+            play((RestartedGame)domain.CreateInstanceAndUnwrap(typeof(RestartedGame).Assembly.FullName, typeof(RestartedGame).FullName));
+        }
+        finally
+        {
+            AppDomain.Unload(domain);
+        }
+    }
+
+    [Fact]
+    public void AfterARestartTheChosenLanguageIsShownTheSettingsShowTheirDefaultsAndTheEquipmentTheUnitsHealth()
+    {
+        // A new player chooses the second language in the settings; the start quits and saves.
+        string dataDir = StartRun.NewDataDir();
+        StartRun.Run(dataDir, "localhost", "!type NameInput=Alice", "!tap ConfirmButton", "!tap AcceptButton",
+            "!tap Days/DailyTemplate(Clone)#1", "!tap ContinueButton", "!tap SettingsButton", "version", "!tap LanguageButton", "!tap OptionTemplate(Clone)");
+        InADomain(game =>
+        {
+            Assert.True(game.Boot(dataDir));
+            Assert.True(game.Shows<Menu_MainPersistent>());
+            game.Input("!tap AcceptButton");
+            Assert.Equal("START", game.Label("LandingButton"));
+            Assert.Equal("MISSIONEN", game.Label("MissionsButton"));
+            // The settings at their defaults: quality 1.0 and 60 frames a second.
+            game.Input("!tap SettingsButton");
+            Assert.True(game.Shows<Menu_Settings>());
+            Assert.Equal(new[] { "Hoch", "Leistung" }, game.Settings());
+            game.Input("setlang english");
+            Assert.Equal(new[] { "High", "Performance" }, game.Settings());
+            // Dash Galactic, the last character button made, at level 1.
+            game.Input("!tap Menu_Settings(Clone)/CloseButton", "!tap EquipButton", "!tap CharacterButtonTemplate(Clone)");
+            Assert.Equal(new[] { "HP 1000", "ATK 20", "CRIT 0" }, game.Stats());
+        });
+    }
+
+    [Fact]
+    public void TheBriefingListsEachClassUnderItsHeaderTheGraphShowsInTheMissionAndTheSecondLootAsksForAVideo()
+    {
+        InADomain(game =>
+        {
+            Assert.True(game.Boot(StartRun.NewDataDir()));
+            game.Input("!type NameInput=Alice", "!tap ConfirmButton", "!tap AcceptButton", "!tap Days/DailyTemplate(Clone)#1", "!tap ContinueButton",
+                "queue mission_jungle01");
+            Assert.True(game.Shows<Menu_MissionBriefing>());
+            // Rayvin deals damage; Space Marine, Gwarnar and Dash Galactic are tanks; Bud supports. A new player has hired
+            // Rayvin, Space Marine and Dash Galactic.
+            Assert.Equal(new[] { "[D] Damage: hired", "[T] Tank: hired locked hired", "[S] Support: locked" }, game.Briefing());
+            game.Input("!tap TankUnit(Clone)", "!tap ReadyGroup/ConfirmButton", "!tap HUD(Clone)/JoystickLeft", "graph true");
+            Assert.True(game.GraphShown());
+            // The first item of the loot is free, the second costs an ad video.
+            game.Input("dropitem 0 false", "win");
+            Assert.True(game.Shows<Menu_MissionResults>());
+            // The loot pops in after the rewards have counted up; until then it takes no drag.
+            game.Wait(3);
+            game.Input("!drag LootPanel/LootTemplate(Clone) LootedPanel");
+            Assert.Equal("Take a second item for Watch a video", game.Label("LootCostText"));
+        });
     }
 
     static string Saved(string path)

@@ -149,6 +149,9 @@ public class LocalizationTutorialTests
             }
             foreach (int code in Enum.GetValues(typeof(PurchaseFailureReason)))
                 Text("IAP_ERROR_CODE_{0}", code);
+            // The leaderboards screen names each board that the server lists by the board's id.
+            foreach (Leaderboard board in new TorlaNex.RocketBoy.Server.GameServer("127.0.0.3", 0).currentLeaderboards)
+                Text("LEADERBOARD_NAME_{0}", board.id.ToUpperInvariant());
         }
         return missing.Distinct().ToArray();
     }

@@ -99,7 +99,7 @@ public class OnlineTests
                 Assert.Equal(3, Count(aliceOutput, "IsOwner: True"));
                 Assert.Equal(1, Count(bobOutput, "IsOwner: True"));
                 lock (server)
-                    Assert.Equal(new[] { "Alice", "Bob" }, server.Ranked("loot").Select(score => score.playerDisplayName).OrderBy(name => name));
+                    Assert.Equal(new[] { "Alice", "Bob" }, server.Ranked("loot_collected").Select(score => score.playerDisplayName).OrderBy(name => name));
             }
         }
         finally
@@ -317,9 +317,9 @@ public class OnlineTests
             }
             lock (server)
             {
-                Assert.Equal(new[] { "Bob:2:0", "Alice:1:1" }, server.Ranked("loot").Select(q => q.playerDisplayName + ":" + q.score + ":" + q.position));
+                Assert.Equal(new[] { "Bob:2:0", "Alice:1:1" }, server.Ranked("loot_collected").Select(q => q.playerDisplayName + ":" + q.score + ":" + q.position));
                 // Positions are zero-based, as the screen keys them: the page it gets back holds the first row, so it asks no more.
-                Assert.Equal(new[] { "loot:0:10" }, pages.Select(q => q.leaderboardId + ":" + q.start + ":" + q.end));
+                Assert.Equal(new[] { "loot_collected:0:10" }, pages.Select(q => q.leaderboardId + ":" + q.start + ":" + q.end));
             }
         }
         finally

@@ -146,11 +146,11 @@ public static class DGUIExtensions
     }
 
     /// <summary>
-    /// The currency symbol followed by the amount, e.g. "$250".
+    /// The currency symbol followed by the amount, e.g. "$250"; an ad video asks to watch one.
     /// </summary>
     public static string GetCostText(this PurchaseCost cost, LocalizedText.TextOperation operation = LocalizedText.TextOperation.None)
     {
-        return Apply(CurrencySymbol(cost.currencyType) + cost.amount, operation);
+        return Apply(cost.currencyType == CurrencyType.AD_VIDEO ? Localization.CURRENCY_WATCH_AD_VIDEO : CurrencySymbol(cost.currencyType) + cost.amount, operation);
     }
 
     /// <summary>

@@ -2141,6 +2141,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
                     mPreferences = JsonConvert.DeserializeObject<GamePreferences>(PlayerPrefs.GetString(PREF_STORAGE, string.Empty));
                     if (mPreferences != null)
                     {
+                        LocalizationSetter.SetLanguage((Localization.Languages) mPreferences.language);
                         BroadcastMessage(GameEvent.PreferencesUpdated);
                         return mPreferences;
                     }

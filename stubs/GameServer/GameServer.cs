@@ -31,10 +31,10 @@ namespace TorlaNex.RocketBoy.Server
         /// </summary>
         public List<Leaderboard> currentLeaderboards = new List<Leaderboard>
         {
-            new Leaderboard { id = "loot", type = LeaderboardType.Loot },
-            new Leaderboard { id = "wins", type = LeaderboardType.Wins },
-            new Leaderboard { id = "unit", type = LeaderboardType.Unit, additionalInfo = { { "class", ((int)(UnitClassType.VANGUARD | UnitClassType.DPS | UnitClassType.TANK | UnitClassType.SUPPORT)).ToString() } } },
-            new Leaderboard { id = "humanunitkill", type = LeaderboardType.HumanUnitKill, additionalInfo = { { "unitId", "0" } } }
+            new Leaderboard { id = "loot_collected", type = LeaderboardType.Loot },
+            new Leaderboard { id = "missions_completed", type = LeaderboardType.Wins },
+            new Leaderboard { id = "kill_bosses", type = LeaderboardType.Unit, additionalInfo = { { "class", ((int)UnitClassType.Boss).ToString() } } },
+            new Leaderboard { id = "unit_kills_41", type = LeaderboardType.HumanUnitKill, additionalInfo = { { "unitId", "41" } } }
         };
 
         private TcpListener listener;
