@@ -72,11 +72,13 @@ public class MissionFlowTests
             "timescale 4",
             "queue mission_jungle01",
             "!tap HUD(Clone)/JoystickLeft",
-            "teleport 30 0 30",
             "quakemode true",
             "autoplayme",
             "logunitinfo",
             "enableplayerai true",
+            // Put away from the others (which follow it until then) at the normal pace, so the way back takes a few listings.
+            "timescale 1",
+            "teleport 30 0 30",
             "logunitinfo", "logunitinfo", "logunitinfo");
 
         string[] infos = Regex.Split(output, @"\r?\n\r?\n");

@@ -87,9 +87,11 @@ public class MissionPlayTests
 	public void TheBotsAbilitiesHitTargetsAndCoolDownUntilNocooldown()
 	{
 		string[] look = { "logunitinfo", "" };
+		// The dummies are dropped at the normal pace and listed at once, before the bots can have killed one.
 		string output = StartRun.Run(StartRun.NewDataDir(), "localhost",
-			intoMissionFast.Concat(spawnerAtOrigin).Concat(new[] { dummy, dummy, dummy, "timescale 1", beyondTheDrop }).Concat(Pause(6))
-			.Concat(look).Concat(look).Concat(look).Concat(new[] { "nocooldown" }).Concat(look).Concat(look).ToArray());
+			intoMissionFast.Concat(spawnerAtOrigin).Concat(new[] { "timescale 1", dummy, dummy, dummy }).Concat(look)
+			.Concat(new[] { "timescale 4", beyondTheDrop }).Concat(Pause(6))
+			.Concat(look).Concat(look).Concat(new[] { "nocooldown" }).Concat(look).Concat(look).ToArray());
 		float[] before = Enumerable.Range(1, 3).SelectMany(n => Cooldowns(Listing(output, n))).ToArray();
 		float[] after = Enumerable.Range(4, 2).SelectMany(n => Cooldowns(Listing(output, n))).ToArray();
 		Assert.Equal(3, Listing(output, 1).Count(u => u.Contains("Unit: 99: Combat Dummy")));

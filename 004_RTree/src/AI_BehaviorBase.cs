@@ -92,8 +92,9 @@ public class AI_BehaviorBase : CachedMonoBehaviour
             return BehaviourTreeStatus.Success;
         }
 
-        // Otherwise, we want to set the position to walk in the direction of that direction
-        position += direction.normalized * range;
+        // Otherwise, we want to set the position to walk in the direction of that direction, a radius
+        // inside the range: the agent stops short of its goal by up to its stopping distance
+        position += direction.normalized * (range - unit.radius);
 
         // Set the movement
         return MoveToLocation(position);
