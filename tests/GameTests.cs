@@ -167,8 +167,10 @@ public class GameTests : IClassFixture<OfflineGame>
         Assert.Equal(before + 100, Game.playerData.GetCurrency(CurrencyType.Soft));
 
         string save = Path.Combine(offline.dataDir, Game.deviceIdentifier, "game.dat");
-        Func<int> savedSoft = () => File.Exists(save) && Saved(save).Contains("Tester")
-            ? Newtonsoft.Json.JsonConvert.DeserializeObject<PlayerData>(Saved(save), GameDataModel.jsonSettings).GetCurrency(CurrencyType.Soft) : -1;
+        // Read once a try: the game may be writing the file between two reads.
+        Func<string, int> soft = json => json.Contains("Tester")
+            ? Newtonsoft.Json.JsonConvert.DeserializeObject<PlayerData>(json, GameDataModel.jsonSettings).GetCurrency(CurrencyType.Soft) : -1;
+        Func<int> savedSoft = () => File.Exists(save) ? soft(Saved(save)) : -1;
         Assert.True(OfflineGame.RunUntil(() => savedSoft() == before + 100, 5));
 
         // The next boot on the same data folder finds the player: no name entry, and its soft currency goes on from there.
@@ -215,6 +217,10 @@ public class GameTests : IClassFixture<OfflineGame>
         Assert.Null(Menu.Find<Menu_MainPersistent>());
         GameUnit unit = GameUnit.selectedUnit;
 
+        // A typed command opens the console, which holds the player's control until its close button closes it.
+        Start.Input("equipitem " + Game.playerData.inventory.Values.First(item => item.abilityId == 9).id);
+        Assert.False(unit.canPlayerControl);
+        Start.Input("!tap Console(Clone)/CloseButton");
         // Up on the screen is the camera's forward on the ground.
         Vector3 before = unit.transform.position;
         Start.Input("!drag HUD(Clone)/JoystickLeft/Knob HUD(Clone)/ObjectivePanel");
@@ -222,9 +228,6 @@ public class GameTests : IClassFixture<OfflineGame>
         Assert.True(moved.magnitude > 1f);
         Assert.True(Vector3.Dot(moved.normalized, GameCamera.Instance.projectedLookRotation * Vector3.forward) > 0.9f);
 
-        Start.Input("equipitem " + Game.playerData.inventory.Values.First(item => item.abilityId == 9).id);
-        // The console holds the player's control while it is open.
-        Console.Show(false);
         // Each button fires the ability of its slot: the weapon, the unit's own ability, the pack's.
         var cast = new List<string>();
         Game.Subscribe(GameEvent.GameUnitAbilityEvent, msg =>
@@ -341,10 +344,16 @@ public class GameTests : IClassFixture<OfflineGame>
     {
         try
         {
-            return System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(File.ReadAllBytes(path)));
+            // Opened so that the game may go on writing it (a reader that shares no writing makes the game's save fail).
+            using (var file = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
+            using (var bytes = new MemoryStream())
+            {
+                file.CopyTo(bytes);
+                return System.Text.Encoding.UTF8.GetString(Crypto.Decrypt(bytes.ToArray()));
+            }
         }
-        // The game may be writing the file: it is locked, or read in part.
-        catch (Exception e) when (e is IOException || e is ArgumentException)
+        // The game may be writing the file: it is read in part.
+        catch (Exception e) when (e is IOException || e is ArgumentException || e is System.Security.Cryptography.CryptographicException)
         {
             return string.Empty;
         }

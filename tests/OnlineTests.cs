@@ -52,6 +52,22 @@ public class OnlineTests
     public void TwoPlayersQueueTogetherPlayAMissionWithBotsAndTheirScoresReachTheLeaderboard()
     {
         var server = StartServer();
+        // Who readied (the connections that set a ready state), and the ready countdown until the last one did.
+        var readied = new List<Connection>();
+        var countdown = new List<int>();
+        server.received = (c, msg) =>
+        {
+            if (msg.msgType != MsgType.PlayerPropertySet && msg.msgType != MsgType.RoomPropertySet)
+                return;
+            object[] p = msg.GetData<GenericMessageParameters>().parameters;
+            lock (readied)
+            {
+                if (msg.msgType == MsgType.PlayerPropertySet && Convert.ToInt32(p[1]) == (int)PlayerProperty.ReadyState && true.Equals(p[2]))
+                    readied.Add(c);
+                else if (msg.msgType == MsgType.RoomPropertySet && RoomProperty.ReadyTimeout.Equals(p[0]) && readied.Distinct().Count() < 2)
+                    countdown.Add(Convert.ToInt32(p[1]));
+            }
+        };
         try
         {
             using (var alice = new Player())
@@ -67,11 +83,10 @@ public class OnlineTests
                 bob.Type("queue mission_jungle01");
                 Assert.True(bob.WaitFor("OnJoinedRoom"));
                 bob.Type("version", "!tap DPSUnit(Clone)");
-                foreach (var player in new[] { alice, bob })
-                {
-                    Assert.True(player.WaitFor("[PER_LEVEL_MANAGER] Scene cleanup took"));
-                    player.Type("!tap ReadyGroup/ConfirmButton", "!tap HUD(Clone)/JoystickLeft");
-                }
+                Assert.True(alice.WaitFor("[PER_LEVEL_MANAGER] Scene cleanup took") && bob.WaitFor("[PER_LEVEL_MANAGER] Scene cleanup took"));
+                alice.Type("!tap ReadyGroup/ConfirmButton", "!tap HUD(Clone)/JoystickLeft");
+                // Bob's HUD shows once Alice's unit has spawned; his briefing stays open over it, and he confirms his pick there.
+                bob.Type("!tap HUD(Clone)/JoystickLeft", "!tap ReadyGroup/ConfirmButton");
                 // A few lines' wait, as a player looks around, for every unit to show up.
                 foreach (var player in new[] { alice, bob })
                     player.Type("version", "version", "version", "version", "version", "logunitinfo");
@@ -84,7 +99,16 @@ public class OnlineTests
                     player.Type(Enumerable.Repeat("version", 12).ToArray());
                     player.Type("!drag LootTemplate(Clone) LootedPanel", "!tap ContinueButton", "!tap Menu_MainPersistent(Clone)");
                 }
-                string aliceOutput = alice.Quit(), bobOutput = bob.Quit();
+                Assert.True(alice.WaitFor("Loading level Menus", 30, 2));
+                string aliceOutput = alice.Output;
+                // Then Alice plays a mission alone and loses it.
+                server.minPlayers = 1;
+                alice.Type("timescale 4", "queue mission_jungle01", "version", "!tap DPSUnit(Clone)");
+                Assert.True(alice.WaitFor("[PER_LEVEL_MANAGER] Scene cleanup took", 30, 2));
+                alice.Type("!tap ReadyGroup/ConfirmButton", "!tap HUD(Clone)/JoystickLeft", "lose", "!tap ContinueButton", "!tap Menu_MainPersistent(Clone)");
+                string bobOutput = bob.Quit();
+                Assert.DoesNotContain("Nothing to touch", alice.Quit());
+                Assert.Equal(3, Count(alice.Output, "Loading level Menus"));
 
                 foreach (string output in new[] { aliceOutput, bobOutput })
                 {
@@ -98,8 +122,19 @@ public class OnlineTests
                 Assert.Equal(Joined(aliceOutput), Joined(bobOutput));
                 Assert.Equal(3, Count(aliceOutput, "IsOwner: True"));
                 Assert.Equal(1, Count(bobOutput, "IsOwner: True"));
+                // Bob's ready was taken before the countdown ran out, and his unit is the one he picked.
+                lock (readied)
+                {
+                    Assert.Equal(2, readied.Distinct().Count());
+                    Assert.True(countdown.Min() > 0);
+                }
+                Assert.Contains("Unit: 1: Rayvin", Regex.Split(bobOutput, @"\n\n").Last(block => block.Contains("IsMine: True")));
+                // The won mission scores a point for each player on the loot and the missions boards; the lost one none.
                 lock (server)
+                {
                     Assert.Equal(new[] { "Alice", "Bob" }, server.Ranked("loot_collected").Select(score => score.playerDisplayName).OrderBy(name => name));
+                    Assert.Equal(new[] { "Alice:1", "Bob:1" }, server.Ranked("missions_completed").Select(score => score.playerDisplayName + ":" + score.score).OrderBy(name => name));
+                }
             }
         }
         finally

@@ -3523,6 +3523,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
 						StartCoroutine(GoToMissionResults(null, state));
 					}
 
+                    BroadcastMessage(GameEvent.GameModeEnded).SetData(state == GameState.MissionWon);
                     BroadcastMessage(GameEvent.FunnelCompleted).SetData(FunnelEvent.MissionEnded);
                     BroadcastMessage(GameEvent.AnalyticsEvent)
                         .SetData(AnalyticsEvent.Timing)
