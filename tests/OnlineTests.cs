@@ -87,10 +87,12 @@ public class OnlineTests
                 alice.Type("!tap ReadyGroup/ConfirmButton", "!tap HUD(Clone)/JoystickLeft");
                 // Bob's HUD shows once Alice's unit has spawned; his briefing stays open over it, and he confirms his pick there.
                 bob.Type("!tap HUD(Clone)/JoystickLeft", "!tap ReadyGroup/ConfirmButton");
-                // A few lines' wait, as a player looks around, for every unit to show up.
-                foreach (var player in new[] { alice, bob })
+                // A few lines' wait, as a player looks around, for every unit to show up: Bob's, the last, before Alice looks.
+                foreach (var player in new[] { bob, alice })
+                {
                     player.Type("version", "version", "version", "version", "version", "logunitinfo");
-                Assert.True(alice.WaitFor("IsMine: True") && bob.WaitFor("IsMine: True"));
+                    Assert.True(player.WaitFor("IsMine: True"));
+                }
                 alice.Type("dropitem 0 false", "win");
                 foreach (var player in new[] { alice, bob })
                 {
