@@ -26,6 +26,21 @@ namespace UnityEngine
                         if (found != null) break;
                     }
                 }
+                // A script's assembly that this domain has not loaded yet (Mono may share an assembly's image with
+                // another domain that loaded it, and then does not list it here): the loaded ones' references.
+                if (found == null)
+                {
+                    foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+                    {
+                        foreach (AssemblyName reference in a.GetReferencedAssemblies())
+                        {
+                            try { found = Assembly.Load(reference).GetType(name, false); }
+                            catch (Exception) { }
+                            if (found != null) break;
+                        }
+                        if (found != null) break;
+                    }
+                }
                 if (found == null && name.IndexOf('.') < 0)
                 {
                     foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
