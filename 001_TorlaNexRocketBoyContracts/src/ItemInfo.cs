@@ -111,7 +111,11 @@ namespace TorlaNex.RocketBoy.Contracts
 
                     if(meta.lootTables.TryGetValue(this.itemId, out lootTable))
                     {
-                        return lootTable.ChooseRandomItem(meta).CreateLootedItem(chosenUnitLevel, meta, rarity);
+                        var chosenItem = lootTable.ChooseRandomItem(meta);
+                        if (chosenItem != null)
+                        {
+                            return chosenItem.CreateLootedItem(chosenUnitLevel, meta, rarity);
+                        }
                     }
                     return null;
 
