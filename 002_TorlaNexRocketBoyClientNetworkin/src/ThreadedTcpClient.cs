@@ -87,6 +87,12 @@ namespace TorlaNex.RocketBoy.Client.Networking
 								}
 							}
 						}
+
+						// A readable socket with nothing buffered means the peer closed the connection.
+						if (mClient.Client.Poll(0, SelectMode.SelectRead) && mClient.Client.Available == 0)
+						{
+							break;
+						}
 					}
 					catch (Exception internalException)
 					{
