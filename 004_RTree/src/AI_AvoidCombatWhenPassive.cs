@@ -48,9 +48,8 @@ public class AI_AvoidCombatWhenPassive : AI_BehaviorBase
         // Blocks until the path is done, so one tick can stall on a long search.
         AstarPath.WaitForPath(point);
 
-        var end = point.vectorPath[point.vectorPath.Count - 1];
-        if (point.CompleteState == PathCompleteState.Complete)
-            return MoveToLocation(end);
+        if (point.CompleteState == PathCompleteState.Complete && point.vectorPath.Count > 0)
+            return MoveToLocation(point.vectorPath[point.vectorPath.Count - 1]);
 
         return BehaviourTreeStatus.Failure;
     }
