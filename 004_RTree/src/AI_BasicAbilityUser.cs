@@ -63,7 +63,7 @@ public class AI_BasicAbilityUser : AI_BehaviorBase
     {
         builder.Sequence(ability.abilityName);
         builder.Condition("CHECK_CAST_STATE", CanCastAbilities);
-        builder.Condition("CHECK_SECONDARY", t => { return !ability.isSecondaryAbility; });
+        builder.Condition("CHECK_SECONDARY", t => { return !ability.isSecondaryAbility || ability.HasBehavior(DataDrivenAbilityBehavior.AI_USES_ULTS); });
 
         if (ability.HasBehavior(DataDrivenAbilityBehavior.UNIT_OVERHEAT_ABILITY))
         {
