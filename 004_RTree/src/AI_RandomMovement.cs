@@ -33,6 +33,9 @@ public class AI_RandomMovement : AI_BehaviorBase
         AstarPath.StartPath(path, true);
         // This blocks until the path finishes, which stalls the calling frame.
         AstarPath.WaitForPath(path);
+        if (path.vectorPath.Count == 0) {
+            return BehaviourTreeStatus.Failure;
+        }
         var newPosition = path.vectorPath[path.vectorPath.Count - 1];
 
         if (Vector3.Distance(originalPosition, newPosition) > maxWanderDistance) {
