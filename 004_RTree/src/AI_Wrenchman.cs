@@ -45,6 +45,9 @@ public class AI_Wrenchman : AI_BasicAbilityUser
 
 		// The first valid monster becomes the target, and the next call to ExecuteAbility releases
 		// its claim.
+		if (lastTarget && lastTarget != pooledList[0]) {
+			lastTarget.ReleaseMovement(this);
+		}
 		lastTarget = pooledList[0];
 		
 		GameUnit player = GetNearestPlayer(lastTarget);
