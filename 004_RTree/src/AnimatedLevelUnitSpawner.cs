@@ -81,7 +81,7 @@ public class AnimatedLevelUnitSpawner : LevelUnitSpawner {
 
         foreach (var point in occupiedSpawns) {
             if (point.Value == null) {
-                return point.Key.spawnLocation;
+                return transform.TransformPoint(point.Key.spawnLocation);
             }
         }
 
@@ -93,11 +93,11 @@ public class AnimatedLevelUnitSpawner : LevelUnitSpawner {
 
         var unit = NetView.Find(id).GetComponent<GameUnit>();
         AnimationSpawnEvent location = null;
-        // Takes the last pending slot in enumeration order, which can differ from the first one
-        // GetSpawnPoint chose when several are pending.
+        // Takes the first pending slot in enumeration order, the same one GetSpawnPoint chose.
         foreach (var point in occupiedSpawns) {
             if (point.Value == null) {
                 location = point.Key;
+                break;
             }
         }
 
