@@ -44,6 +44,7 @@ public class AnimationEventForwarder : MonoBehaviour
         if (unit)
         {
             unit.UnlockMovement(mMovementLockString);
+            unit.UnlockRotation(mMovementLockString);
         }
     }
 
