@@ -84,8 +84,10 @@ public class AssetLoader : MonoBehaviour
 				// The pending level is loaded before any queued asset, and the queue waits until
 				// the scene load and its callback finish, so at most one level load runs at a
 				// time.
-				yield return StartCoroutine(LoadLevel(nextLevel));
-				nextLevel = null;
+				AssetRequest loadingLevel = nextLevel;
+				yield return StartCoroutine(LoadLevel(loadingLevel));
+				if (nextLevel == loadingLevel)
+					nextLevel = null;
 			}
 			if (assetQueue.Count > 0)
 			{
