@@ -284,7 +284,7 @@ public class AstarAgent : CachedMonoBehaviour
             // adjust the target path point to avoid occupied neighbors
             for (var i = 0; i < neighbors.Count; i++)
             {
-                if (neighbors[i].mTransform == mTransform)
+                if (!neighbors[i] || neighbors[i].mTransform == mTransform)
                     continue;
 
                 var opos = neighbors[i].mTransform.position;
