@@ -84,6 +84,7 @@ public class BetterTrailRenderer : CachedMonoBehaviour
         }
         CancelInvoke("UpdateMesh");
         disabled = true;
+        tickResetEvent.Set();
     }
 
     private void UpdateMesh()
