@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using UnityEngine.Rendering;
+using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Blurs everything behind one canvas by moving that canvas under a separate unblurred canvas,
@@ -34,10 +35,18 @@ public static class CanvasBlurUtility
 	{
 		// Materials are built once here, so if a shader is not found or not supported, isSupported
 		// stays false and BlurHighest does nothing.
-		blurMaterial = new Material(Shader.Find(BLUR_SHADER));
+		var blurShader = Shader.Find(BLUR_SHADER);
+		var renderShader = Shader.Find(RENDER_SHADER);
+		if (blurShader == null || renderShader == null)
+		{
+			isSupported = false;
+			return;
+		}
+
+		blurMaterial = new Material(blurShader);
 		blurMaterial.hideFlags = HideFlags.HideAndDontSave;
 
-		renderMaterial = new Material(Shader.Find(RENDER_SHADER));
+		renderMaterial = new Material(renderShader);
 		renderMaterial.hideFlags = HideFlags.HideAndDontSave;
 
 		if (!blurMaterial.shader.isSupported || !renderMaterial.shader.isSupported)
@@ -101,6 +110,8 @@ public static class CanvasBlurUtility
 		unblurredCanvas.originalParent = canvas.transform.parent;
 		unblurredCanvas.originalSiblingIndex = canvas.transform.GetSiblingIndex();
 		unblurredCanvas.isRoot = canvas.isRootCanvas;
+		unblurredCanvas.originalLayer = canvas.gameObject.layer;
+		unblurredCanvas.originalScene = canvas.gameObject.scene;
 
 		var scaler = canvas.rootCanvas.GetComponent<CanvasScaler>();
 
@@ -174,13 +185,37 @@ public static class CanvasBlurUtility
 	/// <param name="newParent"></param>
 	static void TransferCanvasToParent(Transform newParent)
 	{
-		// A null parent means the original canvas had none, so it cannot be put back and is
-		// destroyed instead.
+		// A null parent means the original canvas had none, so it is put back at the root of
+		// its original scene, or that its parent was destroyed.
 		if (newParent == null)
 		{
 			if (unblurredCanvas != null && unblurredCanvas.canvas)
 			{
-				Object.Destroy(unblurredCanvas.canvas.gameObject);
+				// A parent destroyed meanwhile cannot take the canvas back, so it is destroyed with it.
+				if ((object)newParent != null)
+				{
+					Object.Destroy(unblurredCanvas.canvas.gameObject);
+					return;
+				}
+
+				var rootTfm = unblurredCanvas.canvas.transform;
+				rootTfm.SetParent(null, true);
+				if (unblurredCanvas.originalScene.isLoaded)
+				{
+					SceneManager.MoveGameObjectToScene(rootTfm.gameObject, unblurredCanvas.originalScene);
+				}
+				rootTfm.SetSiblingIndex(unblurredCanvas.originalSiblingIndex);
+				rootTfm.localScale = Vector3.one;
+				rootTfm.position = unblurredCanvas.originalPosition;
+				unblurredCanvas.canvas.gameObject.SetLayersRecursively(unblurredCanvas.originalLayer);
+
+				var rootScaler = unblurredCanvas.canvas.GetComponent<CanvasScaler>();
+				if (rootScaler)
+				{
+					rootScaler.enabled = true;
+				}
+
+				Canvas.ForceUpdateCanvases();
 			}
 		}
 		else
@@ -432,6 +467,18 @@ public static class CanvasBlurUtility
 		}
 
 		public bool isRoot
+		{
+			get;
+			set;
+		}
+
+		public int originalLayer
+		{
+			get;
+			set;
+		}
+
+		public Scene originalScene
 		{
 			get;
 			set;

@@ -78,6 +78,8 @@ namespace UnityEngine.SceneManagement
             return true;
         }
 
+        public static void MoveGameObjectToScene(GameObject go, Scene scene) { go.SetSceneRecursive(scene.handle); }
+
         public static Scene GetSceneByName(string name)
         {
             foreach (KeyValuePair<int, SceneData> e in s_Scenes)
