@@ -129,7 +129,7 @@ public static class ChatFilter {
 		const string regex2 = ".*?";
 		const string regex3 = @"\?";
 		const string regex4 = @".";
-		const string regex5 = @"(^\b)*?.*?";
+		const string regex5 = @"(^\b)*?\w*?";
 		const string regex6 = @"\b";
 		// convert * to .*? - matches anything
 		// convert ? to . - matches any single character
@@ -137,7 +137,7 @@ public static class ChatFilter {
 		pattern = pattern.Replace(regex1, regex2);
 		pattern = pattern.Replace(regex3, regex4);
 		if (pattern.StartsWith(regex2)) {
-			pattern = regex5;
+			pattern = regex5 + pattern.Substring(regex2.Length);
 		}
 		StringBuilder sb = new StringBuilder();
 
