@@ -54,6 +54,9 @@ public class ComicHelper : MonoBehaviour
 
     public void OnClicked()
     {
+        if (comicSetup.pages.Length <= page)
+            return;
+
         ++panel;
 
         // Past the last panel, moves to panel 0 of the next page. Every page needs at least one
@@ -63,7 +66,7 @@ public class ComicHelper : MonoBehaviour
             panel = 0;
             ++page;
 
-            // After the final page, page stays past the end. Later clicks run this branch again.
+            // After the final page, page stays past the end. Later clicks do nothing.
             if (comicSetup.pages.Length <= page)
             {
                 if(deactivateOnComplete)
