@@ -45,6 +45,7 @@ public class DragTutorialControl : MonoBehaviour
         // Completes any running arrow tweens so a repeated call does not stack a second set of
         // looping tweens on top of the first.
         arrow.DOKill(true);
+        arrow.rectTransform.DOKill(true);
         point0.position = start.position;
         point1.position = end.position;
         // Keeps the density within the inspector range even if it was set from code; the density
