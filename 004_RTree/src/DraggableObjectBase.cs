@@ -342,13 +342,13 @@ public class DraggableObjectBase : MonoBehaviour, IBeginDragHandler, IEndDragHan
 		}
 	}
 
-	private int GetHiearchyId(Transform t)
+	private double GetHiearchyId(Transform t)
 	{
 		int num = t.GetSiblingIndex();
 		for (Transform parent = t.parent; parent != null; parent = parent.parent)
 		{
 			num += parent.GetSiblingIndex();
 		}
-		return t.GetSiblingIndex() << num;
+		return t.GetSiblingIndex() * System.Math.Pow(2.0, num);
 	}
 }
