@@ -59,8 +59,9 @@ public class FadeToColor : MonoBehaviour
                 case State.Complete:
                         if (onComplete != null)
                         {
-                                onComplete();
+                                var callback = onComplete;
                                 onComplete = null;
+                                callback();
                         }
 
                         if (currentColor.a == 0.0f)
