@@ -177,7 +177,8 @@ public class GameDataModel : ScriptableObject {
 		for (int i = 0; i < characterUISorting.Length; i++) {
 			if (characterUISorting[i] == id1) {
 				sortID1 = i;
-			} else if (characterUISorting[i] == id2) {
+			}
+			if (characterUISorting[i] == id2) {
 				sortID2 = i;
 			}
 		}
@@ -212,7 +213,7 @@ public class GameDataModel : ScriptableObject {
 		// if we have a player prefs entry, check it to see if we've loaded it before
 		if (PlayerPrefs.HasKey(GameDataModel.PLAYER_PREFS_KEY)) {
 			int prevRnd = PlayerPrefs.GetInt(GameDataModel.PLAYER_PREFS_KEY);
-			canReloadItem = prevRnd >= sessionTime(nextRndItemTimeout);
+			canReloadItem = prevRnd < rnd;
 		} else {
 			canReloadItem = true;
 		}
