@@ -63,13 +63,13 @@ public class GameMessage
             if (indexOffset == -1)
             {
                 // A MonoBehaviour stored in the message can be read as its GameObject or
-                // Transform, and that read does not advance the cursor.
+                // Transform, and that read advances the cursor like any other.
                 if (msgData[getDataOffset] is MonoBehaviour)
                 {
                     if (typeof(T) == typeof(GameObject))
-                        return Cast<T>(((MonoBehaviour)msgData[getDataOffset]).gameObject);
+                        return Cast<T>(((MonoBehaviour)msgData[getDataOffset++]).gameObject);
                     else if (typeof(T) == typeof(Transform))
-                        return Cast<T>(((MonoBehaviour)msgData[getDataOffset]).transform);
+                        return Cast<T>(((MonoBehaviour)msgData[getDataOffset++]).transform);
                 }
 
                 T value = (T)msgData[getDataOffset];
