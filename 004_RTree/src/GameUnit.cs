@@ -34,9 +34,10 @@ public partial class GameUnit : NetServiceCachedMonoBehaviour, IAbilityTargetabl
     public static HashSet<GameUnit> playerUnits = new HashSet<GameUnit>();
     /// <summary>
     /// Snapshot of units.Values, rebuilt whenever a unit initializes or is disabled. The shadow
-    /// thread reads it under lock(allUnits).
+    /// thread reads it under lock(allUnitsLock).
     /// </summary>
     private static GameUnit[] allUnits = new GameUnit[0];
+    private static readonly object allUnitsLock = new object();
 
     public static GameUnit selectedUnit { get; protected set; }
 
@@ -352,7 +353,7 @@ public partial class GameUnit : NetServiceCachedMonoBehaviour, IAbilityTargetabl
 
         // The old snapshot goes back to the pool and a fresh one is filled while holding the lock
         // the shadow thread also takes.
-        lock (allUnits)
+        lock (allUnitsLock)
         {
             AllocatedArray<GameUnit>.Return(allUnits);
             allUnits = AllocatedArray<GameUnit>.Get(units.Count);
@@ -442,7 +443,7 @@ public partial class GameUnit : NetServiceCachedMonoBehaviour, IAbilityTargetabl
 
         units.Remove(id);
         playerUnits.Remove(this);
-        lock (allUnits)
+        lock (allUnitsLock)
         {
             // Allocated with new rather than taken from the pool, so this array is never returned
             // to AllocatedArray.
@@ -600,6 +601,7 @@ public partial class GameUnit : NetServiceCachedMonoBehaviour, IAbilityTargetabl
             else
             {
                 Recycler.Recycle(skin, true);
+                skin = null;
             }
         }
         GameCamera.Freeze();
@@ -886,8 +888,9 @@ public partial class GameUnit : NetServiceCachedMonoBehaviour, IAbilityTargetabl
     
     static void UpdateThreadedShadows()
     {
-        // Waits until the main thread has created the meshes and quad templates.
-        while (doubleBufferedMeshes == null)
+        // Waits until the main thread has created the meshes and quad templates and a unit is in
+        // the snapshot.
+        while (doubleBufferedMeshes == null || allUnits.Length == 0)
         {
             Thread.Sleep(16);
         }
@@ -906,7 +909,7 @@ public partial class GameUnit : NetServiceCachedMonoBehaviour, IAbilityTargetabl
             try
             {
                 blobShadowUnits.Clear();
-                lock (allUnits)
+                lock (allUnitsLock)
                 {
                     for (int i = 0; i < allUnits.Length; ++i)
                     {
