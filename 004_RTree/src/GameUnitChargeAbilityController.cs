@@ -24,11 +24,18 @@ public class GameUnitChargeAbilityController : MonoBehaviour
         unit = GetComponent<GameUnit>();
         defaultSeparation = unit.separationWeight;
         unit.separationWeight = 0f;
-        unit.OnUnitDisabled.AddListener((u) => enabled = false);
+        unit.OnUnitDisabled.AddListener(HandleUnitDisabled);
+    }
+
+    void HandleUnitDisabled(GameUnit u)
+    {
+        enabled = false;
     }
 
     void OnDisable()
     {
+        unit.OnUnitDisabled.RemoveListener(HandleUnitDisabled);
+
         if (charging)
             OnChargeLocationReached();
 
