@@ -197,11 +197,14 @@ public partial class GameUnit
                 resisted = true;
             }
 
-            // A resisted hit is dropped only when visuals are shown. With ignoreVisuals set, or
-            // when hidden, the damage still applies.
-            if (resisted && !damage.ignoreVisuals && ShouldShowLocalizedVFX(this, sender))
+            // A resisted hit is dropped. The resist text is shown only when visuals are shown and
+            // ignoreVisuals is not set.
+            if (resisted)
             {
-                HUD.DisplayDamageText(mTransform.position + Vector3.up * height, Localization.COMBAT_TEXT_RESIST, Color.yellow);
+                if (!damage.ignoreVisuals && ShouldShowLocalizedVFX(this, sender))
+                {
+                    HUD.DisplayDamageText(mTransform.position + Vector3.up * height, Localization.COMBAT_TEXT_RESIST, Color.yellow);
+                }
                 return;
             }
         }
@@ -255,11 +258,14 @@ public partial class GameUnit
         }
 
         var deathResist = GetStatValue(UnitStatType.DeathResist);
-        // Death resist, like the immunity check, only blocks the hit when the resist text is
-        // shown.
-        if (deathResist > 0 && health + amount <= 0 && !damage.ignoreVisuals && ShouldShowLocalizedVFX(this, sender))
+        // Death resist, like the immunity check, blocks the hit; the resist text is shown only
+        // when visuals are shown.
+        if (deathResist > 0 && health + amount <= 0)
         {
-            HUD.DisplayDamageText(mTransform.position + Vector3.up * height, Localization.COMBAT_TEXT_RESIST, Color.yellow);
+            if (!damage.ignoreVisuals && ShouldShowLocalizedVFX(this, sender))
+            {
+                HUD.DisplayDamageText(mTransform.position + Vector3.up * height, Localization.COMBAT_TEXT_RESIST, Color.yellow);
+            }
             return;
         }
 
@@ -435,7 +441,8 @@ public partial class GameUnit
                     enemy.RPC(NetRPCMethod.Knockback_GameUnit, enemy.mTransform.position - offset.normalized * 8, 0);
 
                     var dmg = new AbilityDamage();
-                    dmg.receiverID = id;
+                    dmg.receiverID = enemy.mNetworkView.id;
+                    dmg.senderID = mNetworkView.id;
                     dmg.values.Add(UnitStatType.Health, (int)(maxHealth * -0.25f));
                     enemy.RPC(NetRPCMethod.Damage_GameUnit, dmg);
                 }
@@ -680,7 +687,7 @@ public partial class GameUnit
 
         if ((targetTeam & Team.Self) == Team.Self && attacker)
         {
-            mask += 1 << attacker.layer;
+            mask |= 1 << attacker.layer;
         }
         return mask;
     }
