@@ -541,16 +541,6 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
             {
                 AbilityDamage dmg;
                 GameUnit target = targets[targetIndex];
-                // Damage for each target builds up in one record across actions and is only sent
-                // when the triggering event flushes it.
-                if (!activationDamage.TryGetValue(target, out dmg))
-                {
-                    dmg = new AbilityDamage();
-                    activationDamage[target] = dmg;
-                }
-                dmg.triggerEvent = executingEvent;
-                dmg.senderID = unit.mNetworkView.id;
-                dmg.receiverID = target.mNetworkView.id;
 
                 if (HasBehavior(DataDrivenAbilityBehavior.Aura))
                 {
@@ -570,8 +560,21 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
                         continue;
                     }
 
+                    var auraOriginalEvent = executingEvent;
                     ProcessIncomingEvent(DataDrivenAbilityEvent.OnTargetInAura);
+                    executingEvent = auraOriginalEvent;
                 }
+
+                // Damage for each target builds up in one record across actions and is only sent
+                // when the triggering event flushes it.
+                if (!activationDamage.TryGetValue(target, out dmg))
+                {
+                    dmg = new AbilityDamage();
+                    activationDamage[target] = dmg;
+                }
+                dmg.triggerEvent = executingEvent;
+                dmg.senderID = unit.mNetworkView.id;
+                dmg.receiverID = target.mNetworkView.id;
 
                 // Apply the damage for each property of the modifier
                 for (int modIndex = 0; modIndex < modifier.properties.Count; modIndex++)
@@ -1053,7 +1056,7 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
             property.tickRoutine.Cancel();
         }
         FireTargetedEffectsEvent(DataDrivenAbilityEvent.OnModifierConclusion, target, target.mTransform.position, true);
-        ProcessIncomingEvent(DataDrivenAbilityEvent.OnTickVfx);
+        ProcessIncomingEvent(DataDrivenAbilityEvent.OnModifierConclusion);
     }
     protected virtual void DataDrivenAbilityActionSetTargetsHandler(DataDrivenAbilityActionBase baseAction)
     {
@@ -1977,10 +1980,6 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
                         hasCompleted = true;
                     }
 
-                    if (invokeAction)
-                    {
-                        delayedAction.action();
-                    }
                     if (hasCompleted)
                     {
                         if (!completedKeys.ContainsKey(delayedAction.sourceAction))
@@ -1991,6 +1990,10 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
                         // event; a duplicate waits for the next one.
                         if (shouldRemove || !completedKeys[delayedAction.sourceAction].Contains(delayedAction.key))
                         {
+                            if (invokeAction)
+                            {
+                                delayedAction.action();
+                            }
                             completedKeys[delayedAction.sourceAction].Add(delayedAction.key);
                             waitingAnimEvents.RemoveAt(index);
                             GenericObjectPool<AnimationDelayAction>.Return(delayedAction);
@@ -3421,7 +3424,7 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
             if (unit.GetAdditiveStatModifiers(UnitStatType.OverheatLockDuration) > 0f)
             {
                 overheatValue = 0f;
-                yield break;
+                break;
             }
 
             if (overheatValue >= 1f)
