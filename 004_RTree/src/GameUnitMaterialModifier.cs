@@ -53,17 +53,17 @@ public class GameUnitMaterialModifier : MonoBehaviour
         switch (type)
         {
             case GameUnit.MaterialCommand.PropertyType.Color:
-                unit.SetMaterialColor(propertyName, colorValue, fadeSpeed, duration);
+                cmd = unit.SetMaterialColor(propertyName, colorValue, fadeSpeed, duration);
                 break;
             case GameUnit.MaterialCommand.PropertyType.Float:
-                unit.SetMaterialFloat(propertyName, floatValue, fadeSpeed, duration);
+                cmd = unit.SetMaterialFloat(propertyName, floatValue, fadeSpeed, duration);
                 break;
             case GameUnit.MaterialCommand.PropertyType.Texture:
                 // Textures are swapped rather than blended, so no fadeSpeed is passed.
-                unit.SetMaterialTexture(propertyName, textureValue, duration);
+                cmd = unit.SetMaterialTexture(propertyName, textureValue, duration);
                 break;
             case GameUnit.MaterialCommand.PropertyType.Vector:
-                unit.SetMaterialVector(propertyName, vectorValue, fadeSpeed, duration);
+                cmd = unit.SetMaterialVector(propertyName, vectorValue, fadeSpeed, duration);
                 break;
         }
     }
