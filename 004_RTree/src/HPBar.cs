@@ -67,6 +67,7 @@ public class HPBar : CachedMonoBehaviour
     {
         // unit is assigned in OnEnable, so this runs only after OnEnable has set it.
         unit.OnUnitHealthChanged.RemoveListener(OnUnitHealthChanged);
+        unit.OnStatValueChanged.RemoveListener(OnUnitStatValueChanged);
         if (healthBar != null && healthBar.namePlate != null)
         {
             healthBar.namePlate.text = string.Empty;
@@ -153,24 +154,7 @@ public class HPBar : CachedMonoBehaviour
    
         showing = true;
 
-        unit.OnStatValueChanged.AddListener((s, v) =>
-        {
-            if(s == TorlaNex.RocketBoy.Contracts.UnitStatType.Shield)
-            {
-                // The shield ring is shown relative to the largest shield seen so far; with a peak
-                // of 50 and a current 20 the cutoff is 0.6.
-                if(v > maxShield)
-                {
-                    maxShield = v;
-                }
-                if(v > 0 && groundShieldBarMaterial)
-                {
-                    groundShieldBarMaterial.SetFloat("_Cutoff", Mathf.Clamp(1 - (v / maxShield), 0.001f, 1f));
-                }
-
-                OnUnitHealthChanged(unit, null, unit.health);
-            }
-        });
+        unit.OnStatValueChanged.AddListener(OnUnitStatValueChanged);
 
         OnUnitHealthChanged(unit, null, unit.health);
         if (isBoss)
@@ -182,6 +166,25 @@ public class HPBar : CachedMonoBehaviour
             }
             bossSlider = HUD.SetBossHP(true, unit.data);
             bossSlider.value = (float)unit.health / (float)unit.maxHealth;
+        }
+    }
+
+    void OnUnitStatValueChanged(UnitStatType s, float v)
+    {
+        if(s == TorlaNex.RocketBoy.Contracts.UnitStatType.Shield)
+        {
+            // The shield ring is shown relative to the largest shield seen so far; with a peak
+            // of 50 and a current 20 the cutoff is 0.6.
+            if(v > maxShield)
+            {
+                maxShield = v;
+            }
+            if(v > 0 && groundShieldBarMaterial)
+            {
+                groundShieldBarMaterial.SetFloat("_Cutoff", Mathf.Clamp(1 - (v / maxShield), 0.001f, 1f));
+            }
+
+            OnUnitHealthChanged(unit, null, unit.health);
         }
     }
 
