@@ -659,7 +659,10 @@ public class HUD : Menu
     {
         base.OnDestroy();
 
-        Initialized = false;
+        if (mInstance == this)
+        {
+            Initialized = false;
+        }
 
         Game.UnsubscribeAll(this);
     }
