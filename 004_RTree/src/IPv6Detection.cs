@@ -83,6 +83,7 @@ public static class IPv6Detection
         catch
         {
             Result = IPv6SupportType.None;
+            IsComplete = true;
         }
     }
 }
