@@ -23,6 +23,7 @@ public class ImageSelector : MonoBehaviour
 	public List<Image> possibleTargets = new List<Image>();
 	Image mImage;
 	RectTransform mTrans;
+	RectTransform mSliding;
 
 	void Start ()
 	{
@@ -107,7 +108,7 @@ public class ImageSelector : MonoBehaviour
 		{
 			if (mImage != null)
 			{
-				mImage.enabled = false;
+				mImage.enabled = mSliding != null;
 			}
 		}
 	}
@@ -115,9 +116,10 @@ public class ImageSelector : MonoBehaviour
 	public void SelectImage(GameObject target)
 	{
 		var tf = target.GetComponent<RectTransform>();
-		// Ignores targets without a RectTransform, inactive targets and the current target.
+		// Ignores targets without a RectTransform, inactive targets, the current target and the
+		// target it is already sliding to.
 		// Kill(this) stops every tween tagged with this id before new ones start.
-		if (tf == null || selectedObject == tf || !target.activeSelf) return;
+		if (tf == null || selectedObject == tf || mSliding == tf || !target.activeSelf) return;
 		DOTween.Kill(this);
 
 		if (mImage)
@@ -135,6 +137,7 @@ public class ImageSelector : MonoBehaviour
 
 		if (duration == 0)
 		{
+			mSliding = null;
 			selectedObject = tf;
 			LateUpdate();
 		}
@@ -143,8 +146,9 @@ public class ImageSelector : MonoBehaviour
 			// Restored only by the move tween's OnComplete. A Kill before completion leaves it
 			// null until the next selection.
 			selectedObject = null;
+			mSliding = tf;
 			mTrans.DOMove(target.transform.position, duration).SetEase(easeType).SetId(this)
-				.OnComplete(() => selectedObject = tf);
+				.OnComplete(() => { selectedObject = tf; mSliding = null; });
 			mTrans.DOScale(target.transform.localScale, duration).SetEase(easeType).SetId(this);
 			DOTween.To(() => {
 				return mTrans.sizeDelta;
