@@ -152,7 +152,8 @@ public class InteractionVolume : TriggerVolume, IPointerDownHandler, IPointerUpH
 				{
 					// A tap on the volume counts as being inside, so the selected unit can
 					// interact from a distance.
-					objectsInside.Add(GameUnit.selectedUnit.GetComponent<Collider>());
+					if(GameUnit.selectedUnit)
+						objectsInside.Add(GameUnit.selectedUnit.GetComponent<Collider>());
 					isPressed = true;
 					// Holds the virtual Select for 0.1 s so InControl sees at least one press.
 					ThreadedDelegate.ExecuteDelayed(0.1f, ()=> {isPressed = false;});
@@ -165,7 +166,8 @@ public class InteractionVolume : TriggerVolume, IPointerDownHandler, IPointerUpH
 
 	public void OnPointerDown (PointerEventData eventData)
 	{
-		objectsInside.Add(GameUnit.selectedUnit.GetComponent<Collider>());
+		if(GameUnit.selectedUnit)
+			objectsInside.Add(GameUnit.selectedUnit.GetComponent<Collider>());
 		isPressed = true;
 	}
 
