@@ -257,9 +257,9 @@ public class LevelManager : CachedMonoBehaviour
 					prebakedNavmeshes--;
 				}
 
-				// prebakedNavmeshes is back to zero here, so this only holds when there are no
-				// rooms; the first graph is then dropped before scanning.
-				if (prebakedNavmeshes == rooms.Count)
+				// When every room has a prebaked navmesh, the first graph is dropped before
+				// scanning.
+				if (rooms.Count > 0 && meshGraphList.Count == rooms.Count)
 				{
 					path.astarData.RemoveGraph(path.astarData.graphs[0]);
 				}
