@@ -86,9 +86,8 @@ public class LineRendererRaycaster : CachedMonoBehaviour
         else if (useNavigationMesh)
         {
             Vector3 finalPos = endPos - startPos;
-            // The walk length is the squared distance, not the distance. For a 3-unit line it runs
-            // up to 9 units past the start, in steps of 0.01.
-            float dist = finalPos.sqrMagnitude;
+            // The walk length is the distance from start to end, in steps of 0.01.
+            float dist = finalPos.magnitude;
             float stepMultiplier = 0.1f;
             finalPos.Normalize();
             Vector3 pos = startPos;
@@ -126,7 +125,7 @@ public class LineRendererRaycaster : CachedMonoBehaviour
                     }
                     break;
                 case Space.World:
-                    positions[positions.Length-1] = endPos;
+                    positions[positions.Length-1] = lineRenderer.useWorldSpace ? endPos : mTransform.InverseTransformPoint(endPos);
                     break;
             }
         }
