@@ -73,9 +73,9 @@ public static class Localization
                 // recovered on line 44.
                 string[] parts = lines[i].Split('=');
                 string key = ReformatKey(parts[0]);
-                // Cuts the key and one separator off the raw line, so the value keeps any later
-                // '=' signs. For example, "A=B=C" gives key "A", Remove(0, 2) and value "B=C".
-                string value = lines[i].Remove(0, key.Length + 1);
+                // Cuts the untrimmed key text and one separator off the raw line, so the value keeps
+                // any later '=' signs. For example, "A=B=C" gives key "A", Remove(0, 2) and value "B=C".
+                string value = lines[i].Remove(0, parts[0].Length + 1);
                 // Drops the '\r' left by CRLF line endings, and any stray '\n'.
                 value = value.Trim('\r', '\n');
                 // Add throws if the hash is already present. The catch below logs that, so the
