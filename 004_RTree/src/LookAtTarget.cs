@@ -86,13 +86,16 @@ public class LookAtTarget: MonoBehaviour
 				}
 			}
 			
-			// If every target is null, validCount is 0 and the centre becomes NaN.
-			position /= validCount;
-			mTrans.LookAt(position);
-			
-			if (reverse == true)
+			// Only aims when at least one target exists, so the centre is never divided by zero.
+			if (validCount > 0)
 			{
-				mTrans.Rotate(0, 180, 0, Space.Self); //180 degree spin around the y - axis
+				position /= validCount;
+				mTrans.LookAt(position);
+				
+				if (reverse == true)
+				{
+					mTrans.Rotate(0, 180, 0, Space.Self); //180 degree spin around the y - axis
+				}
 			}
 		}
 		else if (!string.IsNullOrEmpty(searchString))
