@@ -152,8 +152,8 @@ public abstract class Menu : CachedMonoBehaviour
          if(displayedInstance == null)
             displayedInstance = GameObject.Instantiate<GameObject>(prefab);
 
-         // Every snapshotted menu is closed here except overrideDeactivation ones; a reused
-         // instance is in the snapshot, so it gets closed too.
+         // Every snapshotted menu is closed here except overrideDeactivation ones and the reused
+         // instance, which is in the snapshot but must stay open.
          if (destroyOthers)
          {
             foreach (var instance in processingMenus)
@@ -161,7 +161,7 @@ public abstract class Menu : CachedMonoBehaviour
                if (instance == null)
                   continue;
 
-               if (instance.overrideDeactivation)
+               if (instance.overrideDeactivation || instance.gameObject == displayedInstance)
                   continue;
                instance.Close();
             }
