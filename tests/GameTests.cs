@@ -103,6 +103,11 @@ public class RestartedGame : MarshalByRefObject
         return GameObject.Find(name).GetComponentInChildren<UnityEngine.UI.Text>().text;
     }
 
+    public float Scale(string name)
+    {
+        return GameObject.Find(name).transform.localScale.x;
+    }
+
     public string[] Settings()
     {
         var settings = Menu.Find<Menu_Settings>();
@@ -313,6 +318,8 @@ public class GameTests : IClassFixture<OfflineGame>
             // Dash Galactic, the last character button made, at level 1.
             game.Input("!tap Menu_Settings(Clone)/CloseButton", "!tap EquipButton", "!tap CharacterButtonTemplate(Clone)");
             Assert.Equal(new[] { "HP 1000", "ATK 20", "CRIT 0" }, game.Stats());
+            // The tab left shrinks back as the one chosen grows.
+            Assert.Equal(new[] { 1f, 1.05f }, new[] { game.Scale("SettingsButton"), game.Scale("EquipButton") });
         });
     }
 

@@ -95,6 +95,7 @@ public class Menu_MainPersistent : Menu
 			sequence.Complete();
 		}
 
+		var previousTab = selectedTab;
 		selectedTabIndex = buttonIndex;
 
 		var button = buttons[buttonIndex].rectTransform;
@@ -102,7 +103,7 @@ public class Menu_MainPersistent : Menu
 		canvasGroup.interactable = false;
 		sequence = DOTween.Sequence();
 		//previous selected
-		sequence.Append(selectedTab.DOScale(1f, 0.3f));
+		sequence.Append(previousTab.DOScale(1f, 0.3f));
 		sequence.Join(selectionArrow.DOScale(0f, 0.25f));
 		//selected
 		var pos = selectionFrame.anchoredPosition;
