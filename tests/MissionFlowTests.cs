@@ -114,6 +114,14 @@ public class MissionFlowTests
             "!tap Menu_MainPersistent(Clone)",
             "queue mission_jungle01",
             "!tap HUD(Clone)/JoystickLeft",
+            "dropitem 0 false",
+            "logunitinfo",
+            "win",
+            "!tap CreditsEarnedText",
+            "!tap Menu_MissionResults(Clone)/ContinueButton",
+            "!tap Menu_MainPersistent(Clone)",
+            "queue mission_jungle01",
+            "!tap HUD(Clone)/JoystickLeft",
             "setxp 50",
             "dropitem 0 false",
             "win",
@@ -127,15 +135,16 @@ public class MissionFlowTests
 
         Assert.DoesNotContain("Nothing to touch", output);
         Assert.Matches(@"\[XPItemSales\] \d+ \(level 1\) got 50 xp", output);
-        Assert.Equal(4, Count(output, "Loading level Menus"));
+        Assert.Equal(5, Count(output, "Loading level Menus"));
         Assert.Contains("IsMine: True", output);
         Assert.Matches(@"Player Inventory:\r?\n[0-9a-f-]{36}: ", output);
 
         JObject after = Saved(dataDir);
         // A lost mission pays half the base reward and a won one all of it, at unit level 1 (the XP comes
         // last); a balanced party adds a tenth.
-        Assert.InRange((int)after["currency"]["Soft"] - (int)before["currency"]["Soft"], 55 + 55 + 110, 60 + 60 + 121);
-        Assert.Equal(Items(before) + 1, Items(after));
+        Assert.InRange((int)after["currency"]["Soft"] - (int)before["currency"]["Soft"], 55 + 55 + 110 + 110, 60 + 60 + 121 + 121);
+        // The item taken by hand, and the first item of the win where none was taken, which the results give.
+        Assert.Equal(Items(before) + 2, Items(after));
     }
 
     static JObject Saved(string dataDir)

@@ -101,7 +101,10 @@ public class Menu_MissionResults : Menu
 		// When the screen closes with nothing taken, the first listed item is looted for free so
 		// the player always gets one item.
 		if (lootItemsTaken == 0 && itemButtons.Count > 0)
+		{
 			AttemptToLoot(itemButtons.First().Value, false);
+			Game.BroadcastMessage(GameEvent.TakeItemFromMission).SetData(itemButtons.First().Value);
+		}
 	}
 
 	void Update()
@@ -537,19 +540,20 @@ public class Menu_MissionResults : Menu
 
 		foreach (KeyValuePair<GameObject, LootedItem> item in itemButtons)
 		{
+			DraggableObjectBase draggable = item.Key.GetComponent<DraggableObjectBase>();
+			// Items already taken have lost their draggable and are skipped.
+			if (!draggable)
+				continue;
+
 			// Items are taken with no per-item charge because the bundle price replaces the rising
 			// per-item prices.
 			if (!AttemptToLoot(item.Value, false))
 				return;
 
-			DraggableObjectBase draggable = item.Key.GetComponent<DraggableObjectBase>();
 			if (draggable)
 			{
 				draggable.TransferParent(gameObject.Search<Transform>("LootedPanel"), false);
 				draggable.transform.localScale = Vector3.one;
-				// The count rises here and again inside AddItemToInventory for items that still
-				// have a draggable, so it can pass 5 and GetCurrentLootCost clamps it back.
-				lootItemsTaken++;
 			}
 			AddItemToInventory(item.Value);
 		}
