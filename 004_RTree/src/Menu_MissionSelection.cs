@@ -17,6 +17,7 @@ public class Menu_MissionSelection : Menu
 
     private TimeSpan remainingTimeOnMissions;
     private bool inTutorial;
+    private bool refreshingTimers;
 
     [HideInInspector]
     public List<GameObject> selectionOptions = new List<GameObject>();
@@ -48,9 +49,10 @@ public class Menu_MissionSelection : Menu
 
     private void UpdateTimers()
     {
-        remainingTimeOnMissions = remainingTimeOnMissions.Add(TimeSpan.FromSeconds(-1));
+        if (!refreshingTimers)
+            remainingTimeOnMissions = remainingTimeOnMissions.Add(TimeSpan.FromSeconds(-1));
 
-        if (remainingTimeOnMissions.TotalSeconds <= 0)
+        if (!refreshingTimers && remainingTimeOnMissions.TotalSeconds <= 0)
             RegenerateMissionButtons();
 
         DateTime now = Game.utcNow;
@@ -243,7 +245,9 @@ public class Menu_MissionSelection : Menu
 
         // Fills the timer texts right away instead of leaving the minute:second placeholder until
         // the next repeating tick.
+        refreshingTimers = true;
         UpdateTimers();
+        refreshingTimers = false;
     }
 
     private void OnItemPurchased(GameMessage msg)
