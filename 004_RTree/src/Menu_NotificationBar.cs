@@ -84,6 +84,9 @@ public class Menu_NotificationBar : Menu
         base.OnDisable();
         DOTween.Complete(notificationPopup);
         Game.UnsubscribeAll(this);
+
+        if (mInstance == this)
+            mInstance = null;
     }
 
     private void OnDisconnectedFromServerMsg(GameMessage msg)
