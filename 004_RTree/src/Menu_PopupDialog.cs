@@ -29,6 +29,9 @@ public class Menu_PopupDialog : Menu_QueuedModal
 
 	bool tapped;
 
+	// Speed to restore if a running sequence that paused the game is stopped early; 0 when none.
+	float pausedSpeed;
+
 	Vector3 speechWindowPos;
 
 	protected override void Awake()
@@ -118,6 +121,7 @@ public class Menu_PopupDialog : Menu_QueuedModal
 		if (sequence.pauseGame)
 		{
 			Time.timeScale = 0f;
+			pausedSpeed = originalSpeed;
 		}
 
 		var speakerCount = 0;
@@ -189,6 +193,7 @@ public class Menu_PopupDialog : Menu_QueuedModal
 		if (sequence.pauseGame)
 		{
 			Time.timeScale = originalSpeed;
+			pausedSpeed = 0f;
 		}
 
 		runningdialog = null;
@@ -266,12 +271,16 @@ public class Menu_PopupDialog : Menu_QueuedModal
 				// forcePlay drops everything still queued, but stops the running sequence only if
 				// it can be interrupted.
 				instance.queuedDialog.Clear();
-				// The coroutine is stopped here, so a timeScale it set to 0 stays at 0 until
-				// something else sets it.
+				// The coroutine is stopped here, so a timeScale it set to 0 is restored here.
 				if (instance.runningdialog != null && instance.runningdialog.canBeInterrupted)
 				{
 					instance.runningdialog = null;
 					instance.StopAllCoroutines();
+					if (instance.pausedSpeed > 0f)
+					{
+						Time.timeScale = instance.pausedSpeed;
+						instance.pausedSpeed = 0f;
+					}
 				}
 			}
 
