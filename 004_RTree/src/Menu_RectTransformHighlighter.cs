@@ -117,9 +117,7 @@ public class Menu_RectTransformHighlighter : Menu_QueuedModal
 
             if (queuedHelpers.Count > 0)
             {
-                // Cleared so the dequeued Highlight call takes the display path instead of queuing
-                // itself again.
-                instance = null;
+                // The dequeued request is shown directly in this still-open menu.
                 queuedHelpers.Dequeue().Invoke();
             }
             else
@@ -142,7 +140,7 @@ public class Menu_RectTransformHighlighter : Menu_QueuedModal
         {
             if (instance != null)
             {
-                queuedHelpers.Enqueue(delegate { Highlight(details); });
+                queuedHelpers.Enqueue(delegate { instance.DoHighlight(details); });
             }
             else
             {
@@ -297,7 +295,11 @@ public class Menu_RectTransformHighlighter : Menu_QueuedModal
                 {
                     // A duration of zero or less means the highlight stays until something closes
                     // it.
-                    ThreadedDelegate.ExecuteDelayed(details.duration, Close);
+                    ThreadedDelegate.ExecuteDelayed(details.duration, delegate
+                    {
+                        if (currentHighlight == details)
+                            Close();
+                    });
                 }
 
                 gamePaused = details.pauseGame;
