@@ -106,13 +106,13 @@ public class MeshDrawManager : MonoBehaviour {
                 // Takes meshes in order until the next one would push the batch past MAX_VERTS.
                 // The rest start a new batch.
                 for (int m = start; m < t.Value.Count; m++) {
-                    if (verts + t.Value[m].vertices.Length > MAX_VERTS)
+                    if (m > start && verts + t.Value[m].vertices.Length > MAX_VERTS)
                         break;
 
                     verts += t.Value[m].vertices.Length;
                     tris += t.Value[m].triangles.Length;
                     uvCount += t.Value[m].uvs.Length;
-                    cols += t.Value[m].colors.Length;
+                    cols += t.Value[m].vertices.Length;
                     norms += t.Value[m].normals.Length;
                     i++;
                 }
@@ -149,13 +149,13 @@ public class MeshDrawManager : MonoBehaviour {
                     for (int uv = 0; uv < mesh.uvs.Length; uv++)
                         uvs[uOffset + uv] = mesh.uvs[uv];
 
-                    for (int c = 0; c < mesh.colors.Length; c++)
-                        colors[cOffset + c] = mesh.colors[c];
+                    for (int c = 0; c < mesh.vertices.Length; c++)
+                        colors[cOffset + c] = c < mesh.colors.Length ? mesh.colors[c] : (Color32)Color.white;
 
                     vOffset += mesh.vertices.Length;
                     tOffset += mesh.triangles.Length;
                     nOffset += mesh.normals.Length;
-                    cOffset += mesh.colors.Length;
+                    cOffset += mesh.vertices.Length;
                     uOffset += mesh.uvs.Length;
                 }
 
@@ -184,7 +184,7 @@ public class MeshDrawManager : MonoBehaviour {
 
 
         // With no materials left, i starts at -1 and every pooled mesh is destroyed.
-        for (int i = combinedMeshes.Count > 0 ? meshNumber : -1, m = meshPool.Count - 1; m > i; m--) {
+        for (int i = combinedMeshes.Count > 0 ? meshNumber : -1, m = meshPool.Count - 1; m >= i && m >= 0; m--) {
             Destroy(meshPool[m]);
             meshPool.RemoveAt(m);
         }
