@@ -324,7 +324,7 @@ public class ModularWorldGenerator : MonoBehaviour
             // sub-room with distance 3 becomes due.
             if (requiredRooms.Count > 0)
             {
-                foreach (var roomsRequired in requiredRooms)
+                foreach (var roomsRequired in requiredRooms.ToList())
                 {
                     var index = generatedRooms.IndexOf(roomsRequired.Key);
 
