@@ -39,6 +39,9 @@ public class MovingPlatformVolume : TriggerVolume
 	protected override void OnDisable()
 	{
 		base.OnDisable();
+		foreach(var pair in platformTargets)
+			if(pair.Value.currentPlatform == this && pair.Value.target != null)
+				pair.Value.target.transform.SetParent(pair.Value.targetOriginalParent, true);
 		platformTargets.RemoveAll(q=>q.Value.currentPlatform == this);
 	}
 
