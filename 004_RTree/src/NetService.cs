@@ -183,11 +183,12 @@ public class NetService : IRBClientHandler
 
         netClient.OnMessage += ParseMessage;
 
+        Instance = this;
+
         // parse thread
         workerThread = new Thread(DoWorkerThread);
         workerThread.Start();
 
-        Instance = this;
         isSinglePlayer = false;
     }
 
@@ -351,8 +352,7 @@ public class NetService : IRBClientHandler
             }
             break;
         case MsgType.LeaveQueue: {
-                // Runs OnLeaveQueue directly on the calling thread, unlike the other cases.
-                OnLeaveQueue();
+                ThreadedDelegate.InvokeOnMainThread(() => OnLeaveQueue());
             }
             break;
         case MsgType.GroupInviteSent: {
@@ -403,7 +403,7 @@ public class NetService : IRBClientHandler
 
     private void DoWorkerThread(object obj)
     {
-        while (true) {
+        while (Instance == this) {
             // Runs queued sends one after another on a background loop; one failing action is
             // logged and does not stop the loop.
             while (workerQueue.Count > 0) {
@@ -425,7 +425,7 @@ public class NetService : IRBClientHandler
     ~NetService()
     {
         if (workerThread != null) {
-            // Thread.Abort is the only way this endless loop ever stops.
+            // Thread.Abort stops this loop if it is still running.
             workerThread.Abort();
         }
     }
