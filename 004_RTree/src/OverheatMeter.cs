@@ -76,7 +76,7 @@ public class OverheatMeter : MonoBehaviour
 			break;
 		}
 
-		label.enabled = showLabel;
+		if (label) label.enabled = showLabel;
 		if (label && showLabel)
 		{
 			label.text = (overheatAbility.overheatValue * 100f).ToString("0.##\\%");
