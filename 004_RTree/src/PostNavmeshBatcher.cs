@@ -333,10 +333,16 @@ public class PostNavmeshBatcher : MonoBehaviour
             MeshRenderer mr = meshRenderers[mrIT];
 
             if (mf == null || mf.sharedMesh == null || mr.sharedMaterials.Length == 0 || renderersToSkip.Contains(mr))
+            {
+                renderersToSkip.Add(mr);
                 continue;
+            }
 
             if (!mr.gameObject.activeInHierarchy || !mr.enabled)
+            {
+                renderersToSkip.Add(mr);
                 continue;
+            }
 
             for (int materialIT = 0; materialIT < mr.sharedMaterials.Length; ++materialIT)
             {
@@ -363,7 +369,7 @@ public class PostNavmeshBatcher : MonoBehaviour
                     CombineInstance combine = new CombineInstance
                     {
                         mesh = subMeshCopy,
-                        subMeshIndex = subMeshIT,
+                        subMeshIndex = 0,
                         transform = mf.transform.localToWorldMatrix
                     };
 
@@ -386,7 +392,7 @@ public class PostNavmeshBatcher : MonoBehaviour
             }
         }
 
-        Dictionary<int, Dictionary<Material, MeshSegmentInfo>> meshSegments = new Dictionary<int, Dictionary<Material, MeshSegmentInfo>>();
+        Dictionary<string, Dictionary<Material, MeshSegmentInfo>> meshSegments = new Dictionary<string, Dictionary<Material, MeshSegmentInfo>>();
 
         foreach (var info in meshBatches)
         {
@@ -396,8 +402,7 @@ public class PostNavmeshBatcher : MonoBehaviour
                 allSettings += comp.GetSettings();
             }
 
-            int uniqueSettings = allSettings.GetHashCode();
-            int segmentIndex = uniqueSettings << info.lightmapIndex;
+            string segmentIndex = info.lightmapIndex + "|" + allSettings;
 
             if (!meshSegments.ContainsKey(segmentIndex))
             {
@@ -486,6 +491,12 @@ public class PostNavmeshBatcher : MonoBehaviour
 
             if (destroyBatchedObjects && meshRenderers[i])
             {
+                foreach (var ignored in ignoreObjects)
+                {
+                    if (ignored.transform.IsChildOf(meshRenderers[i].transform))
+                        ignored.transform.SetParent(meshRenderers[i].transform.parent, true);
+                }
+
                 Destroy(meshRenderers[i].gameObject);
             }
             else if (meshRenderers[i])
@@ -578,10 +589,10 @@ public class PostNavmeshBatcher : MonoBehaviour
             {
                 var element = kvp.Value.combineInstances[j];
 
-                // A new piece starts when adding this element would reach the cap. A single
-                // element that is over the cap still gets a piece of its own, and because the
-                // first piece starts empty it can be left empty.
-                if (currentVertCount + element.mesh.vertexCount >= Mathf.Min(MAX_SEGMENT_VERT_COUNT, UInt16.MaxValue))
+                // A new piece starts when adding this element would reach the cap and the current
+                // piece is not empty. A single element that is over the cap still gets a piece of
+                // its own.
+                if (combinesList[currentSegment].Count > 0 && currentVertCount + element.mesh.vertexCount >= Mathf.Min(MAX_SEGMENT_VERT_COUNT, UInt16.MaxValue))
                 {
                     currentVertCount = 0;
                     ++currentSegment;
