@@ -86,6 +86,8 @@ public static class PulseEffect
 		public void OnPushedToPool()
 		{
 			isInitialized = false;
+			OnComplete = null;
+			OnStart = null;
 		}
 
 		public void OnPoppedFromPool()
