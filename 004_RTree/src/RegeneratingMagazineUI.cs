@@ -41,6 +41,7 @@ public class RegeneratingMagazineUI : MonoBehaviour
 	int previousAmmoCount;
 	Transform rootBone;
 	Vector3 rootNeutral;
+	Vector3 displayNeutral;
     float lastFailedFire;
     float nextCompleteSound;
 
@@ -90,6 +91,7 @@ public class RegeneratingMagazineUI : MonoBehaviour
 			}
 		}
 		rootNeutral = rootBone.localEulerAngles;
+		displayNeutral = transform.localEulerAngles;
 
 		AddCallbacks();
 	}
@@ -253,7 +255,7 @@ public class RegeneratingMagazineUI : MonoBehaviour
 
 		Vector3 rot = rootBone.localEulerAngles - rootNeutral;
 		rot.Scale(boneRotationFollow);
-		transform.localEulerAngles += rot;
+		transform.localEulerAngles = displayNeutral + rot;
 	}
 
 	public struct RoundIcon
