@@ -31,10 +31,10 @@ public class RenderTextureLoader : MonoBehaviour
             {
                 // Swaps in a screen-sized temporary texture with the same depth and format when
                 // the asset's size differs.
-                defaultTexture = RenderTexture.GetTemporary(Screen.width, Screen.height, defaultTexture.depth, defaultTexture.format);
-                // This call receives the temporary texture, not the loaded asset.
+                tempTexture = RenderTexture.GetTemporary(Screen.width, Screen.height, defaultTexture.depth, defaultTexture.format);
+                // This call receives the loaded asset, not the temporary texture.
                 Resources.UnloadAsset(defaultTexture);
-                tempTexture = defaultTexture;
+                defaultTexture = tempTexture;
             }
         }
 
