@@ -124,9 +124,8 @@ public class Room : NetServiceCachedMonoBehaviour
 				for (int i = 0; i < requiredApprovals.Count; i++)
 				{
 					// Any approval older than the last modification voids the whole approval. A
-					// required approver who is missing from the dictionary does not block it; only
-					// a stale timestamp does.
-					if (approvals.ContainsKey (requiredApprovals[i]) && approvals[requiredApprovals[i]] < DateTime.FromBinary (lastModifiedTime))
+					// required approver who is missing from the dictionary blocks it as well.
+					if (!approvals.ContainsKey (requiredApprovals[i]) || approvals[requiredApprovals[i]] < DateTime.FromBinary (lastModifiedTime))
 						return false;
 				}
 
