@@ -69,7 +69,7 @@ public class RoomDoor : TriggerVolume
 			return;
 		}
 
-		if(this.ProcessEvent(this.TriggerExit, this.TriggerExitCollider, other, this.exitTriggerLimit, ref this.exitFireCount))
+		if(this.ProcessEvent(this.TriggerEnter, this.TriggerEnterCollider, other, this.enterTriggerLimit, ref this.enterFireCount))
 		{
 			this.objectsInside.Add(other);
 			if(!this.isOpen)
