@@ -28,6 +28,7 @@ public class ScaleAnimation : CachedMonoBehaviour {
     private float delta = 0;
     private bool delayed;
     private bool wasPlaying = false;
+    private Coroutine playRoutine;
 
     void Awake() {
         if (triggerMode == TriggerMode.OnAwake) {
@@ -51,10 +52,6 @@ public class ScaleAnimation : CachedMonoBehaviour {
     }
 
     public void Play(bool reset = false) {
-        // Passing a new iterator does not stop a running PlayScale, so a repeated Play can run two
-        // coroutines at once.
-        this.StopCoroutine(PlayScale());
-
         if (reset) {
             onFinished = null;
             this.mTransform.localScale = scaleMultiplier * Vector3.one * curve.Evaluate(reverse ? 1 : 0);
@@ -72,11 +69,18 @@ public class ScaleAnimation : CachedMonoBehaviour {
             delayed = false;
         }
 
-        this.StartCoroutine(PlayScale());
+        // Stops the running PlayScale so a repeated Play never runs two coroutines at once.
+        if (playRoutine != null) {
+            this.StopCoroutine(playRoutine);
+        }
+        playRoutine = this.StartCoroutine(PlayScale());
     }
 
     public void Reset() {
-        this.StopCoroutine(PlayScale());
+        if (playRoutine != null) {
+            this.StopCoroutine(playRoutine);
+            playRoutine = null;
+        }
     }
 
     private IEnumerator PlayScale() {
