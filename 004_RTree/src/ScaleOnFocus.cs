@@ -19,9 +19,9 @@ public class ScaleOnFocus : MonoBehaviour, ISelectHandler, IDeselectHandler {
         if (target == null) {
             target = transform;
         }
-        // Saves this object's own scale rather than the target's, so deselecting restores that
+        // Saves the target's own scale, so deselecting restores that
         // value onto target.
-        defaultScale = transform.localScale;
+        defaultScale = target.localScale;
     }
 
     public void OnSelect(BaseEventData eventData) {
