@@ -68,10 +68,10 @@ public sealed class SkinsShopTab : ShopTab
             int idx = int.Parse(characterButtons[i].name);
             UnitData unit = Game.dataModel.units[idx];
 
-            // The first npc unit ends the loop, so it and every later button get no click handler.
+            // An npc unit's button gets no click handler; later buttons are still set up.
             if (unit.npc) // Disable un-hirable characters
             {
-                return;
+                continue;
             }
             else if (!unit.enabled)
             {
