@@ -27,6 +27,10 @@ public static class SocialManager {
 
     private static Dictionary<int, int> queuedAchievements = new Dictionary<int, int>();
 
+    private static readonly object saveLock = new object();
+    private static int saveSequence = 0;
+    private static int lastWrittenSequence = 0;
+
     public static void Init()
     {
         //Load Queued Achievements 
@@ -252,13 +256,21 @@ public static class SocialManager {
         PooledDictionary<int, int> copy = PooledDictionary<int, int>.Get();
         //Threading issues occur when modifying the dictionary while saving, make a copy 
         copy.AddAllKVPFrom(queuedAchievements);
+        int seq = Interlocked.Increment(ref saveSequence);
 
         ThreadPool.QueueUserWorkItem((state) =>
         {
             try
             {
-                var notifToString = JsonConvert.SerializeObject(copy, Formatting.None);
-                File.WriteAllBytes(savePath, Crypto.Encrypt(System.Text.Encoding.UTF8.GetBytes(notifToString)));
+                lock (saveLock)
+                {
+                    if (seq > lastWrittenSequence)
+                    {
+                        var notifToString = JsonConvert.SerializeObject(copy, Formatting.None);
+                        File.WriteAllBytes(savePath, Crypto.Encrypt(System.Text.Encoding.UTF8.GetBytes(notifToString)));
+                        lastWrittenSequence = seq;
+                    }
+                }
                 copy.ReturnToPool();
             }
             catch (System.Exception e)
