@@ -79,6 +79,7 @@ public class SpriteMapModule : ScriptableObject, IEnumerable, IDictionary<string
 	{
 		var v = spriteMap;
 		v.Add(key, value);
+		spriteMap = v;
 	}
 
 	public bool ContainsKey(string key)
@@ -103,7 +104,10 @@ public class SpriteMapModule : ScriptableObject, IEnumerable, IDictionary<string
 
 	public bool Remove(string key)
 	{
-		return spriteMap.Remove(key);
+		var map = spriteMap;
+		var b = map.Remove(key);
+		spriteMap = map;
+		return b;
 	}
 
 	public bool TryGetValue(string key, out Sprite value)
@@ -127,7 +131,9 @@ public class SpriteMapModule : ScriptableObject, IEnumerable, IDictionary<string
 		}
 		set
 		{
-			spriteMap[key] = value;
+			var map = spriteMap;
+			map[key] = value;
+			spriteMap = map;
 		}
 	}
 
@@ -146,6 +152,7 @@ public class SpriteMapModule : ScriptableObject, IEnumerable, IDictionary<string
 	public void Clear()
 	{
 		this.sprites = new Sprite[0];
+		cachedMap = null;
 	}
 
 	public bool Contains(KeyValuePair<string, Sprite> item)
