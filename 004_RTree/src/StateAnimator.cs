@@ -355,9 +355,8 @@ public class StateAnimator : NetServiceCachedMonoBehaviour {
             maxWaitTime= stateInfo.length;
 
         float endTime= Time.time + maxWaitTime;
-        // Polls until a state named or tagged "death" appears, then waits for that state's length.
-        // The name argument is not used.
-        while (Time.time < endTime && (!stateInfo.IsTag("death") && !stateInfo.IsName("death"))) {
+        // Polls until a state with the given name or tag appears, then waits for that state's length.
+        while (Time.time < endTime && (!stateInfo.IsTag(name) && !stateInfo.IsName(name))) {
             if (!currentAnimator)
                 yield break;
 
