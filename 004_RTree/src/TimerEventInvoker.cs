@@ -13,6 +13,8 @@ public class TimerEventInvoker : MonoBehaviour
     [Tooltip("-1 = Unlimited")]
     public float timerDuration = -1f;
 
+    private int timerGeneration;
+
     private void OnEnable()
     {
         if(tickRate > 0f)
@@ -20,10 +22,11 @@ public class TimerEventInvoker : MonoBehaviour
 
         if(timerDuration > 0f)
         {
-            // The delayed call is not cancelled on disable, so it checks enabled before firing.
+            // The delayed call is not cancelled on disable, so it checks enabled and its generation before firing.
+            int generation = ++timerGeneration;
             ThreadedDelegate.ExecuteDelayed(timerDuration, () =>
             {
-                if (!this.enabled)
+                if (!this.enabled || generation != timerGeneration)
                     return;
 
                 this.enabled = false;
