@@ -48,7 +48,7 @@ public static class UIExtensions
 
     public static Rect GetWorldRect(this RectTransform rectTransform)
     {
-        return new Rect(rectTransform.TransformPoint(rectTransform.rect.min), rectTransform.rect.size);
+        return new Rect(rectTransform.TransformPoint(rectTransform.rect.min), Vector2.Scale(rectTransform.rect.size, rectTransform.lossyScale));
     }
 
     public static Vector2 GetSize(this RectTransform rt)
@@ -297,7 +297,7 @@ public static class UIExtensions
                 }
             case TextAnchor.LowerRight:
                 {
-                    rt.SetPivotAndAnchors(new Vector2(0f, 1f));
+                    rt.SetPivotAndAnchors(new Vector2(0f, 0f));
                     tooltipPosition = cornersRect[3];
                     break;
                 }
@@ -430,7 +430,7 @@ public static class UIExtensions
         {
             var newCanvas = canvases[i];
             // Switches to the new canvas when the comparer ranks it above the current best.
-            e = CompareCanvasOrder(e, newCanvas) < 0 ? newCanvas : e;
+            e = CompareCanvasOrder(e, newCanvas) > 0 ? newCanvas : e;
         }
 
         return e;
