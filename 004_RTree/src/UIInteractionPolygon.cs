@@ -58,9 +58,9 @@ public class UIInteractionPolygon : Graphic, ICanvasRaycastFilter
 
 		Vector3 worldPosition;
 
-		// A null camera is passed, which suits a screen-space overlay canvas; the eventCamera
-		// argument is not used.
-		RectTransformUtility.ScreenPointToWorldPointInRectangle(rectTransform, sp, null, out worldPosition);
+		// The eventCamera is passed, which is null for a screen-space overlay canvas and the
+		// rendering camera otherwise.
+		RectTransformUtility.ScreenPointToWorldPointInRectangle(rectTransform, sp, eventCamera, out worldPosition);
 		bool result = PolyContainsPoint(worldPosition);
 		color = result ? Color.green : Color.red;
 		return result;
