@@ -26,6 +26,7 @@ public class VictoryCondition_Objectives : MonoBehaviour
 	public void CompleteObjective()
 	{
 		completedObjectives++;
+		OnObjectiveCountChanged.Invoke();
 
 		if (completedObjectives >= numberOfObjectives)
 		{
