@@ -913,7 +913,7 @@ public partial class VisualEffects : CachedMonoBehaviour
                             tForm = boneTransform;
 
                             if(location == FXSpawnLocation.CasterTransform)
-                                cachedCasterTransforms.Add(boneName, tForm);
+                                cachedCasterTransforms.AddOrUpdate(boneName, tForm);
                         }
                         else
                         {
@@ -1293,7 +1293,16 @@ public partial class VisualEffects : CachedMonoBehaviour
                 endPreviousEffectIndex = endPreviousEffectIndex,
                 snapToNavmesh = snapToNavmesh,
                 snapToNavmeshEnd = snapToNavmeshEnd,
-                eligibleTargetCondition = eligibleTargetCondition
+                eligibleTargetCondition = eligibleTargetCondition,
+                forceFireAfterTimeout = forceFireAfterTimeout,
+                audioEndTime = audioEndTime,
+                xRandomizedMovementCurves = xRandomizedMovementCurves,
+                yRandomizedMovementCurves = yRandomizedMovementCurves,
+                zRandomizedMovementCurves = zRandomizedMovementCurves,
+                destroyStatCondition = destroyStatCondition,
+                destroyStatType = destroyStatType,
+                destroyStatValue = destroyStatValue,
+                projectileRadius = projectileRadius
             };
 
             return newFX;
