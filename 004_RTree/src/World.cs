@@ -133,13 +133,13 @@ public static class World {
     }
 
     /// <summary>
-    /// Sums squared segment lengths, not lengths, so the ratio is not proportional to travelled
-    /// distance; e.g. segments 1 and 3 give a total of 10.
+    /// Sums segment lengths, so the ratio is proportional to travelled distance; e.g. segments
+    /// 1 and 3 give a total of 4.
     /// </summary>
     public static float PointOnPathPercentage(PooledList<Vector3> pathPoints, Vector3 position) {
         float length = 0;
         for (int i = 1; i < pathPoints.Count; i++) {
-            length += (pathPoints[i - 1] - pathPoints[i]).sqrMagnitude;
+            length += (pathPoints[i - 1] - pathPoints[i]).magnitude;
         }
 
         // A path with no length counts as fully travelled.
@@ -149,10 +149,10 @@ public static class World {
         float distance = 0;
         for (int i = 1; i < pathPoints.Count; i++) {
             if (i - 1 == indexes[0]) {
-                distance += (pathPoints[i - 1] - position).sqrMagnitude;
+                distance += (pathPoints[i - 1] - position).magnitude;
                 break;
             } else {
-                distance += (pathPoints[i - 1] - pathPoints[i]).sqrMagnitude;
+                distance += (pathPoints[i - 1] - pathPoints[i]).magnitude;
             }
         }
         return Mathf.Clamp01(distance / length);
@@ -200,32 +200,35 @@ public static class World {
     }
 
     /// <summary>
-    /// Square root of summed squared segment lengths, not the path length; e.g. segments 3 and 4
-    /// give 5, not 7.
+    /// Sum of segment lengths, the path length; e.g. segments 3 and 4
+    /// give 7.
     /// </summary>
     public static float GetPathingDistance(Vector3 start, Vector3 end) {
         ABPath p = GetPath(World.ClosestPointOnNavmesh(start), World.ClosestPointOnNavmesh(end));
         float s = 0;
 
         for (int i = 1; i < p.vectorPath.Count; i++) {
-            s += (p.vectorPath[i] - p.vectorPath[i - 1]).sqrMagnitude;
+            s += (p.vectorPath[i] - p.vectorPath[i - 1]).magnitude;
         }
 
-        return (float)Mathf.Sqrt(s);
+        return s;
     }
 
     public static float GetPathingDistance(ABPath p) {
         float s = 0;
         for (int i = 1; i < p.vectorPath.Count; i++) {
-            s += (p.vectorPath[i] - p.vectorPath[i - 1]).sqrMagnitude;
+            s += (p.vectorPath[i] - p.vectorPath[i - 1]).magnitude;
         }
 
-        return (float)Mathf.Sqrt(s);
+        return s;
     }
 
 
     public static bool CanReachPoint(Vector3 start, Vector3 point, float threshold = 0.5f) {
         ABPath p = GetPath(start, point);
+        if (p.vectorPath.Count == 0) {
+            return false;
+        }
         // False when the path ends farther than threshold from the target, e.g. more than 0.5 away
         // by default.
         if ((p.vectorPath[p.vectorPath.Count - 1] - point).sqrMagnitude > threshold * threshold) {
