@@ -453,7 +453,7 @@ public partial class GameUnit
         if (!World.CanReach(cachedPosition, endPos))
         {
             var path = World.GetPath(cachedPosition, endPos);
-            endPos = path.vectorPath[path.vectorPath.Count - 1];
+            endPos = path.vectorPath.Count > 0 ? path.vectorPath[path.vectorPath.Count - 1] : cachedPosition;
         }
 
         DOTween.Kill(mTransform, false);
