@@ -35,19 +35,19 @@ namespace TorlaNex.RocketBoy.Contracts
                     using (var streamReader = new StreamReader(msOut))
                     {
                         var sb = new StringBuilder();
-                        int tokenThing = -1;
+                        int nextChar = -1;
                         string assemblyName = string.Empty;
                         int id = 0;
                         // Stops at end of stream (-1) and also at a NUL character. A final record
                         // without a trailing newline is dropped.
-                        while ((tokenThing = streamReader.Read()) > 0)
+                        while ((nextChar = streamReader.Read()) > 0)
                         {
-                            if (tokenThing == 9) // tab - end of type name
+                            if (nextChar == 9) // tab - end of type name
                             {
                                 assemblyName = sb.ToString();
                                 sb.Length = 0;                            
                             }
-                            else if (tokenThing == 10) // '\n' - end of class
+                            else if (nextChar == 10) // '\n' - end of class
                             {
                                 // Duplicate names or ids in the table throw from Add.
                                 id = int.Parse(sb.ToString());
@@ -57,7 +57,7 @@ namespace TorlaNex.RocketBoy.Contracts
                             }
                             else
                             {
-                                sb.Append((char)tokenThing);
+                                sb.Append((char)nextChar);
                             }
                         }
 

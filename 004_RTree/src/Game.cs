@@ -3358,8 +3358,8 @@ public class Game : CachedMonoBehaviour, IStoreListener
 				HUD.PulseVignette(1f / (dataModel.globals.missionFailedTimeout - 1f), 1, LoopType.Incremental);
 			}
 
-			float soughtAfter = (float) stateMachineGameState.GetStateToken(GameState.GameplayActive);
-			float diff = stateMachineGameState.timeInCurrentState - soughtAfter;
+			float wipeTime = (float) stateMachineGameState.GetStateToken(GameState.GameplayActive);
+			float diff = stateMachineGameState.timeInCurrentState - wipeTime;
 
             int readyCountdown = Mathf.Max((int)(dataModel.globals.missionFailedTimeout - diff), 0);
 			int currentReadyCountdown = NetService.room.GetProperty<int>(RoomProperty.ReadyTimeout);
@@ -3689,10 +3689,10 @@ public class Game : CachedMonoBehaviour, IStoreListener
     void AutoPickLocalCharacter()
 	{
 		// we don't care, the mission is premade. We good.
-		var missionAtom = NetService.room.GetProperty<string>(RoomProperty.CurrentMission);
+		var currentMissionScene = NetService.room.GetProperty<string>(RoomProperty.CurrentMission);
 		foreach (var kvp in dataModel.missions)
 		{
-			if (kvp.Value.scenes.Contains(missionAtom))
+			if (kvp.Value.scenes.Contains(currentMissionScene))
 			{
 				if (kvp.Value.skipBriefing)
 					return;
@@ -3821,10 +3821,10 @@ public class Game : CachedMonoBehaviour, IStoreListener
 	void SpawnMissionCharacters()
 	{
         // we don't care, the mission is premade. We good.
-		var missionAtom = NetService.room.GetProperty<string>(RoomProperty.CurrentMission);
+		var currentMissionScene = NetService.room.GetProperty<string>(RoomProperty.CurrentMission);
 		foreach (var kvp in dataModel.missions)
 		{
-			if (kvp.Value.scenes.Contains(missionAtom))
+			if (kvp.Value.scenes.Contains(currentMissionScene))
 			{
 				if (kvp.Value.skipBriefing)
 					return;

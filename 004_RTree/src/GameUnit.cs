@@ -1370,10 +1370,10 @@ public partial class GameUnit : NetServiceCachedMonoBehaviour, IAbilityTargetabl
     /// </summary>
     protected virtual void ParentCamera(string boneName)
     {
-        var audienceCameraParent = mTransform.Search(boneName);
-        if (audienceCameraParent)
+        var cameraBone = mTransform.Search(boneName);
+        if (cameraBone)
         {
-            GameCamera.ParentToTransform(audienceCameraParent, true);
+            GameCamera.ParentToTransform(cameraBone, true);
             UnitAIStateMachine.AddStateExitAction(GameUnitState.intro, UnparentCamera);
             ThreadedDelegate.ExecuteDelayed(10.0f, UnparentCamera);
         }

@@ -653,8 +653,8 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
                 }
 
                 // Effects fire at the targeter's centre resolved against this target.
-                Vector3 venuePos = GetTargetLocation(action.target.center, target);
-                FireTargetedEffectsEvent(executingEvent, target, venuePos, true);
+                Vector3 effectPosition = GetTargetLocation(action.target.center, target);
+                FireTargetedEffectsEvent(executingEvent, target, effectPosition, true);
                 allHitTargets.Add(target);
             }
             // Aura targets missing from this pass are cleared before the pooled list is returned.
@@ -1172,11 +1172,11 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
     {
         DataDrivenAbilityActionSwapAbility action = baseAction as DataDrivenAbilityActionSwapAbility;
 
-        GameUnitDataDrivenAbility targetability = unit.abilities.Find(q => q.abilityData.id == action.targetAbilityId);
+        GameUnitDataDrivenAbility targetAbility = unit.abilities.Find(q => q.abilityData.id == action.targetAbilityId);
         GameUnitDataDrivenAbility swapAbility = unit.abilities.Find(q => q.abilityData.id == action.swapAbilityId);
 
         // Both abilities must exist on the unit or the swap does nothing.
-        if (swapAbility == null || targetability == null)
+        if (swapAbility == null || targetAbility == null)
         {
             return;
         }
@@ -1186,9 +1186,9 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
             if (unit)
             {
                 // The target ability is set to be ready again about one second later.
-                targetability.ResetCooldown(1f);
+                targetAbility.ResetCooldown(1f);
 
-                targetability.isSecondaryAbility = true;
+                targetAbility.isSecondaryAbility = true;
                 swapAbility.isSecondaryAbility = false;
                 if (action.duration > 0)
                 {
@@ -1197,11 +1197,11 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
                         if (unit)
                         {
                             unit.RPC(NetRPCMethod.CancelAbility_GameUnit, swapAbility.abilityData.id);
-                            targetability.isSecondaryAbility = false;
+                            targetAbility.isSecondaryAbility = false;
                             swapAbility.isSecondaryAbility = true;
                             // When the swap ends, the swap ability's cooldown is pushed back so it
                             // is ready again about one second later.
-                            swapAbility.ResetCooldown(-targetability.cooldown + 1f);
+                            swapAbility.ResetCooldown(-targetAbility.cooldown + 1f);
                         }
                     });
                 }
@@ -2360,11 +2360,11 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
                         // abilities.
                         if (eligibility.abilitiesShareTracking)
                         {
-                            for (int goosh = 0; goosh < unit.abilities.Count; goosh++)
+                            for (int abilityIndex = 0; abilityIndex < unit.abilities.Count; abilityIndex++)
                             {
-                                if (unit.abilities[goosh].trackedEligibility.ContainsKey(eligibility))
+                                if (unit.abilities[abilityIndex].trackedEligibility.ContainsKey(eligibility))
                                 {
-                                    unit.abilities[goosh].trackedEligibility.Remove(eligibility);
+                                    unit.abilities[abilityIndex].trackedEligibility.Remove(eligibility);
                                 }
                             }
                         }
@@ -2433,7 +2433,7 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
             castPoints.Add(mTransform.position + mTransform.forward * GetFloatValue(abilityData.defaultTargeter.targeterShape.range));
         }
         
-        // If we have no event to fire (so no Targets or Projectiles we're just gonna fire the "OnVenue" event and call it a day
+        // If we have no event to fire (so no Targets or Projectiles we're just gonna fire the executing event at each cast point and call it a day
         for (int index = 0; index < visualEffects.Count; index++)
         {
             if (visualEffects[index].dataDrivenEffects.Count > 0)

@@ -457,15 +457,15 @@ public class HUD : Menu
 
         // Only the call that creates the stack starts the display chain. Later lines for the same
         // target wait in the stack until the running bubble's timer pops them.
-        bool metQueueExists = Instance.queuedDialog.ContainsKey(target);
+        bool dialogStackExists = Instance.queuedDialog.ContainsKey(target);
 
-        if (!metQueueExists)
+        if (!dialogStackExists)
         {
             Instance.queuedDialog.Add(target, new Stack<UnitDialog>());
         }
         else
         {
-            metQueueExists = true;
+            dialogStackExists = true;
         }
 
         Instance.queuedDialog[target].Push(new UnitDialog
@@ -476,7 +476,7 @@ public class HUD : Menu
             duration = duration
         });
 
-        if (!metQueueExists)
+        if (!dialogStackExists)
         {
             Instance.ShowQueuedDialog(target);
         }

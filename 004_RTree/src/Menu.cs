@@ -489,10 +489,10 @@ public abstract class Menu : CachedMonoBehaviour
       // Re-enable raycasters
       if (shouldActivateRaycasters)
       {
-         var castors = FindObjectsOfType<PhysicsRaycaster>();
-         foreach (var castor in castors)
+         var raycasters = FindObjectsOfType<PhysicsRaycaster>();
+         foreach (var raycaster in raycasters)
          {
-            castor.enabled = true;
+            raycaster.enabled = true;
          }
       }
       

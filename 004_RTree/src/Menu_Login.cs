@@ -69,10 +69,10 @@ public class Menu_Login : Menu
 
 		// The filter holds one banned name per line; entries are trimmed and compared
 		// case-insensitively against the whole name, so only exact matches are rejected.
-		var campletionDictionary = nameFilter.text.Split('\n');
-		for (int c = 0; c < campletionDictionary.Length; c++)
+		var bannedNames = nameFilter.text.Split('\n');
+		for (int c = 0; c < bannedNames.Length; c++)
 		{
-			var dictionaryEntry = campletionDictionary[c].Trim();
+			var dictionaryEntry = bannedNames[c].Trim();
 			if (dictionaryEntry.ToLowerInvariant() == searchedWord.ToLowerInvariant())
 			{
 				//not allowed

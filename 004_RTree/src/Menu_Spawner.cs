@@ -12,7 +12,7 @@ using UnityEngine.UI;
 public class Menu_Spawner : Menu {
     public GameObject template;
 
-    private Dictionary<Image, int> linklist = new Dictionary<Image, int>();
+    private Dictionary<Image, int> unitIdByImage = new Dictionary<Image, int>();
 
     protected override void Start() {
         base.Start();
@@ -72,7 +72,7 @@ public class Menu_Spawner : Menu {
                 img.overrideSprite = null;
             }
 
-            this.linklist.Add(img, pair.Key);
+            this.unitIdByImage.Add(img, pair.Key);
         }
     }
 }

@@ -440,7 +440,7 @@ public class NetService : IRBClientHandler
     public void GetUniqueIdentifier(string deviceIdentifier)
     {
         // Only a SHA-256 hex hash of the device id is ever sent or stored, never the raw value.
-        deviceIdentifier = EncryptString(deviceIdentifier);
+        deviceIdentifier = HashString(deviceIdentifier);
         if (offline) {
             OnGetUniqueIdentifier(deviceIdentifier);
         }
@@ -459,7 +459,7 @@ public class NetService : IRBClientHandler
     /// <param name="deviceIdentifier">The device identifier from Game.deviceIdentifier</param>
     public void Authenicate_Device(string uniqueIdentifier, string deviceIdentifier)
     {
-        deviceIdentifier = EncryptString(deviceIdentifier);
+        deviceIdentifier = HashString(deviceIdentifier);
 
         if (offline) {
             Game.LoadGame();
@@ -509,7 +509,7 @@ public class NetService : IRBClientHandler
     /// <param name="newId">New device identifier to associate with the account.</param>
     public void AssociateAccountWithId(string newId)
     {
-        newId = EncryptString(newId);
+        newId = HashString(newId);
         if (offline) {
             return;
         }
@@ -1750,7 +1750,7 @@ public class NetService : IRBClientHandler
     /// <summary>
     /// Helper method to hash sensitive information
     /// </summary>
-    public static string EncryptString(string input)
+    public static string HashString(string input)
     {
         var hashType = new SHA256Managed();
         var encoding = new UTF8Encoding();

@@ -927,7 +927,7 @@ public partial class Submenu_Equip : Menu
         Image image = panel.Search<Image>("PartyAuraIcon");
         Text name = panel.Search<Text>("PartyAuraName");
         Text description = panel.Search<Text>("PartyAuraDesc");
-        TickSlider uses = panel.GetComponentInChildren<TickSlider>();
+        TickSlider usesSlider = panel.GetComponentInChildren<TickSlider>();
         Button equipButton = panel.Search<Button>("SetAuraButton");
 
         // The button is re-enabled on each call, because an earlier empty-inventory state may have
@@ -935,17 +935,17 @@ public partial class Submenu_Equip : Menu
         equipButton.interactable = true;
 
         // Destroys all currently instantiated prefabs
-        for (int i = 0; i < uses.ticks.Length; i++)
+        for (int i = 0; i < usesSlider.ticks.Length; i++)
         {
-            if (uses.ticks[i])
+            if (usesSlider.ticks[i])
             {
-                Destroy(uses.ticks[i].transform.parent.gameObject);
+                Destroy(usesSlider.ticks[i].transform.parent.gameObject);
             }
         }
 
         // The first child of the slider is the tick prefab that gets cloned. It is hidden again at
         // the end.
-        GameObject itemTemplate = uses.transform.GetChild(0).gameObject;
+        GameObject itemTemplate = usesSlider.transform.GetChild(0).gameObject;
 
         // In case we pass in a null item, we just set the display mechanisms to be hidden
         if (item == null)
@@ -992,22 +992,22 @@ public partial class Submenu_Equip : Menu
             {
                 ticks.Add(this.AddChild(itemTemplate));
             }
-            uses.ticks = ticks.Select(q => q.Search<Image>("FG")).ToArray();
+            usesSlider.ticks = ticks.Select(q => q.Search<Image>("FG")).ToArray();
             // Fill is remaining over maximum charges. Below 0.4 it shows red and below 0.7 yellow,
             // so 2 of 5 charges (0.4) shows yellow.
-            uses.value = (float)partyAura.charges / (float)partyAuraData.charges;
+            usesSlider.value = (float)partyAura.charges / (float)partyAuraData.charges;
 
-            if (uses.value < 0.4f)
+            if (usesSlider.value < 0.4f)
             {
-                uses.SetColor(0, 1, Color.red);
+                usesSlider.SetColor(0, 1, Color.red);
             }
-            else if (uses.value < 0.7f)
+            else if (usesSlider.value < 0.7f)
             {
-                uses.SetColor(0, 1, Color.yellow);
+                usesSlider.SetColor(0, 1, Color.yellow);
             }
             else
             {
-                uses.SetColor(0, 1, Color.white);
+                usesSlider.SetColor(0, 1, Color.white);
             }
 
             // The main aura panel keeps its own button label. Only selection list entries switch

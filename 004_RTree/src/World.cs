@@ -60,10 +60,10 @@ public static class World {
         );
     }
 
-    public static Vector3 ClosestPointOnNavmesh(Vector3 pt, out RaycastHit hit, ref GraphNode hint, int layermask = -1) {
-        // The hint is cleared here, so the value passed in is never used as a search hint; it only
+    public static Vector3 ClosestPointOnNavmesh(Vector3 pt, out RaycastHit hit, ref GraphNode nearestNode, int layermask = -1) {
+        // It is cleared here, so the value passed in is never used as a search hint; it only
         // receives the nearest node.
-        hint = null;
+        nearestNode = null;
         // Without an active A* instance the input point is returned unchanged.
         if (AstarPath.active == null) {
             hit = new RaycastHit() {
@@ -71,8 +71,8 @@ public static class World {
             };
             return pt;
         } else {
-            var nn = AstarPath.active.GetNearest(pt, NNConstraint.NoFilter, hint);
-            hint = nn.node;
+            var nn = AstarPath.active.GetNearest(pt, NNConstraint.NoFilter, nearestNode);
+            nearestNode = nn.node;
             hit = new RaycastHit() {
                 point = nn.clampedPosition
             };
@@ -82,8 +82,8 @@ public static class World {
 
     public static Vector3 ClosestPointOnNavmesh(Vector3 pt, int layermask = -1) {
         RaycastHit hit;
-        GraphNode hint = null;
-        return World.ClosestPointOnNavmesh(pt, out hit, ref hint, layermask);
+        GraphNode nearestNode = null;
+        return World.ClosestPointOnNavmesh(pt, out hit, ref nearestNode, layermask);
     }
 
     public static Vector3 ClosestPointOnPath(Vector3[] pathPoints, Vector3 position) {
