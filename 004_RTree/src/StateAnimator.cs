@@ -9,7 +9,6 @@ using UnityEngine;
 using Debugger = UnityConsole;
 using Hash128 = System.UInt64;
 
-using CSTypes = Utilities.CSTypes;
 
 /// <summary>
 /// The owner records each parameter change into recordedState for sending. Non-owners queue the

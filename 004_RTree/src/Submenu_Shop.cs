@@ -12,7 +12,6 @@ using Action = System.Action;
 using Object = UnityEngine.Object;
 using Random = UnityEngine.Random;
 using UnityEngine.Networking;
-using KSPlayerPrefs = TorlaNex.Utilities.PlayerPrefs;
 using UnityEngine.UI;
 using UnityEngine.Purchasing;
 using UnityEngine.SocialPlatforms;
