@@ -128,7 +128,7 @@ public class AnimationMoveTransform : StateMachineBehaviour
 		}
 
 		RaycastHit hit;
-		if (Physics.Linecast(unit.center, targetPosition, out hit, LayerMasks.BitShift(9, 23)))
+		if (Physics.Linecast(unit.center, targetPosition, out hit, LayerMasks.BitShift(LayerMasks.Navigation, LayerMasks.Walls)))
 		{
 			targetPosition = hit.point;
 		}

@@ -184,7 +184,7 @@ public class BasicTutorialController : CachedMonoBehaviour
                     xeno.RPC(NetRPCMethod.Die_GameUnit);
                 }
                 // Companions are moved to layer 18.
-                unit.gameObject.layer = 18;
+                unit.gameObject.layer = LayerMasks.TeamAllyRemote;
                 // The HP bar label is set after 0.5s, e.g. CHARACTER_NAME_0 for dataID 0.
                 ThreadedDelegate.ExecuteDelayed(0.5f, () =>
                 {
@@ -340,7 +340,7 @@ public class BasicTutorialController : CachedMonoBehaviour
                 dash.canPlayerControl = false;
                 // A long path limit lets the scripted run reach a distant target; it drops to 10
                 // once the player takes over.
-                dash.mAgent.maxPathLenth = 10000;
+                dash.mAgent.maxPathLenth = AstarAgent.maxAIPathLength;
                 dash.RequestMove(dashRunToLocation, this);
             });
         });
@@ -371,7 +371,7 @@ public class BasicTutorialController : CachedMonoBehaviour
         {
             data.showAutomatically = false;
             dash.canPlayerControl = true;
-            dash.mAgent.maxPathLenth = 10;
+            dash.mAgent.maxPathLenth = AstarAgent.maxPlayerPathLength;
             dash.EnableInteraction();
             OnLearnToMove.Invoke();
 
@@ -419,7 +419,7 @@ public class BasicTutorialController : CachedMonoBehaviour
         foreach (var unit in GameUnit.playerUnits)
         {
             unit.DisableAI();
-            unit.mAgent.maxPathLenth = 10000;
+            unit.mAgent.maxPathLenth = AstarAgent.maxAIPathLength;
             unit.canPlayerControl = false;
         }
 

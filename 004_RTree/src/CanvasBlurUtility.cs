@@ -83,7 +83,7 @@ public static class CanvasBlurUtility
 			}
 
 			//set the layers
-			go.SetLayersRecursively(24);
+			go.SetLayersRecursively(LayerMasks.UI_NoBlur);
 
 			//keep it between scenes
 			Object.DontDestroyOnLoad(go);

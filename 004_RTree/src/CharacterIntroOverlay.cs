@@ -120,11 +120,11 @@ public class CharacterIntroOverlay : MonoBehaviour
 		if (targetUnit.skin)
 		{
 			// Layer 15 is assumed to be the one the character render camera draws.
-			targetUnit.skin.SetLayersRecursively(15);
+			targetUnit.skin.SetLayersRecursively(LayerMasks.Culled);
 		}
 		else
 		{
-			targetUnit.gameObject.SetLayersRecursively(15);
+			targetUnit.gameObject.SetLayersRecursively(LayerMasks.Culled);
 		}
 
 		if (data.matchToGameCamera)

@@ -75,7 +75,7 @@ public class DraggableButton : CachedMonoBehaviour, IBeginDragHandler, IEndDragH
         bool valid = false;
         var ray = GameCamera.Instance.mCamera.ScreenPointToRay(eventData.position);
         RaycastHit hit;
-        if (Physics.Raycast(ray, out hit, 100f, LayerMasks.BitShift(9)))
+        if (Physics.Raycast(ray, out hit, 100f, LayerMasks.BitShift(LayerMasks.Navigation)))
         {
             posOnGround = hit.point;
             valid = true;

@@ -638,7 +638,7 @@ public partial class GameUnit : NetServiceCachedMonoBehaviour, IAbilityTargetabl
 
         if (skin)
         {
-            skin.gameObject.SetLayersRecursively(0);
+            skin.gameObject.SetLayersRecursively(LayerMasks.Default);
 
             originalSkinScale = skin.localScale;
             skin.localPosition = Vector3.zero;

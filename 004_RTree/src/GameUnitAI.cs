@@ -15,14 +15,14 @@ public partial class GameUnit
 
         if (data.npc)
         {
-            mAgent.maxPathLenth = 10000;
+            mAgent.maxPathLenth = AstarAgent.maxAIPathLength;
         }
         else
         {
             mGameObject.AddComponent<AI_BasicAbilityUser>();
             mGameObject.AddComponent<AI_CompanionPlayer>();
             mGameObject.AddComponent<AI_BehaviorTree>();
-            mAgent.maxPathLenth = 10000;
+            mAgent.maxPathLenth = AstarAgent.maxAIPathLength;
         }
     }
 

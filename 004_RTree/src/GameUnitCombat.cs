@@ -101,24 +101,24 @@ public partial class GameUnit
             case Team.Self:
                 if (selectedUnit == this)
                 {
-                    mGameObject.layer = 16;
+                    mGameObject.layer = LayerMasks.TeamAllySelectable;
                 }
                 else if (isOwner && data.npc)
                 {
-                    mGameObject.layer = 12;
+                    mGameObject.layer = LayerMasks.TeamAlly;
                 }
                 else
                 {
-                    mGameObject.layer = 18;
+                    mGameObject.layer = LayerMasks.TeamAllyRemote;
                 }
                 break;
 
             case Team.Enemy:
-                mGameObject.layer = 13;
+                mGameObject.layer = LayerMasks.TeamEnemy;
                 break;
 
             default:
-                mGameObject.layer = 20;
+                mGameObject.layer = LayerMasks.TeamEverything;
                 break;
         }
     }
@@ -671,18 +671,18 @@ public partial class GameUnit
     /// </summary>
     public static int GetLayerMask(Team targetTeam, GameObject attacker)
     {
-        var mask = 1 << 20;
+        var mask = 1 << LayerMasks.TeamEverything;
         if ((targetTeam & Team.Ally) == Team.Ally)
         {
-            mask += 1 << 12;
-            mask += 1 << 16;
-            mask += 1 << 18;
+            mask += 1 << LayerMasks.TeamAlly;
+            mask += 1 << LayerMasks.TeamAllySelectable;
+            mask += 1 << LayerMasks.TeamAllyRemote;
         }
 
         if ((targetTeam & Team.Enemy) == Team.Enemy)
         {
-            mask += 1 << 13;
-            mask += 1 << 19;
+            mask += 1 << LayerMasks.TeamEnemy;
+            mask += 1 << LayerMasks.TeamEnemyPlayerOnly;
         }
 
         if ((targetTeam & Team.Self) == Team.Self && attacker)

@@ -2576,7 +2576,7 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
         }
         // Something on layer 23 blocks the line unless the target's collider is within one unit of
         // the centre, checking at most 5 colliders.
-        if (Physics.Linecast(center + Vector3.up, target.center, 1 << 23, QueryTriggerInteraction.Ignore))
+        if (Physics.Linecast(center + Vector3.up, target.center, 1 << LayerMasks.Walls, QueryTriggerInteraction.Ignore))
         {
             Collider[] hits = AllocatedArray<Collider>.Get(5);
             int count = Physics.OverlapSphereNonAlloc(center, 1f, hits);

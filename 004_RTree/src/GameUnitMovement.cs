@@ -375,7 +375,7 @@ public partial class GameUnit
             tweener.OnUpdate(() =>
                  {
                      Debug.DrawLine(center, center + velocity * radius * 2, Color.yellow, Time.deltaTime);
-                     var hits = Physics.SphereCastAll(new Ray(center, visualVelocity.normalized), radius, radius + radius, 1 << 13);
+                     var hits = Physics.SphereCastAll(new Ray(center, visualVelocity.normalized), radius, radius + radius, 1 << LayerMasks.TeamEnemy);
                      for (int i = 0; i < hits.Length; i++)
                      {
                          var coll = hits[i].transform;
@@ -444,7 +444,7 @@ public partial class GameUnit
         }
 
         RaycastHit hit;
-        if (Physics.Raycast(center, direction.normalized, out hit, distance, 1 << 23))
+        if (Physics.Raycast(center, direction.normalized, out hit, distance, 1 << LayerMasks.Walls))
         {
             endPos = World.ClosestPointOnNavmesh(hit.point);
             endPos += -direction * radius;

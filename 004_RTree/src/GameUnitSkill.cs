@@ -79,11 +79,11 @@ public partial class GameUnit
             }
         }
 
-        mGameObject.layer = 16;
+        mGameObject.layer = LayerMasks.TeamAllySelectable;
         selectedUnit = this;
 
         characterActions = SetupActions();
-        mAgent.maxPathLenth = 10;
+        mAgent.maxPathLenth = AstarAgent.maxPlayerPathLength;
 
         var targetTransform = mTransform;
         OnGUIModularDebugger.AddModule("Unit Input: " + GetInstanceID(), (sb) =>
@@ -168,7 +168,7 @@ public partial class GameUnit
             mAgent.avoidancePriority = UnityEngine.Random.Range(50, 99);
 
             isSelected = false;
-            mAgent.maxPathLenth = 10000;
+            mAgent.maxPathLenth = AstarAgent.maxAIPathLength;
             if (selectedUnit == this)
                 selectedUnit = null;
         }

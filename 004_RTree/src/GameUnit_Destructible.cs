@@ -119,7 +119,7 @@ public class GameUnit_Destructible : GameUnit
         if(newTeam == Team.Neutral)
         {
             // Neutral objects are moved to layer 19; other teams keep their layer.
-            mGameObject.layer = 19;
+            mGameObject.layer = LayerMasks.TeamEnemyPlayerOnly;
         }
     }
 }

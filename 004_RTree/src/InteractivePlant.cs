@@ -10,7 +10,7 @@ public class InteractivePlant : MonoBehaviour
 	/// <summary>
 	/// Default layers are 8, 12, 13, 16 and 18.
 	/// </summary>
-	public LayerMask interactiveLayers = LayerMasks.BitShift(8, 12, 18, 16, 13);
+	public LayerMask interactiveLayers = LayerMasks.BitShift(LayerMasks.Player, LayerMasks.TeamAlly, LayerMasks.TeamAllyRemote, LayerMasks.TeamAllySelectable, LayerMasks.TeamEnemy);
 	public enum MovementMode { Position, Rotation }
 	public MovementMode mode = MovementMode.Rotation;
 	public UnityEngine.Events.UnityEvent OnPlantHit;

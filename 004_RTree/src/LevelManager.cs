@@ -239,7 +239,7 @@ public class LevelManager : CachedMonoBehaviour
 						meshGO.AddComponent<MeshCollider>();
 						// Same layer 9 used for every generated navigation collider and level
 						// renderer.
-						meshGO.layer = 9;
+						meshGO.layer = LayerMasks.Navigation;
 						meshGO.transform.SetParent(r.Key.transform);
 					}
 
@@ -279,7 +279,7 @@ public class LevelManager : CachedMonoBehaviour
 			var renderers = GetComponentsInChildren<MeshRenderer>();
 			for (int i = 0; i < renderers.Length; i++)
 			{
-				renderers[i].gameObject.layer = 9;
+				renderers[i].gameObject.layer = LayerMasks.Navigation;
 			}
 
 			// Collision tiles are built here only when no ModularWorldGenerator is present.
@@ -472,7 +472,7 @@ public class LevelManager : CachedMonoBehaviour
 				var t = tileToMeshIndex[0];
 				var meshGO = new GameObject("tile" + tileToMeshIndex[0]);
 				var filter = meshGO.AddComponent<MeshFilter>();
-				meshGO.layer = 9;
+				meshGO.layer = LayerMasks.Navigation;
 			
 				filter.sharedMesh = new Mesh();
 				filter.sharedMesh.vertices = allVerts[0].ToArray();

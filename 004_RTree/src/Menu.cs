@@ -341,7 +341,7 @@ public abstract class Menu : CachedMonoBehaviour
          canvasCamera = new GameObject("GlobalUICamera").AddComponent<Camera>();
          canvasCamera.transform.SetParent(Menu.uiRoot);
          // 32 is layer 5, which by Unity default is the UI layer.
-         canvasCamera.cullingMask = 32;
+         canvasCamera.cullingMask = 1 << LayerMasks.UI;
          canvasCamera.depthTextureMode = DepthTextureMode.None;
          canvasCamera.orthographic = true;
          canvasCamera.depth = 50f;
@@ -358,7 +358,7 @@ public abstract class Menu : CachedMonoBehaviour
          canvasCamera_NoBlur.gameObject.name = "GlobalUICamera_NoBlur";
          canvasCamera_NoBlur.transform.SetParent(Menu.uiRoot);
          canvasCamera_NoBlur.depth += 1;
-         canvasCamera_NoBlur.cullingMask = 1 << 24;
+         canvasCamera_NoBlur.cullingMask = 1 << LayerMasks.UI_NoBlur;
 
          DontDestroyOnLoad(canvasCamera_NoBlur.gameObject);
       }

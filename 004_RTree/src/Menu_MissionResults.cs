@@ -61,9 +61,9 @@ public class Menu_MissionResults : Menu
 			return;
 		}, this);
 
-		// Subtracting 32 removes layer 5 from the camera mask; this assumes the bit is currently
+		// Subtracting removes the UI layer from the camera mask; this assumes the bit is currently
 		// set.
-		GameCamera.Cam.cullingMask -= 32;
+		GameCamera.Cam.cullingMask -= 1 << LayerMasks.UI;
 		HUD hud = Menu.Find<HUD>();
 		if (hud)
 		{

@@ -888,7 +888,7 @@ public class Room : NetServiceCachedMonoBehaviour
 
 		mTransform.position = position;
 		mTransform.rotation = rotation;
-		mGameObject.layer = 17;
+		mGameObject.layer = LayerMasks.Room;
 		SetNavmeshEnabled(isStart);
 
 		if (isStart)

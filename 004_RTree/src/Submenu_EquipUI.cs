@@ -1315,7 +1315,7 @@ public partial class Submenu_Equip : Menu
                 this.previewItem.transform.localPosition -= this.previewItem.transform.FindChild("Root").localPosition;
             }
 
-            this.previewItem.SetLayersRecursively(8);
+            this.previewItem.SetLayersRecursively(LayerMasks.Player);
 
             Destroy(previousPreviewItem);
         });

@@ -178,14 +178,14 @@ public class Submenu_Shop : Menu
 
                 // Layer 8 is set on the whole hierarchy, and it must match the preview camera's
                 // culling mask.
-                previewItem.SetLayersRecursively(8);
+                previewItem.SetLayersRecursively(LayerMasks.Player);
 
                 Destroy(previousPreviewItem);
             });
         }
         else
         {
-            previewItem.SetLayersRecursively(8);
+            previewItem.SetLayersRecursively(LayerMasks.Player);
 
             Destroy(previousPreviewItem);
         }

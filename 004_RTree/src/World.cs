@@ -56,7 +56,7 @@ public static class World {
             new Ray(point + Vector3.up * 20, Vector3.down),
             out hit,
             Mathf.Infinity,
-            LayerMasks.BitShift(9)
+            LayerMasks.BitShift(LayerMasks.Navigation)
         );
     }
 

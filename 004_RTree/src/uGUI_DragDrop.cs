@@ -42,7 +42,7 @@ public class uGUI_DragDrop : CachedMonoBehaviour, IBeginDragHandler, IEndDragHan
 		// Layer 9 is hit first within 100 units. On a miss, the ray meets a horizontal plane at
 		// the last ground height and is snapped to the navmesh, so the point stays usable off the
 		// ground.
-		if (Physics.Raycast(ray, out hit, 100f, LayerMasks.BitShift(9)))
+		if (Physics.Raycast(ray, out hit, 100f, LayerMasks.BitShift(LayerMasks.Navigation)))
 		{
 			posOnGround = hit.point;
 		}
