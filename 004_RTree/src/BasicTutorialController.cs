@@ -152,7 +152,7 @@ public class BasicTutorialController : CachedMonoBehaviour
     {
         GameUnit unit = msg.Get<GameUnit>(-1);
 
-        // Data IDs 0 and 1 are the companions handled here; 17 equals tutorialUnit and only gets
+        // Data IDs 0 and 1 are the companions handled here; tutorialUnit only gets
         // god mode.
         switch (unit.dataID)
         {
@@ -191,7 +191,7 @@ public class BasicTutorialController : CachedMonoBehaviour
                     unit.GetComponent<HPBar>().SetLabel(Localization.GetStringFormat("CHARACTER_NAME_{0}", unit.dataID));
                 });
                 break;
-            case 17:
+            case tutorialUnit:
                 ApplyGodModeToUnit(unit);
                 break;
         }
