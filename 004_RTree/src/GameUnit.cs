@@ -1280,8 +1280,7 @@ public partial class GameUnit : NetServiceCachedMonoBehaviour, IAbilityTargetabl
     public virtual MaterialCommand FlashShader(Color color, float duration)
     {
         var halfDuration = duration * 0.5f;
-        var newCmd = TintShader(color, halfDuration, halfDuration);
-        return newCmd;
+        return TintShader(color, halfDuration, halfDuration);
     }
 
     public virtual MaterialCommand TintShader(Color color, float fadeSpeed, float timeout)

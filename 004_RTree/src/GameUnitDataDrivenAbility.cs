@@ -2319,8 +2319,7 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
     {
         Vector3 lookVec = unit.lookVector != Vector3.zero ? unit.lookVector : mTransform.forward;
         Vector3 relativeVec = x.mTransform.position - unit.mTransform.position;
-        float angleX = Vector3.Angle(lookVec, relativeVec);
-        return angleX;
+        return Vector3.Angle(lookVec, relativeVec);
     }
 
     public static bool RemoveEmptyStatTypes(KeyValuePair<UnitStatType, float> kvp)
@@ -2563,8 +2562,7 @@ public class GameUnitDataDrivenAbility : CachedMonoBehaviour, IDataDrivenAbility
 
         AnimationCurve newCurve = new AnimationCurve(keyframes);
         curves.Add(curve, newCurve);
-        float sample = newCurve.Evaluate(time);
-        return sample;
+        return newCurve.Evaluate(time);
     }
 
     protected virtual bool DetermineTargetInLineOfSight(GameUnit target, Vector3 center)

@@ -1758,8 +1758,7 @@ public class NetService : IRBClientHandler
         byte[] hashData = hashType.ComputeHash(plaintext);
         // Gives 64 uppercase hex characters with no dashes. The same input always gives the same
         // output, so server lookups can match it.
-        string hashString = BitConverter.ToString(hashData).Replace("-", string.Empty);
-        return hashString;
+        return BitConverter.ToString(hashData).Replace("-", string.Empty);
     }
 
     /// <summary>
@@ -1869,8 +1868,7 @@ public class NetService : IRBClientHandler
         var methodName = RPCInvoker.GetMethodName(RPCMethod);
         // Looks up public and non-public instance methods by exact parameter types; a null type
         // list is treated as an empty one.
-        var method = type.GetMethod(methodName, flags, null, types, null);
-        return method;
+        return type.GetMethod(methodName, flags, null, types, null);
     }
 
     static Type[] emptyTypeArray = new Type[] {

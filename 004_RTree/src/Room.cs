@@ -784,9 +784,7 @@ public class Room : NetServiceCachedMonoBehaviour
 				up = Vector3.Cross(vel, Vector3.up);
 				if (inverted)
 					up = -up;
-				var result = Quaternion.LookRotation(up);
-
-				return result;
+				return Quaternion.LookRotation(up);
 			}
 		}
 

@@ -538,7 +538,7 @@ public partial class VisualEffects : CachedMonoBehaviour
             {
                 GameObject spawnedObject = null;
 
-                var parentTransform = (Transform)null;
+                Transform parentTransform;
                 var position = GetFXLocation(i, fx, fx.startPosition, castPosition, caster, target, fx.startTransform, previousEffects, fx.inheritStartRotation, true, out parentTransform);
                 if(fx.snapToNavmesh != Vector3.zero)
                 {
@@ -857,7 +857,7 @@ public partial class VisualEffects : CachedMonoBehaviour
     private Vector3 GetFXLocation(int index, ModuleFXAction fx, FXSpawnLocation location, Vector3? castPosition, Transform caster, Transform target, string transformName, PooledDictionary<int, PooledList<SpawnedEffect>> previousEffects, bool inherit, bool isStart, out Transform tForm, Transform projectilePosition = null)
     {   
         var spawnPosition = Vector3.zero;
-        tForm = (Transform)null;
+        tForm = null;
 
         var useNullTargetBehaviour = false;
 

@@ -59,23 +59,23 @@ public class Water_RiverScroll : MonoBehaviour
 		this.offset = this.m.GetColor("_NormalMapOffset");
 		// The linear scroll is wrapped before the jitter is added, then wrapped again. For
 		// example, 0.9 plus 0.2 gives 0.1.
-		this.offset.x = this.scrollSpeed.x * Time.time - (float)Mathf.FloorToInt(this.scrollSpeed.x * Time.time);
+		this.offset.x = this.scrollSpeed.x * Time.time - Mathf.FloorToInt(this.scrollSpeed.x * Time.time);
 		this.offset.x += Mathf.Sin(Time.time * this.scrollJitter.x) * this.scrollVariance.x;
-		this.offset.x -= (float)Mathf.FloorToInt(this.offset.x);
+		this.offset.x -= Mathf.FloorToInt(this.offset.x);
 		// The wiggle axes have no linear scroll. The sine alone sets the value, which is then
 		// wrapped.
 		this.offset.y = this.wiggleAmount.x * Mathf.Sin(Time.time * this.wiggleFrequency.x);
-		this.offset.y -= (float)Mathf.FloorToInt(this.offset.y);
-		this.offset.z = this.scrollSpeed.y * Time.time - (float)Mathf.FloorToInt(this.scrollSpeed.y * Time.time);
+		this.offset.y -= Mathf.FloorToInt(this.offset.y);
+		this.offset.z = this.scrollSpeed.y * Time.time - Mathf.FloorToInt(this.scrollSpeed.y * Time.time);
 		this.offset.z += Mathf.Sin(Time.time * this.scrollJitter.y) * this.scrollVariance.y;
-		this.offset.z -= (float)Mathf.FloorToInt(this.offset.z);
+		this.offset.z -= Mathf.FloorToInt(this.offset.z);
 		this.offset.w = this.wiggleAmount.y * Mathf.Sin(Time.time * this.wiggleFrequency.y);
-		this.offset.w -= (float)Mathf.FloorToInt(this.offset.w);
+		this.offset.w -= Mathf.FloorToInt(this.offset.w);
 		this.m.SetColor("_NormalMapOffset", this.offset);
 		this.foamOffset = this.m.GetTextureOffset("_DetailMap");
-		this.foamOffset.x = this.foamScrollSpeed * Time.time - (float)Mathf.FloorToInt(this.foamScrollSpeed * Time.time);
+		this.foamOffset.x = this.foamScrollSpeed * Time.time - Mathf.FloorToInt(this.foamScrollSpeed * Time.time);
 		this.foamOffset.x += Mathf.Sin(Time.time * this.foamScrollJitter) * this.foamScrollVariance;
-		this.foamOffset.x -= (float)Mathf.FloorToInt(this.foamOffset.x);
+		this.foamOffset.x -= Mathf.FloorToInt(this.foamOffset.x);
 		this.m.SetTextureOffset("_DetailMap", this.foamOffset);
 	}
 }
