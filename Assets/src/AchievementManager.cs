@@ -425,15 +425,15 @@ public class FacebookSocialPlatform : ISocialPlatform
                 callback(false);
             else
             {
-                int ctrx = 0;
+                int grantedCount = 0;
                 foreach (var perm in accessToken.Permissions)
                 {
                     if (publishPermissions.Contains(perm))
-                        ctrx++;
+                        grantedCount++;
                 }
 
                 // Already holds every publish permission, so the login dialog is skipped.
-                if (ctrx == publishPermissions.Count)
+                if (grantedCount == publishPermissions.Count)
                 {
                     authenticatedToPublish = true;
                     callback(true);

@@ -119,12 +119,12 @@ public class AnimationMoveTransform : StateMachineBehaviour
 		DOTween.Kill(model, false);
 		DOTween.Kill(unit.knockbackTag, false);
 
-		Pathfinding.GraphHitInfo ghit;
+		Pathfinding.GraphHitInfo graphHit;
 		// The target is clamped in order: navmesh edge, then a physics line from the unit's center
 		// on layers 9 and 23, then snapped back onto the navmesh.
-		if (World.RayCastNavmesh(model.position, targetPosition, out ghit))
+		if (World.RayCastNavmesh(model.position, targetPosition, out graphHit))
 		{
-			targetPosition = ghit.point;
+			targetPosition = graphHit.point;
 		}
 
 		RaycastHit hit;

@@ -300,9 +300,9 @@ public class LevelUnitSpawner : NetServiceCachedMonoBehaviour, ISerializationCal
         GameUnit unit = null;
         // On non-host peers the unit is not tracked yet and is looked up by its network id.
         if(!spawnedUnits.TryGetValue(id, out unit)) {
-            NetView sd = NetView.Find(id);
-            if(sd) {
-                unit = sd.GetComponent<GameUnit>();
+            NetView netView = NetView.Find(id);
+            if(netView) {
+                unit = netView.GetComponent<GameUnit>();
                 spawnedUnits.Add(id, unit);
             }
         }

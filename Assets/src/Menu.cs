@@ -427,25 +427,25 @@ public abstract class Menu : CachedMonoBehaviour
 
          for (int i = 0; i < lastActive.Count; i++)
          {
-            var ar = lastActive[i];
+            var menu = lastActive[i];
             // A stored menu is restored only if it still exists and is either reusable or still
             // registered; destroyed entries compare equal to null and are skipped.
-            bool shouldActivate = ar != null && (ar.reusableInstance || mMenuInstances.Contains(ar));
+            bool shouldActivate = menu != null && (menu.reusableInstance || mMenuInstances.Contains(menu));
 
             if (shouldActivate)
             {
-               ar.gameObject.SetActive(true);
+               menu.gameObject.SetActive(true);
 
-               if (ar.blurBackground)
-                  CanvasBlurUtility.BlurHighest(ar.canvas);
+               if (menu.blurBackground)
+                  CanvasBlurUtility.BlurHighest(menu.canvas);
 
                // tempList keeps a menu restored by both stacks from being reported as displayed
                // twice.
-               if (!tempList.Contains(ar))
+               if (!tempList.Contains(menu))
                {
                   Game.BroadcastMessage(GameEvent.OnMenuDisplayed)
-                     .SetData(new object[] { ar });
-                  tempList.Add(ar);
+                     .SetData(new object[] { menu });
+                  tempList.Add(menu);
                }
             }
          }
@@ -460,8 +460,8 @@ public abstract class Menu : CachedMonoBehaviour
 
          for (int i = 0; i < lastActive.Count; i++)
          {
-            var ar = lastActive[i];
-            bool shouldActivate = ar != null && (ar.reusableInstance || mMenuInstances.Contains(ar));
+            var menu = lastActive[i];
+            bool shouldActivate = menu != null && (menu.reusableInstance || mMenuInstances.Contains(menu));
 
             if (shouldActivate)
             {
@@ -469,11 +469,11 @@ public abstract class Menu : CachedMonoBehaviour
                if (canvasGroup)
                {
                   canvasGroup.interactable = true;
-                  if (!tempList.Contains(ar))
+                  if (!tempList.Contains(menu))
                   {
                      Game.BroadcastMessage(GameEvent.OnMenuDisplayed)
-                        .SetData(new object[] { ar });
-                     tempList.Add(ar);
+                        .SetData(new object[] { menu });
+                     tempList.Add(menu);
                   }
                }
             }

@@ -46,14 +46,14 @@ public class Menu_PopupDialog : Menu_QueuedModal
 			speechWindowPos = speechWindow.transform.localPosition;
 		
 		
-			Vector3 ogpos = leftImage.transform.localPosition;
-			leftImage.transform.localPosition = new Vector3(ogpos.x - 300f, ogpos.y, ogpos.z);
+			Vector3 originalPosition = leftImage.transform.localPosition;
+			leftImage.transform.localPosition = new Vector3(originalPosition.x - 300f, originalPosition.y, originalPosition.z);
 			// SetUpdate(true) runs these tweens on unscaled time, so they still move while a
 			// dialogue has Time.timeScale at 0.
-			leftImage.transform.DOLocalMove(ogpos, 0.5f * TWEEN_MULTIPLIER).SetUpdate(true);
-			ogpos = rightImage.transform.localPosition;
-			rightImage.transform.localPosition = new Vector3(ogpos.x + 300f, ogpos.y, ogpos.z);
-			rightImage.transform.DOLocalMove(ogpos, 0.5f * TWEEN_MULTIPLIER).SetUpdate(true);
+			leftImage.transform.DOLocalMove(originalPosition, 0.5f * TWEEN_MULTIPLIER).SetUpdate(true);
+			originalPosition = rightImage.transform.localPosition;
+			rightImage.transform.localPosition = new Vector3(originalPosition.x + 300f, originalPosition.y, originalPosition.z);
+			rightImage.transform.DOLocalMove(originalPosition, 0.5f * TWEEN_MULTIPLIER).SetUpdate(true);
 			leftImage.DOColor(Color.white, 0.5f * FADE_TWEEN_MULTIPLIER).SetUpdate(true);
 			rightImage.DOColor(Color.white, 0.5f * FADE_TWEEN_MULTIPLIER).SetUpdate(true);
 		});

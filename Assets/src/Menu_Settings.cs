@@ -256,11 +256,11 @@ public class Menu_Settings : Menu {
     public void ValidateCodeInput(string input) {
         input = input.Replace("-", string.Empty);
         input = input.ToUpperInvariant();
-        string conversion = string.Empty;
+        string filteredCode = string.Empty;
 
         for (int i = 0; i < input.Length; i++) {
             if (this.validCharacters.Contains(input[i])) {
-                conversion += input[i];
+                filteredCode += input[i];
             } else {
                 // An invalid character clears the remembered string so the text is always
                 // rewritten below.
@@ -268,7 +268,7 @@ public class Menu_Settings : Menu {
             }
         }
 
-        input = conversion;
+        input = filteredCode;
 
         if (input.Length > 10) {
             input = string.Format("{0}-{1}-{2}",

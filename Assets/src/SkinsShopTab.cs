@@ -213,12 +213,12 @@ public sealed class SkinsShopTab : ShopTab
 
             if (listItem)
             {
-                Toggle cbox = listItem.GetComponent<Toggle>();
+                Toggle toggle = listItem.GetComponent<Toggle>();
                 if (Game.playerData.units[selectedUnitId].unlockedSkins.Contains(itemData.id))
                 {
                     // Owned skins are tinted with the toggle's disabled colour but stay selectable
                     // for preview.
-                    cbox.targetGraphic.color = cbox.colors.disabledColor;
+                    toggle.targetGraphic.color = toggle.colors.disabledColor;
                 }
             }
         }

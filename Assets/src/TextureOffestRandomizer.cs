@@ -64,7 +64,7 @@ public class TextureOffestRandomizer : MonoBehaviour
 		{
 			yield return Yielders.Seconds(this.interval);
 			// One random pair per tick is shared by every material and property.
-			Vector2 rando = new Vector2(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f));
+			Vector2 randomOffset = new Vector2(UnityEngine.Random.Range(0f, 1f), UnityEngine.Random.Range(0f, 1f));
 			for (int i = 0; i < this.materialNumbers.Length; i++)
 			{
 				// Unlike Start, there is no bounds check here.
@@ -78,11 +78,11 @@ public class TextureOffestRandomizer : MonoBehaviour
 						// of exactly 1 enables that axis.
 						if (this.randomizeXY[j].x == 1f)
 						{
-							cValue.x = rando.x;
+							cValue.x = randomOffset.x;
 						}
 						if (this.randomizeXY[j].y == 1f)
 						{
-							cValue.y = rando.y;
+							cValue.y = randomOffset.y;
 						}
 						mat.SetTextureOffset(this.matProperties[j], cValue);
 					}
