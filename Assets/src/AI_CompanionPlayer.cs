@@ -49,8 +49,8 @@ public class AI_CompanionPlayer : AI_BehaviorBase
 
         Game.Subscribe(GameEvent.QuickChatMsgRecieved, OnQuickChatMsgRecieved, this);
 
-        // The initial state is cast from -1, which is not a defined CompanionState, so the first
-        // update has nothing to act on until a state is set.
+        // -1, which is not a defined CompanionState, is the null state; the machine starts in
+        // default(CompanionState), MakeDecision, whose update runs from the first tick.
         companionStateMachine = new StateMachine<CompanionState>((CompanionState)(-1), (x, y) => x == y, (x) => (int)x);
         companionStateMachine
             .AddStateUpdateAction(CompanionState.MakeDecision, OnMakeDecisionUpdate)
