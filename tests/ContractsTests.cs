@@ -64,15 +64,16 @@ public class ContractsTests
     public void GenericParametersCarryTypedValues()
     {
         var id = Guid.NewGuid();
-        var sent = new GenericMessageParameters(AuthenticationType.DeviceId, "device", 42, id, new List<LootedItem> { new LootedItem { level = 3 } });
+        var sent = new GenericMessageParameters(AuthenticationType.DeviceId, "device", null, 42, id, new List<LootedItem> { new LootedItem { level = 3 } });
 
         var got = TypeModelSerializer.Deserialize<GenericMessageParameters>(TypeModelSerializer.Serialize(sent)).parameters;
 
         Assert.Equal(AuthenticationType.DeviceId, got[0]);
         Assert.Equal("device", got[1]);
-        Assert.Equal(42, got[2]);
-        Assert.Equal(id, got[3]);
-        Assert.Equal(3, ((List<LootedItem>)got[4])[0].level);
+        Assert.Null(got[2]);
+        Assert.Equal(42, got[3]);
+        Assert.Equal(id, got[4]);
+        Assert.Equal(3, ((List<LootedItem>)got[5])[0].level);
     }
 
     [Fact]

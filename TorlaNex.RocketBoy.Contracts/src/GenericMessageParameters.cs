@@ -40,8 +40,8 @@ namespace TorlaNex.RocketBoy.Contracts
         }
 
         /// <summary>
-        /// Null entries are skipped, so the received array is shorter and later items move down a
-        /// slot. When parameters is null or empty the lists are not cleared.
+        /// A null entry is sent as an empty payload with type id -1, so every item keeps its slot.
+        /// When parameters is null or empty the lists are not cleared.
         /// </summary>
         [ProtoBeforeSerialization]
         public void SerializeParameters()
@@ -57,6 +57,11 @@ namespace TorlaNex.RocketBoy.Contracts
                         serializedParameters.Add(TypeModelSerializer.Serialize(parameters[i]));
                         serializedTypes.Add(ClassTypeHelper.GetId(parameters[i].GetType().AssemblyQualifiedName));
                     }
+                    else
+                    {
+                        serializedParameters.Add(new byte[0]);
+                        serializedTypes.Add(-1);
+                    }
                 }
             }
         }
@@ -68,7 +73,8 @@ namespace TorlaNex.RocketBoy.Contracts
             parameters = new object[serializedParameters.Count];
             for (int i = 0; i < serializedParameters.Count; i++)
             {
-                parameters[i] = TypeModelSerializer.Deserialize(serializedParameters[i], ClassTypeHelper.GetClassType(serializedTypes[i]));
+                if (serializedTypes[i] != -1)
+                    parameters[i] = TypeModelSerializer.Deserialize(serializedParameters[i], ClassTypeHelper.GetClassType(serializedTypes[i]));
             }
         }
     }
