@@ -3424,7 +3424,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
 							int currentLevel = NetService.localClient.GetProperty<int>(PlayerProperty.UnitLevel);
 							award *= currentLevel * dataModel.globals.currencyLevelMultiplier;
 
-							var killedUnits = NetService.room.GetProperty<Dictionary<UnitClassType, int>>(RoomProperty.ClassKilled);
+							var killedUnits = NetService.room.GetProperty<Dictionary<UnitClassType, int>>(RoomProperty.ClassKilled) ?? new Dictionary<UnitClassType, int>();
 							var awardBonus = 0f;
 							if (NetService.room.GetProperty<bool>(RoomProperty.IsBalanced))
 								awardBonus += dataModel.globals.currencyBalancedPartyBonus;
