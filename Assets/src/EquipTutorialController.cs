@@ -142,11 +142,12 @@ public class EquipTutorialController : MonoBehaviour
                 while (!userCompletedTutorial)
                 {
                     isOpen = true;
+                    // The flag is reset before the highlight shows, because the drag listener may
+                    // have cleared it during an earlier try, and a drop can end the drag and close
+                    // the highlight together.
+                    isWaitingOnDrop = true;
                     Menu_RectTransformHighlighter.Highlight(details);
                     yield return new WaitWhile(() => isOpen);
-                    // The flag is reset here because the drag listener may have cleared it during
-                    // an earlier try.
-                    isWaitingOnDrop = true;
                     yield return new WaitWhile(() => isWaitingOnDrop);
                     yield return new WaitForSeconds(1.0f);
                 }
