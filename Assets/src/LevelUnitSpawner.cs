@@ -149,6 +149,7 @@ public class LevelUnitSpawner : NetServiceCachedMonoBehaviour, ISerializationCal
         totalUnitsSpawned = 0;
         // Must be a trigger so OnTriggerEnter fires for the player instead of blocking movement.
         mCollider.isTrigger = true;
+        allSpawners.Add(this);
         switch(spawnActivator) {
             case SpawnActivation.WaitForCamera:
                 InvokeRepeating("CheckCamera", 0.5f, 0.5f);
@@ -186,7 +187,6 @@ public class LevelUnitSpawner : NetServiceCachedMonoBehaviour, ISerializationCal
                 }
                 break;
         }
-        allSpawners.Add(this);
     }
 
     /// <summary>
@@ -418,8 +418,11 @@ public class LevelUnitSpawner : NetServiceCachedMonoBehaviour, ISerializationCal
 
     protected virtual void OnLevelInitialized(GameMessage msg) {
         // Zone selection runs once, on the first registered spawner, and covers every single-zone
-        // spawner.
+        // spawner; the others only activate.
         if(allSpawners[0] != this) {
+            if(spawnActivator == SpawnActivation.WorldInitialized) {
+                Activate();
+            }
             return;
         }
 
