@@ -334,7 +334,7 @@ public class Game : CachedMonoBehaviour, IStoreListener
 		if (!isNewData && value.version <= playerData.version)
 			return;
 
-		if (isNewData)
+		if (isNewData || value.version > playerData.version)
 		{
 			GLog.Log("PlayerData changed");
 			VerifySaveGame(value);
