@@ -133,16 +133,16 @@ public partial class GameUnit
             GLog.LogWarning(GLogCategory.GAME, "GameUnit has no instantiation data. Was it spawned using the AssetLoader?");
         }
 
+        if (owningPlayer == null)
+        {
+            owningPlayer = mNetworkView.owner;
+        }
+
         SetData(dataID, level);
 
         if (!Game.dataModel.units.ContainsKey(dataID))
         {
             GLog.LogWarning(GLogCategory.GAME, "Game.dataModel does not contain unit ID: " + dataID);
-        }
-
-        if (owningPlayer == null)
-        {
-            owningPlayer = mNetworkView.owner;
         }
 
         OnStatValueChanged.AddListener(OnStatsChanged);
@@ -243,9 +243,9 @@ public partial class GameUnit
 
         // The owner rolls the ActivationChance and broadcasts whether the ability is enabled. The
         // last matching special data entry wins.
+        var abilityEnabled = true;
         if (isOwner)
         {
-            var abilityEnabled = true;
             for (int i = 0; i < abilityData.specialData.Count; ++i)
             {
                 if (abilityData.specialData[i].type == DataDrivenAbilitySpecialDataType.ActivationChance)
@@ -266,6 +266,8 @@ public partial class GameUnit
 
         var ability = mGameObject.AddComponent<GameUnitDataDrivenAbility>();
         ability.SetData(abilityData, (int)abilityData.unitAction, item);
+        // The broadcast above ran before this ability existed, so it takes the rolled state here.
+        ability.forceActiveState = abilityEnabled;
         RecacheAbilities();
 
         // Synergy abilities are added recursively as secondary abilities.
@@ -347,6 +349,11 @@ public partial class GameUnit
                 if (auraItem == null)
                     continue;
 
+                // RemoveModifier takes one entry per call, and the item keeps one entry per stat.
+                for (int i = 0; i < auraItem.stats.Count; ++i)
+                {
+                    RPC(NetRPCMethod.RemoveModifier_GameUnit, auraItem.id);
+                }
                 for (int i = 0; i < auraItem.stats.Count; ++i)
                 {
                     var stat = auraItem.stats[i];
@@ -356,7 +363,6 @@ public partial class GameUnit
                         type = stat.stat,
                         value = stat.value
                     };
-                    RPC(NetRPCMethod.RemoveModifier_GameUnit, auraItem.id);
                     RPC(NetRPCMethod.ApplyModifier_GameUnit, auraItem.id, modifier);
                 }
             }
