@@ -3736,14 +3736,16 @@ public class Game : CachedMonoBehaviour, IStoreListener
 			if (autoPick.Count == 0)
 				return;
 
+			// Each unit draws its random tie-break once, so the comparer stays consistent.
+			var tieBreak = autoPick.ToDictionary(id => id, id => UnityEngine.Random.value);
 			autoPick.Sort((x, y) =>
 				{
 					var xlevelDiff = Mathf.Abs(averagePlayerLevel - playerData.units[x].level);
 					var ylevelDiff = Mathf.Abs(averagePlayerLevel - playerData.units[y].level);
-					if (xlevelDiff > ylevelDiff)
-						return 2;
+					if (xlevelDiff != ylevelDiff)
+						return xlevelDiff.CompareTo(ylevelDiff);
 					else
-						return UnityEngine.Random.value > 0.5f ? 1 : -1;
+						return tieBreak[x].CompareTo(tieBreak[y]);
 				});
 
 			unitId = autoPick[0];
