@@ -118,9 +118,12 @@ public class StateMachine<T> : IDisposable
     /// </summary>
     public void Reset()
     {
-        // Only timing and queue data are cleared; registered actions, tokens and self-transition
-        // states are kept, and previousState is left unchanged.
+        // Timing and queue data are cleared and the cached update list becomes the null state's;
+        // registered actions, tokens and self-transition states are kept, and previousState is
+        // left unchanged.
         currentState = nullState;
+        EnsureStateDictionaries(currentState);
+        mCurrentStateActionList = mUpdateActions[currentState];
         initialStateSet = false;
         lastSetStateThisFrame = default(T);
         currentStateEnterTime = 0;
