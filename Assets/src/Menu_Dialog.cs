@@ -114,6 +114,8 @@ public class Menu_Dialog : Menu
             // Speakers alternate sides by a counter that persists across sequences, so a new
             // sequence continues the left/right alternation.
             GameObject speakerObject = AddChild(speakerCount % 2 == 0 ? leftTemplate : rightTemplate);
+            // Tracked from the start, so a forced sequence that interrupts this one removes it.
+            items.Add(speakerObject);
 
             speakerObject.Search<Image>("Face").sprite = speaker.face;
 
@@ -149,8 +151,6 @@ public class Menu_Dialog : Menu
             }
 
             speakerCount++;
-
-            items.Add(speakerObject);
         }
 
         runningdialog = null;
