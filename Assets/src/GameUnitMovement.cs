@@ -543,7 +543,7 @@ public partial class GameUnit
             case UnitDirection.left:
                 if (velocity != Vector3.zero)
                 {
-                    forward = Quaternion.Euler(0, 90, 0) * velocity;
+                    forward = Quaternion.Euler(0, -90, 0) * velocity;
                 }
                 else
                 {
@@ -553,7 +553,7 @@ public partial class GameUnit
             case UnitDirection.right:
                 if (velocity != Vector3.zero)
                 {
-                    forward = Quaternion.Euler(0, -90, 0) * velocity;
+                    forward = Quaternion.Euler(0, 90, 0) * velocity;
                 }
                 else
                 {
@@ -670,7 +670,7 @@ public partial class GameUnit
         carveNavmesh = carving;
         if (mNavMeshCut)
         {
-            mNavMeshCut.enabled = false;
+            mNavMeshCut.enabled = carving;
         }
     }
 
