@@ -15,7 +15,7 @@ public class RoomConnector_Cannon : RoomConnector
 
 	public override Vector3 GetAttachPoint()
 	{
-		return base.GetAttachPoint() + this.mTransform.TransformPoint(this.offset);
+		return base.GetAttachPoint() + this.mTransform.TransformVector(this.offset);
 	}
 
 	protected virtual void OnTriggerEnter(Collider other)
