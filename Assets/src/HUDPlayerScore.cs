@@ -9,14 +9,14 @@ public class HUDPlayerScore : MonoBehaviour, IComparable
     public Text score;
     public Slider slider;
     /// <summary>
-    /// Sorts by the score label text, so the comparison is ordinal by text rather than numeric.
+    /// Sorts by the number that the score label shows.
     /// </summary>
     public int CompareTo(object obj)
     {
         if (obj is HUDPlayerScore)
         {
             var s = (HUDPlayerScore)obj;
-            return string.Compare(score.text, s.score.text);
+            return int.Parse(score.text).CompareTo(int.Parse(s.score.text));
         }
         // Any object that is not a player score sorts after this one.
         return -1;

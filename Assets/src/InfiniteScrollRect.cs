@@ -32,6 +32,10 @@ public abstract class InfiniteScrollRect : ScrollRect
 	public event Action<GameObject, int> OnSpawnedNextItem = (a,b) => { };
 
 	private int currentChildIndex = 0;
+	/// <summary>
+	/// Index of the first item shown; items at the start count down from it.
+	/// </summary>
+	private int firstChildIndex = 1;
 	private Vector2 dragOffset = Vector2.zero;
 
 	protected abstract float GetSize(RectTransform item);
@@ -71,28 +75,32 @@ public abstract class InfiniteScrollRect : ScrollRect
 				if (GetPos(child) > GetDimension(t.sizeDelta))
 				{
 					DestroyItem(child.gameObject);
+					firstChildIndex++;
 					content.localPosition -= (Vector3)GetVector(GetSize(child));
 					// Records the shift so OnDrag can restart the drag from the new position.
 					dragOffset -= GetVector(GetSize(child));
 				} 
 				else if (GetPos(child) < -(GetDimension(t.sizeDelta) + GetSize(child)))
+				{
 					DestroyItem(child.gameObject);
+					currentChildIndex--;
+				}
 			}
 		}
 	}
 		
 	private RectTransform NewItemAtStart() {
 		// Blocks going below index 0 unless negativeInfinity is set.
-		if (currentChildIndex - 1 < 0 && !negativeInfinity)
+		if (firstChildIndex - 1 < 0 && !negativeInfinity)
 			return null;
 			
-		currentChildIndex--;
+		firstChildIndex--;
 		RectTransform newItem = InstantiateNextItem(true);
 		newItem.SetAsFirstSibling();
 		// Shifts the content by the new item's size so the items already visible stay in place.
 		content.localPosition += (Vector3)GetVector(GetSize(newItem));
 		dragOffset += GetVector(GetSize(newItem));
-		OnSpawnedNextItem(newItem.gameObject, currentChildIndex);
+		OnSpawnedNextItem(newItem.gameObject, firstChildIndex);
 		return newItem;
 	}
 

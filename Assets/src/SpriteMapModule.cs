@@ -68,7 +68,7 @@ public class SpriteMapModule : ScriptableObject, IEnumerable, IDictionary<string
 	public Sprite GetSprite(string key)
 	{
 		if (!ContainsKey(key))
-			return spriteMap["empty"];
+			return ContainsKey("empty") ? spriteMap["empty"] : null;
 
 		return spriteMap[key];
 	}
