@@ -334,15 +334,12 @@ public class Game : CachedMonoBehaviour, IStoreListener
 		if (!isNewData && value.version <= playerData.version)
 			return;
 
-		if (isNewData || value.version > playerData.version)
-		{
-			GLog.Log("PlayerData changed");
-			VerifySaveGame(value);
+		GLog.Log("PlayerData changed");
+		VerifySaveGame(value);
 
-			playerData = value;
+		playerData = value;
 
-			SaveGame();
-		}
+		SaveGame();
 	}
 
     private void OnFunnelStarted(GameMessage msg) 
